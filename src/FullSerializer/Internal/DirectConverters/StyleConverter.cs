@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace FullSerializer.Internal.DirectConverters
+{
+    public partial class StyleConverter : ConverterBase<GUIStyle>
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace GameSdk
+{
+    public class SessionRecord
+    {
+        /// <summary>
+        /// Shared by all instances and null until assigned elsewhere.
+        /// </summary>
+        public static List<SessionRecord> Records;
+
+        public string Title { get; set; }
+        public int Rank { get; set; }
+
+        public string Subtitle { get; set; }
+    }
+}

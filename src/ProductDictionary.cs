@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Serializable so Unity can save the id-to-count table.
+/// </summary>
+[Serializable]
+public class ProductDictionary : SerializableDictionaryBase<string, int>
+{
+
+}
