@@ -25,7 +25,7 @@ public class AIController : MonoBehaviour
     {
         Vector3 collAvoidForce;
         // Collision avoidance comes first; seeking runs only when it gives almost no force.
-        collAvoidForce = enemyAvoid.getSteering (mysensor.neighbors);
+        collAvoidForce = enemyAvoid.getSteering (mysensor.targets);
 
         // Seek the closest enemy
         if (collAvoidForce.magnitude < 0.005f)

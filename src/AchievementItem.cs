@@ -37,7 +37,7 @@ public class AchievementItem : MonoBehaviour
 				myButton.leftImage.sprite = giftable.GetIcon();
 			}
 		}
-		this.getButton.gameObject.SetActive(group.currentAchievement.IsClaimable());
+		this.getButton.gameObject.SetActive(group.currentAchievement.CanUnlockByValue());
 		this.doneButton.SetActive(group.isDone);
 		// maxValue is set before value because Slider clamps value into its current range;
 		// reversed, a value above the old max would be cut down.
@@ -46,6 +46,6 @@ public class AchievementItem : MonoBehaviour
 		this.sliderText.text = this.slider.value + " / " + this.slider.maxValue;
 		// The bar shows only while the goal is neither claimable nor the chain done, so it never
 		// appears beside the claim button or the done marker.
-		this.slider.gameObject.SetActive(!group.currentAchievement.IsClaimable() && !group.isDone);
+		this.slider.gameObject.SetActive(!group.currentAchievement.CanUnlockByValue() && !group.isDone);
 	}
 }

@@ -20,7 +20,7 @@ public class AchievementsCheck : MonoBehaviour
 
         foreach (AchievementGroup achievement in SingletonScriptableObject<DataManager>.Instance.achievements)
         {
-			if(achievement.currentAchievement.IsReadyToClaim())
+			if(achievement.currentAchievement.CanUnlockByValue())
 			{
 				indicator.SetActive(true);
 				break;
@@ -34,7 +34,7 @@ public class AchievementsCheck : MonoBehaviour
 		
         foreach (AchievementGroup achievement in SingletonScriptableObject<DataManager>.Instance.achievements)
         {
-			if(achievement.currentAchievement.IsReadyToClaim())
+			if(achievement.currentAchievement.CanUnlockByValue())
 			{
 				indicator.SetActive(true);
 				break;

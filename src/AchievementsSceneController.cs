@@ -26,13 +26,13 @@ public class AchievementsSceneController : MonoBehaviour {
         // The comparer checks x before y, so it is not symmetric when both groups are claimable or
         // done; ties between such groups can land in any order.
         itemsSorted.Sort((xAchievementGroup, yAchievementGroup) => {
-            if(xAchievementGroup.currentAchievement.CanCollectReward()) {
+            if(xAchievementGroup.currentAchievement.CanUnlockByValue()) {
                 return 1;
             }
             if(xAchievementGroup.isDone) {
                 return -1;
             }
-            if(yAchievementGroup.currentAchievement.CanCollectReward()) {
+            if(yAchievementGroup.currentAchievement.CanUnlockByValue()) {
                 return -1;
             }
             if(yAchievementGroup.isDone) {

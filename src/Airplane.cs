@@ -1,5 +1,5 @@
 using System;
-using Animation.Tweening;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;

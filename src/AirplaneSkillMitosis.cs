@@ -1,5 +1,5 @@
 using UnityEngine;
-using Animation.Tweening;
+using DG.Tweening;
 using System.Collections;
 
 /// <summary>
@@ -13,133 +13,133 @@ public class AirplaneSkillMitosis : AirplaneSkill
 	public Animator skillAnimator;
 	public Spine.Unity.SkeletonAnimator parentSkeleton;
 
-	public override void OnSkillResumeA()
+	public void OnSkillResumeA()
 	{
 	}
 
-	public override void OnSkillPauseB()
+	public void OnSkillPauseB()
 	{
 	}
 
-	public override void BeginDashSequence()
-	{
-		StartCoroutine(SplitSequence());
-	}
-
-	public override void BeginShakeSequence()
+	public void BeginDashSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void OnSkillCancelC()
-	{
-	}
-
-	public override void BeginSpreadSequence()
+	public void BeginShakeSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void OnSkillEndA()
+	public void OnSkillCancelC()
 	{
 	}
 
-	public override void OnSkillPauseA()
-	{
-	}
-
-	public override void BeginSweepSequence()
+	public void BeginSpreadSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginFloatSequenceC()
+	public void OnSkillEndA()
+	{
+	}
+
+	public void OnSkillPauseA()
+	{
+	}
+
+	public void BeginSweepSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginWarpSequence()
+	public void BeginFloatSequenceC()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginFloatSequenceD()
+	public void BeginWarpSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void OnSkillEndD()
-	{
-	}
-
-	public override void OnSkillCancelA()
-	{
-	}
-
-	public override void BeginSpreadSequenceB()
+	public void BeginFloatSequenceD()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginSpreadSequenceAlt()
+	public void OnSkillEndD()
+	{
+	}
+
+	public void OnSkillCancelA()
+	{
+	}
+
+	public void BeginSpreadSequenceB()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginFloatSequence()
+	public void BeginSpreadSequenceAlt()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void OnSkillResumeD()
-	{
-	}
-
-	public override void BeginRetreatSequence()
+	public void BeginFloatSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginBurstSequence()
+	public void OnSkillResumeD()
+	{
+	}
+
+	public void BeginRetreatSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginFloatSequenceB()
+	public void BeginBurstSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void OnSkillResumeC()
-	{
-	}
-
-	public override void OnSkillStartA()
-	{
-	}
-
-	public override void OnSkillCancelD()
-	{
-	}
-
-	public override void OnSkillStartB()
-	{
-	}
-
-	public override void OnSkillCancelB()
-	{
-	}
-
-	public override void OnSkillEndC()
-	{
-	}
-
-	public override void BeginRecallSequence()
+	public void BeginFloatSequenceB()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginSwapSequence()
+	public void OnSkillResumeC()
+	{
+	}
+
+	public void OnSkillStartA()
+	{
+	}
+
+	public void OnSkillCancelD()
+	{
+	}
+
+	public void OnSkillStartB()
+	{
+	}
+
+	public void OnSkillCancelB()
+	{
+	}
+
+	public void OnSkillEndC()
+	{
+	}
+
+	public void BeginRecallSequence()
+	{
+		StartCoroutine(SplitSequence());
+	}
+
+	public void BeginSwapSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
@@ -206,59 +206,59 @@ public class AirplaneSkillMitosis : AirplaneSkill
 		yield break;
 	}
 
-	public override void BeginDashSequenceB()
+	public void BeginDashSequenceB()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginDashSequenceAlt()
+	public void BeginDashSequenceAlt()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void OnSkillEndB()
+	public void OnSkillEndB()
 	{
 	}
 
-	public override void BeginFloatSequenceAlt()
-	{
-		StartCoroutine(SplitSequence());
-	}
-
-	public override void BeginMitosisSequence()
+	public void BeginFloatSequenceAlt()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginSplitSequence()
+	public void BeginMitosisSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void OnSkillStartC()
-	{
-	}
-
-	public override void OnSkillPauseC()
-	{
-	}
-
-	public override void BeginSwapSequenceAlt()
+	public void BeginSplitSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginChargeSequence()
+	public void OnSkillStartC()
+	{
+	}
+
+	public void OnSkillPauseC()
+	{
+	}
+
+	public void BeginSwapSequenceAlt()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void BeginRetreatSequenceAlt()
+	public void BeginChargeSequence()
 	{
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void OnSkillResumeB()
+	public void BeginRetreatSequenceAlt()
+	{
+		StartCoroutine(SplitSequence());
+	}
+
+	public void OnSkillResumeB()
 	{
 	}
 
@@ -267,15 +267,15 @@ public class AirplaneSkillMitosis : AirplaneSkill
 		StartCoroutine(SplitSequence());
 	}
 
-	public override void OnSkillTickB()
+	public void OnSkillTickB()
 	{
 	}
 
-	public override void OnSkillTickA()
+	public void OnSkillTickA()
 	{
 	}
 
-	public override void BeginRetreatSequenceB()
+	public void BeginRetreatSequenceB()
 	{
 		StartCoroutine(SplitSequence());
 	}

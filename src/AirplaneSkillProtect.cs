@@ -6,62 +6,62 @@ using UnityEngine;
 public class AirplaneSkillProtect : AirplaneSkillRevive
 {
 	/// <summary>
-	/// Each override runs a base revive step and then opens a shield; the number is the value
-	/// passed to the shield spawner.
+	/// Each of these runs the base revive (Activate) and then opens a shield; the number is the
+	/// value passed to the shield spawner. Nothing calls them.
 	/// </summary>
-	public override void ShieldAfterCharge()
+	public void ShieldAfterCharge()
 	{
 		// The shield is activated after the base call, so it is applied to the player state that
 		// call leaves behind.
-		base.BeginRevive45();
+		base.Activate();
 		this.player.shieldSpawner.Activate(1160f);
 	}
 
-	public override void ShieldAfterNudge()
+	public void ShieldAfterNudge()
 	{
-		base.BeginRevive51();
+		base.Activate();
 		this.player.shieldSpawner.Activate(462f);
 	}
 
-	public override void BeginRevive26()
+	public void BeginRevive26()
 	{
-		base.BeginRevive39();
+		base.Activate();
 		this.player.shieldSpawner.Activate(1347f);
 	}
 
-	public override void ShieldAfterRepair()
+	public void ShieldAfterRepair()
 	{
-		base.BeginRevive45();
+		base.Activate();
 		this.player.shieldSpawner.Activate(1403f);
 	}
 
-	public override void ShieldAfterSplit()
+	public void ShieldAfterSplit()
 	{
-		base.BeginRevive21();
+		base.Activate();
 		this.player.shieldSpawner.Activate(1473f);
 	}
 
-	public override void ShieldAfterEvade()
+	public void ShieldAfterEvade()
 	{
-		base.BeginRevive15();
+		base.Activate();
 		this.player.shieldSpawner.Activate(163f);
 	}
 
-	public override void ShieldAfterVolley()
+	public void ShieldAfterVolley()
 	{
-		base.BeginRevive19();
+		base.Activate();
 		this.player.shieldSpawner.Activate(1012f);
 	}
 
-	public override void ShieldAfterRecall()
+	public void ShieldAfterRecall()
 	{
-		base.BeginRevive74();
+		base.Activate();
 		this.player.shieldSpawner.Activate(505f);
 	}
 
-	public override void ShieldAfterBurstAlt()
+	public void ShieldAfterBurstAlt()
 	{
-		base.BeginRevive15();
+		base.Activate();
 		this.player.shieldSpawner.Activate(153f);
 	}
 
@@ -75,71 +75,63 @@ public class AirplaneSkillProtect : AirplaneSkillRevive
 		this.player.shieldSpawner.Activate(5f);
 	}
 
-	public override void ShieldAfterDash()
+	public void ShieldAfterDash()
 	{
-		base.BeginRevive39();
+		base.Activate();
 		this.player.shieldSpawner.Activate(457f);
 	}
 
-	public override void BeginRevive27()
+	public void BeginRevive27()
 	{
-		base.BeginRevive54();
+		base.Activate();
 		this.player.shieldSpawner.Activate(106f);
 	}
 
-	public override void ShieldAfterFloat()
+	public void ShieldAfterFloat()
 	{
-		base.BeginRevive64();
+		base.Activate();
 		this.player.shieldSpawner.Activate(868f);
 	}
 
-	public override void ShieldAfterHoming()
+	public void ShieldAfterHoming()
 	{
-		base.BeginRevive24();
+		base.Activate();
 		this.player.shieldSpawner.Activate(1611f);
 	}
 
-	public override void BeginRevive37()
+	public void BeginRevive37()
 	{
-		base.BeginRevive46();
+		base.Activate();
 		this.player.shieldSpawner.Activate(1624f);
 	}
 
-	public override void ShieldAfterActivate()
+	public void ShieldAfterActivate()
 	{
 		base.Activate();
 		this.player.shieldSpawner.Activate(702f);
 	}
 
-	public override void ShieldAfterFire()
+	public void ShieldAfterFire()
 	{
-		base.BeginRevive44();
+		base.Activate();
 		this.player.shieldSpawner.Activate(1356f);
 	}
 
-	/// <summary>
-	/// BeginRevive15 is overridden here and also called by ShieldAfterEvade and
-	/// ShieldAfterBurstAlt, so those paths open two shields: this one first, then their own.
-	/// </summary>
-	public override void BeginRevive15()
+	public void BeginRevive15()
 	{
-		base.BeginRevive40();
+		base.Activate();
 		this.player.shieldSpawner.Activate(953f);
 	}
 
-	public override void BeginRevive44()
+	public void BeginRevive44()
 	{
-		base.BeginRevive65();
+		base.Activate();
 		this.player.shieldSpawner.Activate(631f);
 	}
 
-	/// <summary>
-	/// Likewise ShieldAfterCharge and ShieldAfterRepair reach this override and activate a shield
-	/// of 1307 before their own.
-	/// </summary>
-	public override void BeginRevive45()
+	public void BeginRevive45()
 	{
-		base.BeginRevive8();
+		base.Activate();
 		this.player.shieldSpawner.Activate(1307f);
 	}
 }

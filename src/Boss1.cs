@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Animation.Tweening;
+using DG.Tweening;
 
 public class Boss1 : Boss {
     public BossPart[] parts;

@@ -28,7 +28,7 @@ public class BossSpawner : EnemySpawner
 
     public void SpawnFifthWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneNormalLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(425, airplane, level));
     }
 
@@ -40,19 +40,19 @@ public class BossSpawner : EnemySpawner
 
     public void SpawnThirdWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneNormalLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(1391f, airplane, level));
     }
 
     public void SpawnFirstWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneNormalLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(537, airplane, level));
     }
 
     public void SpawnTwentiethWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneNormalLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(1935, airplane, level));
     }
 
@@ -70,8 +70,7 @@ public class BossSpawner : EnemySpawner
 
     public void SpawnFourthWave(Airplane airplane, int level)
     {
-        // The fourth wave is the only one that readies its boss with the fixed-level preparation.
-        PreProcessAirplaneFixedLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(607f, airplane, level));
     }
 
@@ -83,27 +82,25 @@ public class BossSpawner : EnemySpawner
 
     public void SpawnNineteenthWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneNormalLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(1464f, airplane, level));
     }
 
     public void SpawnTwentyFirstWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneNormalLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(1154f, airplane, level));
     }
 
     public void SpawnSixteenthWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneNormalLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(282, airplane, level));
     }
 
     public void SpawnEighthWave(Airplane airplane, int level)
     {
-        // Waves seven, eight and fourteen ready their boss with the free-level preparation instead
-        // of the normal-level one.
-        PreProcessAirplaneFreeLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(967, airplane, level));
     }
 
@@ -116,31 +113,31 @@ public class BossSpawner : EnemySpawner
 
     public void SpawnFifteenthWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneNormalLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(918, airplane, level));
     }
 
     public void SpawnSeventhWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneFreeLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(102, airplane, level));
     }
 
     public void SpawnSixthWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneNormalLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(1583, airplane, level));
     }
 
     public void SpawnSeventeenthWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneNormalLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(1096f, airplane, level));
     }
 
     public void SpawnFourteenthWave(Airplane airplane, int level)
     {
-        PreProcessAirplaneFreeLevel(airplane, level);
+        CreateRestTweenI(airplane, level);
         StartCoroutine(ActivateAfterDelay(1092, airplane, level));
     }
     /// <summary>
@@ -172,9 +169,9 @@ public class BossSpawner : EnemySpawner
 		OnBossSpawnedStep16 (airplane, level);
 	}
 
-	protected override void OnBossSpawnedStep01(Airplane airplane, int level)
+	protected void OnBossSpawnedStep01(Airplane airplane, int level)
 	{
-		base.HookRestAndKillEvents(airplane, level);
+		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
 		{
 			Boss boss = airplane as Boss;
@@ -192,25 +189,8 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 
-	protected override void OnBossSpawnedStep02(Airplane airplane, int level)
+	protected void OnBossSpawnedStep02(Airplane airplane, int level)
 	{
-		base.SetupBehaviourB(airplane, level);
-		if (airplane is Boss)
-		{
-			Boss boss = airplane as Boss;
-			if (boss.skill != null && boss.skill is AirplaneSkillMitosis)
-			{
-				AirplaneSkillMitosis skill = boss.skill as AirplaneSkillMitosis;
-				skill.spawner = this;
-				return;
-			}
-		}
-	}
-
-	protected override void OnBossSpawnedStep05(Airplane airplane, int level)
-	{
-		// This step delegates to the base version of step 16 rather than a step of its own; steps
-		// 07, 08 and 20 do the same.
 		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
 		{
@@ -224,9 +204,25 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 
-	protected override void OnBossSpawnedStep06(Airplane airplane, int level)
+	protected void OnBossSpawnedStep05(Airplane airplane, int level)
 	{
-		base.SetupBehaviourC(airplane, level);
+		// Like every numbered step here, this runs the base version of step 16 first.
+		base.OnBossSpawnedStep16(airplane, level);
+		if (airplane is Boss)
+		{
+			Boss boss = airplane as Boss;
+			if (boss.skill != null && boss.skill is AirplaneSkillMitosis)
+			{
+				AirplaneSkillMitosis skill = boss.skill as AirplaneSkillMitosis;
+				skill.spawner = this;
+				return;
+			}
+		}
+	}
+
+	protected void OnBossSpawnedStep06(Airplane airplane, int level)
+	{
+		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
 		{
 			Boss boss = airplane as Boss;
@@ -239,9 +235,9 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 
-	protected override void OnBossSpawnedStep09(Airplane airplane, int level)
+	protected void OnBossSpawnedStep09(Airplane airplane, int level)
 	{
-		base.SetupBehaviourC(airplane, level);
+		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
 		{
 			Boss boss = airplane as Boss;
@@ -254,9 +250,9 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 
-	protected override void OnBossSpawnedStep10(Airplane airplane, int level)
+	protected void OnBossSpawnedStep10(Airplane airplane, int level)
 	{
-		base.SetupBehaviourC(airplane, level);
+		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
 		{
 			Boss boss = airplane as Boss;
@@ -269,7 +265,7 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 		
-	protected override void OnBossSpawnedStep08(Airplane airplane, int level)
+	protected void OnBossSpawnedStep08(Airplane airplane, int level)
 	{
 		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
@@ -284,7 +280,7 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 
-	protected override void OnBossSpawnedStep07(Airplane airplane, int level)
+	protected void OnBossSpawnedStep07(Airplane airplane, int level)
 	{
 		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
@@ -299,9 +295,9 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 
-    protected override void OnBossSpawnedStep13(Airplane airplane, int level)
+    protected void OnBossSpawnedStep13(Airplane airplane, int level)
     {
-        base.SetupBehaviourA(airplane, level);
+        base.OnBossSpawnedStep16(airplane, level);
         if (airplane is Boss)
         {
             Boss boss = airplane as Boss;
@@ -314,9 +310,9 @@ public class BossSpawner : EnemySpawner
         }
     }
 
-    protected override void OnBossSpawnedStep15(Airplane airplane, int level)
+    protected void OnBossSpawnedStep15(Airplane airplane, int level)
 	{
-		base.HookRestAndKillEvents(airplane, level);
+		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
 		{
 			Boss boss = airplane as Boss;
@@ -350,67 +346,7 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 
-	protected override void OnBossSpawnedStep17(Airplane airplane, int level)
-	{
-		base.HookHoldAndExitEvents(airplane, level);
-		if (airplane is Boss)
-		{
-			Boss boss = airplane as Boss;
-			if (boss.skill != null && boss.skill is AirplaneSkillMitosis)
-			{
-				AirplaneSkillMitosis skill = boss.skill as AirplaneSkillMitosis;
-				skill.spawner = this;
-				return;
-			}
-		}
-	}
-
-	protected override void OnBossSpawnedStep04(Airplane airplane, int level)
-	{
-		base.SetupBehaviourA(airplane, level);
-		if (airplane is Boss)
-		{
-			Boss boss = airplane as Boss;
-			if (boss.skill != null && boss.skill is AirplaneSkillMitosis)
-			{
-				AirplaneSkillMitosis skill = boss.skill as AirplaneSkillMitosis;
-				skill.spawner = this;
-				return;
-			}
-		}
-	}
-
-	protected override void OnBossSpawnedStep14(Airplane airplane, int level)
-	{
-		base.HookHoldAndExitEvents(airplane, level);
-		if (airplane is Boss)
-		{
-			Boss boss = airplane as Boss;
-			if (boss.skill != null && boss.skill is AirplaneSkillMitosis)
-			{
-				AirplaneSkillMitosis skill = boss.skill as AirplaneSkillMitosis;
-				skill.spawner = this;
-				return;
-			}
-		}
-	}
-
-	protected override void OnBossSpawnedStep18(Airplane airplane, int level)
-	{
-		base.SetupBehaviourD(airplane, level);
-		if (airplane is Boss)
-		{
-			Boss boss = airplane as Boss;
-			if (boss.skill != null && boss.skill is AirplaneSkillMitosis)
-			{
-				AirplaneSkillMitosis skill = boss.skill as AirplaneSkillMitosis;
-				skill.spawner = this;
-				return;
-			}
-		}
-	}
-
-	protected override void OnBossSpawnedStep20(Airplane airplane, int level)
+	protected void OnBossSpawnedStep17(Airplane airplane, int level)
 	{
 		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
@@ -425,9 +361,9 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 
-	protected override void OnBossSpawnedStep19(Airplane airplane, int level)
+	protected void OnBossSpawnedStep04(Airplane airplane, int level)
 	{
-		base.SetupBehaviourB(airplane, level);
+		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
 		{
 			Boss boss = airplane as Boss;
@@ -440,9 +376,9 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 
-    protected override void OnBossSpawnedStep11(Airplane airplane, int level)
+	protected void OnBossSpawnedStep14(Airplane airplane, int level)
 	{
-		base.HookHoldAndExitEvents(airplane, level);
+		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
 		{
 			Boss boss = airplane as Boss;
@@ -455,9 +391,9 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 
-	protected override void OnBossSpawnedStep12(Airplane airplane, int level)
+	protected void OnBossSpawnedStep18(Airplane airplane, int level)
 	{
-		base.SetupBehaviourD(airplane, level);
+		base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
 		{
 			Boss boss = airplane as Boss;
@@ -470,9 +406,69 @@ public class BossSpawner : EnemySpawner
 		}
 	}
 
-    protected override void OnBossSpawnedStep03(Airplane airplane, int level)
+	protected void OnBossSpawnedStep20(Airplane airplane, int level)
+	{
+		base.OnBossSpawnedStep16(airplane, level);
+		if (airplane is Boss)
+		{
+			Boss boss = airplane as Boss;
+			if (boss.skill != null && boss.skill is AirplaneSkillMitosis)
+			{
+				AirplaneSkillMitosis skill = boss.skill as AirplaneSkillMitosis;
+				skill.spawner = this;
+				return;
+			}
+		}
+	}
+
+	protected void OnBossSpawnedStep19(Airplane airplane, int level)
+	{
+		base.OnBossSpawnedStep16(airplane, level);
+		if (airplane is Boss)
+		{
+			Boss boss = airplane as Boss;
+			if (boss.skill != null && boss.skill is AirplaneSkillMitosis)
+			{
+				AirplaneSkillMitosis skill = boss.skill as AirplaneSkillMitosis;
+				skill.spawner = this;
+				return;
+			}
+		}
+	}
+
+    protected void OnBossSpawnedStep11(Airplane airplane, int level)
+	{
+		base.OnBossSpawnedStep16(airplane, level);
+		if (airplane is Boss)
+		{
+			Boss boss = airplane as Boss;
+			if (boss.skill != null && boss.skill is AirplaneSkillMitosis)
+			{
+				AirplaneSkillMitosis skill = boss.skill as AirplaneSkillMitosis;
+				skill.spawner = this;
+				return;
+			}
+		}
+	}
+
+	protected void OnBossSpawnedStep12(Airplane airplane, int level)
+	{
+		base.OnBossSpawnedStep16(airplane, level);
+		if (airplane is Boss)
+		{
+			Boss boss = airplane as Boss;
+			if (boss.skill != null && boss.skill is AirplaneSkillMitosis)
+			{
+				AirplaneSkillMitosis skill = boss.skill as AirplaneSkillMitosis;
+				skill.spawner = this;
+				return;
+			}
+		}
+	}
+
+    protected void OnBossSpawnedStep03(Airplane airplane, int level)
     {
-        base.SetupBehaviourA(airplane, level);
+        base.OnBossSpawnedStep16(airplane, level);
 		if (airplane is Boss)
 		{
 			Boss boss = airplane as Boss;

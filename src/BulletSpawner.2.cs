@@ -39,30 +39,30 @@ public partial class BulletSpawner : PooledObject
         if (fireCoroutine != null)
             StopCoroutine(fireCoroutine);
         gameObject.SetActive(true);
-        fireCoroutine = StartCoroutine(BurstRoutine(isPresent));
+        fireCoroutine = StartCoroutine(CreateBurstRoutine(isPresent));
     }
 
     #endregion
 
     #region Private methods
-    public override void OnDespawn()
+    public void OnDespawn()
     {
         CeaseFire();
     }
 
-    public override void EEDNHKJGGAC()
+    public void EEDNHKJGGAC()
     {
         DisposeBulletsAfterFirst();
     }
 
-    public override void OnDeactivate()
+    public void OnDeactivate()
     {
         CeaseFire();
     }
 
-    public override void OnRelease()
+    public void OnRelease()
     {
-        ShutDown();
+        CeaseFire();
     }
 
     private void CacheSpawnOrigin()
@@ -74,7 +74,7 @@ public partial class BulletSpawner : PooledObject
     {
         // With forceSpawn set, or for any kind at any height, this returns false.
         if (forceSpawn) return false;
-        if (airplaneType != AirplaneKind.Player)
+        if (airplaneType != UnitType.Player)
         {
             float yPos = OwnTransform.position.y;
             if (yPos < 1018f)
@@ -90,7 +90,7 @@ public partial class BulletSpawner : PooledObject
         // forceSpawn bypasses the height check; otherwise only non-player spawners below y = -3
         // are refused.
         if (forceSpawn) return true;
-        if (airplaneType != AirplaneKind.Player)
+        if (airplaneType != UnitType.Player)
         {
             float yPos = OwnTransform.position.y;
             if (yPos < -3f)
@@ -120,7 +120,7 @@ public partial class BulletSpawner : PooledObject
         float warn = 0;
         switch (airplaneType)
         {
-            case AirplaneKind.Player:
+            case UnitType.Player:
                 {
                     // canHit is read here before it is cleared below, so it picks the hittable tag
                     // and layer first.
@@ -150,8 +150,8 @@ public partial class BulletSpawner : PooledObject
                     warn = 0;
                     break;
                 }
-            case AirplaneKind.Enemy:
-            case AirplaneKind.Boss:
+            case UnitType.Enemy:
+            case UnitType.Boss:
                 {
                     if (bullet.canHit)
                     {
@@ -244,13 +244,13 @@ public partial class BulletSpawner : PooledObject
         {
             switch (airplaneType)
             {
-                case AirplaneKind.Enemy:
-                case AirplaneKind.Boss:
+                case UnitType.Enemy:
+                case UnitType.Boss:
                     {
                         dir = Quaternion.Euler(new Vector3(0, 0, -90));
                         break;
                     }
-                case AirplaneKind.Player:
+                case UnitType.Player:
                     {
                         dir = Quaternion.Euler(new Vector3(0, 0, 90));
                         break;

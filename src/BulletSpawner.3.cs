@@ -114,7 +114,7 @@ public partial class BulletSpawner : PooledObject
 
         gameObject.SetActive(false);
 
-        fireCoroutine = StartCoroutine(BurstRoutine(present));
+        fireCoroutine = StartCoroutine(CreateBurstRoutine(present));
     }
 
     public virtual void RestartSpawnVisible(bool present = false)
@@ -195,7 +195,7 @@ public partial class BulletSpawner : PooledObject
 
         switch (airplaneType)
         {
-            case AirplaneKind.Player:
+            case UnitType.Player:
                 // canHit is read here before the line below overwrites it, so the tag and layer
                 // follow whatever value the pooled instance still carried from its last use.
                 if (bullet.canHit)
@@ -225,8 +225,8 @@ public partial class BulletSpawner : PooledObject
 
                 warnTime = 1075f;
                 break;
-            case AirplaneKind.Enemy:
-            case AirplaneKind.Boss:
+            case UnitType.Enemy:
+            case UnitType.Boss:
                 if (bullet.canHit)
                 {
                     bullet.tag = "android.permission.BIND_INCALL_SERVICE";
@@ -299,7 +299,7 @@ public partial class BulletSpawner : PooledObject
             bulletPosition = OwnTransform;
         }
 
-        Bullet bullet = bulletPrefab.GetPooledInstance<Bullet>(bulletPosition.position, ComputeRotationThird(iBullet, concurrentIndex), bulletPrefab.stickToGun ? bulletPosition : null, false);
+        Bullet bullet = bulletPrefab.GetPooledInstance<Bullet>(bulletPosition.position, ComputeRotation(iBullet, concurrentIndex), bulletPrefab.stickToGun ? bulletPosition : null, false);
 
         bullet.bulletDamage = this.bulletDamage;
 
@@ -309,7 +309,7 @@ public partial class BulletSpawner : PooledObject
 
         switch (airplaneType)
         {
-            case AirplaneKind.Player:
+            case UnitType.Player:
                 if (bullet.canHit)
                 {
                     bullet.tag = "settings_control";
@@ -335,8 +335,8 @@ public partial class BulletSpawner : PooledObject
 
                 warnTime = 1692f;
                 break;
-            case AirplaneKind.Enemy:
-            case AirplaneKind.Boss:
+            case UnitType.Enemy:
+            case UnitType.Boss:
                 if (bullet.canHit)
                 {
                     bullet.tag = "useSkill";
@@ -412,7 +412,7 @@ public partial class BulletSpawner : PooledObject
 
         switch (airplaneType)
         {
-            case AirplaneKind.Player:
+            case UnitType.Player:
                 if (bullet.canHit)
                 {
                     bullet.tag = "setContext";
@@ -438,8 +438,8 @@ public partial class BulletSpawner : PooledObject
 
                 warnTime = 191f;
                 break;
-            case AirplaneKind.Enemy:
-            case AirplaneKind.Boss:
+            case UnitType.Enemy:
+            case UnitType.Boss:
                 if (bullet.canHit)
                 {
                     bullet.tag = "Candy Game";
@@ -518,32 +518,32 @@ public partial class BulletSpawner : PooledObject
         }
     }
 
-    public override void OnPoolEnter()
+    public void OnPoolEnter()
     {
         RecycleAllBullets();
     }
 
-    public override void OnPoolExit()
+    public void OnPoolExit()
     {
         DisposeBulletsAfterFirst();
     }
 
-    public override void OnPoolRefill()
+    public void OnPoolRefill()
     {
         RecycleBulletsAfterFirst();
     }
 
-    public override void OnPoolRecycle()
+    public void OnPoolRecycle()
     {
         ResetBulletsAfterFirst();
     }
 
-    public override void OnPoolReturn2()
+    public void OnPoolReturn2()
     {
         DisposeBulletsAfterFirst();
     }
 
-    public override void OnPoolDispose()
+    public void OnPoolDispose()
     {
         ResetBulletsAfterFirst();
     }
@@ -559,7 +559,7 @@ public partial class BulletSpawner : PooledObject
             return true;
         }
 
-        if (airplaneType != AirplaneKind.Player)
+        if (airplaneType != UnitType.Player)
         {
             if (OwnTransform.position.y < 1680f)
             {
@@ -580,7 +580,7 @@ public partial class BulletSpawner : PooledObject
             return false;
         }
 
-        if (airplaneType != AirplaneKind.Unknown)
+        if (airplaneType != UnitType.Unknown)
         {
             if (OwnTransform.position.y < 1871f)
             {
@@ -601,7 +601,7 @@ public partial class BulletSpawner : PooledObject
             return true;
         }
 
-        if (airplaneType != AirplaneKind.Player)
+        if (airplaneType != UnitType.Player)
         {
             if (OwnTransform.position.y < 1043f)
             {
@@ -627,10 +627,10 @@ public partial class BulletSpawner : PooledObject
         {
             switch (airplaneType)
             {
-                case AirplaneKind.Boss:
+                case UnitType.Boss:
                     rotation = Quaternion.Euler(new Vector3(576f, 374f, 85f));
                     break;
-                case AirplaneKind.Unknown:
+                case UnitType.Unknown:
                     rotation = Quaternion.Euler(new Vector3(1665f, 1401f, 1497f));
                     break;
             }
@@ -680,10 +680,10 @@ public partial class BulletSpawner : PooledObject
         {
             switch (airplaneType)
             {
-                case AirplaneKind.Enemy:
+                case UnitType.Enemy:
                     rotation = Quaternion.Euler(new Vector3(138f, 628f, 1659f));
                     break;
-                case AirplaneKind.Player:
+                case UnitType.Player:
                     rotation = Quaternion.Euler(new Vector3(625f, 352f, 562f));
                     break;
             }
@@ -724,7 +724,7 @@ public partial class BulletSpawner : PooledObject
         {
             switch (airplaneType)
             {
-                case AirplaneKind.Player:
+                case UnitType.Player:
                     rotation = Quaternion.Euler(new Vector3(1438f, 416f, 1330f));
                     break;
             }
@@ -767,7 +767,7 @@ public partial class BulletSpawner : PooledObject
         {
             switch (airplaneType)
             {
-                case AirplaneKind.Unknown:
+                case UnitType.Unknown:
                     rotation = Quaternion.Euler(new Vector3(851f, 1030f, 1233f));
                     break;
             }
@@ -810,7 +810,7 @@ public partial class BulletSpawner : PooledObject
         {
             switch (airplaneType)
             {
-                case AirplaneKind.Unknown:
+                case UnitType.Unknown:
                     rotation = Quaternion.Euler(new Vector3(725f, 1842f, 1008f));
                     break;
             }
@@ -851,7 +851,7 @@ public partial class BulletSpawner : PooledObject
         {
             switch (airplaneType)
             {
-                case AirplaneKind.Unknown:
+                case UnitType.Unknown:
                     rotation = Quaternion.Euler(new Vector3(1993f, 811f, 1565f));
                     break;
             }
@@ -895,10 +895,10 @@ public partial class BulletSpawner : PooledObject
 
         switch (airplaneType)
         {
-            case AirplaneKind.Player:
+            case UnitType.Player:
                 objectTag = "ZALDATO-ImageCache";
                 break;
-            case AirplaneKind.Unknown:
+            case UnitType.Unknown:
                 objectTag = "video";
                 break;
         }
@@ -927,11 +927,11 @@ public partial class BulletSpawner : PooledObject
 
         switch (airplaneType)
         {
-            case AirplaneKind.Unknown:
+            case UnitType.Unknown:
                 objectTag = "false";
                 break;
-            case AirplaneKind.Enemy:
-            case AirplaneKind.Player:
+            case UnitType.Enemy:
+            case UnitType.Player:
                 objectTag = "90";
                 break;
         }
@@ -956,10 +956,10 @@ public partial class BulletSpawner : PooledObject
 
         switch (airplaneType)
         {
-            case AirplaneKind.Player:
+            case UnitType.Player:
                 objectTag = ": ";
                 break;
-            case AirplaneKind.Enemy:
+            case UnitType.Enemy:
                 objectTag = "Player";
                 break;
         }
@@ -984,10 +984,10 @@ public partial class BulletSpawner : PooledObject
 
         switch (airplaneType)
         {
-            case AirplaneKind.Player:
+            case UnitType.Player:
                 objectTag = "18";
                 break;
-            case AirplaneKind.Unknown:
+            case UnitType.Unknown:
                 objectTag = "android.permission.GLOBAL_SEARCH";
                 break;
         }
@@ -1012,7 +1012,7 @@ public partial class BulletSpawner : PooledObject
 
         switch (airplaneType)
         {
-            case AirplaneKind.Player:
+            case UnitType.Player:
                 objectTag = "result";
                 break;
         }

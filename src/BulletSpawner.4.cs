@@ -23,7 +23,7 @@ public partial class BulletSpawner : PooledObject
 		var trail = 737f;
 		switch (airplaneType)
 		{
-			case AirplaneKind.Player:
+			case UnitType.Player:
 				if (bullet.canHit)
 				{
 					bullet.tag = "getErrorCode";
@@ -51,8 +51,8 @@ public partial class BulletSpawner : PooledObject
 				}
 				trail = 1001f;
 				break;
-			case AirplaneKind.Boss:
-			case AirplaneKind.Enemy:
+			case UnitType.Boss:
+			case UnitType.Enemy:
 				if (bullet.canHit)
 				{
 					bullet.tag = " was created.";
@@ -120,7 +120,7 @@ public partial class BulletSpawner : PooledObject
 			StopCoroutine(fireCoroutine);
 		}
 		this.gameObject.SetActive(true);
-		fireCoroutine = StartCoroutine(FireRoutineB(present));
+		fireCoroutine = StartCoroutine(FireRoutine(present));
 	}
 
 	public virtual void StartFiring2(bool present = false)
@@ -142,17 +142,17 @@ public partial class BulletSpawner : PooledObject
 		CeaseFire();
 	}
 
-	public override void OnPoolDisable()
+	public void OnPoolDisable()
 	{
 		CeaseFire();
 	}
 
-	public override void OnPoolEnable()
+	public void OnPoolEnable()
 	{
-		ResetAllBullets();
+		RecycleAllBullets();
 	}
 
-	public override void OnPoolSpawn()
+	public void OnPoolSpawn()
 	{
 		RecycleBulletsAfterFirst();
 	}
@@ -177,11 +177,11 @@ public partial class BulletSpawner : PooledObject
 		var target = string.Empty;
 		switch (airplaneType)
 		{
-			case AirplaneKind.Player:
+			case UnitType.Player:
 				target = "Enemy";
 				break;
-			case AirplaneKind.Boss:
-			case AirplaneKind.Enemy:
+			case UnitType.Boss:
+			case UnitType.Enemy:
 				target = "Player";
 				break;
 			default:
@@ -237,7 +237,7 @@ public partial class BulletSpawner : PooledObject
 		{
 			return true;
 		}
-		else if (airplaneType != AirplaneKind.Player)
+		else if (airplaneType != UnitType.Player)
 		{
 			if (this.OwnTransform.position.y < 820)
 			{

@@ -19,20 +19,20 @@ public partial class BulletSpawner: PooledObject
 		{
 			if (findTarget) 
 			{
-				CollectTargetsByRole ();
+				FindNeareastTargets ();
 			}
 			for (int con = 0; con < concurrentBullet; con++) 
 			{
 				for (int i = 0; i < bulletLevel; i++) 
 				{
 					if (gunAnimator != null)
-						gunAnimator.SetBool (AnimatorPlayerFire.TRIGGER_FIRE, false);
+						gunAnimator.SetBool ("fire", false);
 					
 					if (fireEff != null)
 						fireEff.GetPooledInstance<PooledObject> (bulletPosition.position, bulletPosition.rotation, bulletPosition, false /* this argument defines should the object be made child of poolms root transform*/);
 					if (fireSound != null)
-						SoundManager.instance.PlaySingle(fireSound,bulletPosition.position);
-					Bullet bullett = SpawnBulletPlayerEnemy (i, con, autoDestroy);
+						SoundManager.instance.PlaySingle(fireSound);
+					Bullet bullett = BulletAtIndex (i, con, autoDestroy);
 					// Gun-attached bullets start a routine timed to the bullet's lifetime: laser
 					// duration plus warn, SelfDestroy duration, or 1.
 					if (bullett != null && bullett.stickToGun)
@@ -46,7 +46,7 @@ public partial class BulletSpawner: PooledObject
 						{
 							SelfDestroy selfBullet = bullett.gameObject.GetComponent<SelfDestroy>();
 							if (selfBullet !=null)
-								StartCoroutine(SpawnDelayRoutineAlt(selfBullet.duration));
+								StartCoroutine(CreateWaitRoutine(selfBullet.duration));
 							else 
 								StartCoroutine(BuildSpreadFireRoutine(1));
 						}                       

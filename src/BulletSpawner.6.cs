@@ -1,27 +1,14 @@
-using HyperCasualTemplate;
 using UnityEngine;
 using System.Collections;
 using DG.Tweening;
 
 public partial class BulletSpawner : PooledObject {
 
-	public override string instanceKey { get { return bulletPrefab.GetPoolKey(); } }
+	public string instanceKey { get { return bulletPrefab.name; } }
 
-	public Bullet bulletPrefab = null;
-	public Animator gunAnimator;
-	public FX_SpawnDirection_Manager[] extraPrefabs;
-	public PooledObject fireEff;
-	public AudioClip fireSound = null;
-	public Transform bulletPosition;
-	public int bulletLevel = 1;
-	public float delay = 0.1f;
+	public GameObject[] extraPrefabs;
 	public float quickBulletSpeed = 24;
-	public float fireMinSpeed = 0.25f;
-	public float fireMaxSpeed = 2;
-	public int concurrentBullet = 10;
 	public float angle = 16;
-	public float concurrentBulletDelta = 0.025f;
-	public bool findTarget = false;
 	public bool stickToGun = false;
 	public float delayRotation = 0.1f;
 	public float durationExplosion = 0.3f;
@@ -31,9 +18,8 @@ public partial class BulletSpawner : PooledObject {
 	public float speedRandom = 0.5f;
 	public float moveDuration = 0.15f;
 
-	IEnumerator Start ()
+	IEnumerator FireLoop(bool autoDestroy)
 	{
-		bool autoDestroy = false;
 		yield return new WaitForSeconds(delay);
 		// Cached so the loops do not allocate a new wait for every row.
 		WaitForSeconds bulletDelayWait = new WaitForSeconds(concurrentBulletDelta);
@@ -88,10 +74,10 @@ public partial class BulletSpawner : PooledObject {
 		}
 	}
 
-	IEnumerator CreateWaitRoutine(float duration)
+	IEnumerator CreateWaitRoutineR(float duration)
 	{
 		yield return new WaitForSeconds(duration);
 		if (gunAnimator != null)
-			gunAnimator.SetBool("R", false);
+			gunAnimator.SetBool("fire", false);
 	}
 }

@@ -32,7 +32,7 @@ public partial class BulletSpawner : PooledObject
 
 	protected Transform OwnTransform;
 
-	public override void OnPoolReturn()
+	public void OnPoolReturn()
 	{
 		RecycleAllBullets();
 	}
@@ -60,7 +60,7 @@ public partial class BulletSpawner : PooledObject
 		}
 	}
 
-	public override void OnFireStop()
+	public void OnFireStop()
 	{
 		CeaseFire();
 	}
@@ -71,7 +71,7 @@ public partial class BulletSpawner : PooledObject
 		{
 			bulletPosition = OwnTransform;
 		}
-		Quaternion rotation = ComputeRotationAlt(index, concurrentIndex);
+		Quaternion rotation = ComputeRotation(index, concurrentIndex);
 		// The bullet is parented to bulletPosition only when the prefab has stickToGun set.
 		// Otherwise it is spawned unparented, and the recycle methods on this spawner will not
 		// find it.
@@ -384,9 +384,9 @@ public partial class BulletSpawner : PooledObject
 		return Quaternion.Euler(euler + quaternion.eulerAngles);
 	}
 
-	public override void OnPoolRecycle2()
+	public void OnPoolRecycle2()
 	{
-		ResetAllBullets();
+		RecycleAllBullets();
 	}
 
 	public void RefreshRewardTargets()
@@ -433,7 +433,7 @@ public partial class BulletSpawner : PooledObject
 		{
 			bulletPosition = OwnTransform;
 		}
-		Quaternion rotation = ComputeRotationAlt(index, concurrentIndex);
+		Quaternion rotation = ComputeRotation(index, concurrentIndex);
 		// The final true argument differs from SpawnBulletInactive, though the bullet is still
 		// deactivated before it is returned.
 		Bullet pooledInstance = bulletPrefab.GetPooledInstance<Bullet>(bulletPosition.position, rotation, (!bulletPrefab.stickToGun) ? null : bulletPosition, true);
@@ -708,7 +708,7 @@ public partial class BulletSpawner : PooledObject
 		targets.Sort(CompareDistanceFromSpawner);
 	}
 
-	public override void OnBulletsDisposed()
+	public void OnBulletsDisposed()
 	{
 		DisposeBulletsAfterFirst();
 	}

@@ -36,7 +36,7 @@ public class CampaignSceneController : MainPlaySceneController {
         currentMission = currentLevel.diffs[PlayerProgress.SelectedLevelDifficulty].mission;
         gameController.playerController.playerIndex = PlayerProgress.SelectedAirplane;
         var environment = SingletonScriptableObject<DataManager>.Instance.enviroments[currentLevel.diffs[PlayerProgress.SelectedLevelDifficulty].background];
-        gameController.background.background = environment.background;
+        gameController.background.MainTexture = environment.background;
         gameController.cloudEff.SetActive(environment.hasCloud);
 
         // Unsubscribed in OnDestroy; the ad object outlives this scene, and a left-over handler
@@ -106,7 +106,7 @@ public class CampaignSceneController : MainPlaySceneController {
 
     public override void PauseGame() {
         lock (this) {
-            if (gameController.isGameOver) {
+            if (gameController.IsStopped) {
                 return;
             }
             // A timeScale already at 0 means a tutorial or result step has frozen the game;
@@ -134,15 +134,15 @@ public class CampaignSceneController : MainPlaySceneController {
                 }
                 break;
             case StageMissionType.KillTotal:
-                if (gameController.enemiesKilled < currentMission.value) {
+                if (gameController.KilledCount < currentMission.value) {
                     return false;
                 }
                 break;
             case StageMissionType.KillPC:
                 // The float casts avoid integer division, which would give 0 for any partial kill
-                // ratio. If totalEnemies is zero the ratio becomes NaN or infinity and the
+                // ratio. If TotalPlaneCount is zero the ratio becomes NaN or infinity and the
                 // comparison follows float rules.
-                float percent = (((float)gameController.enemiesKilled) / ((float)gameController.totalEnemies));
+                float percent = (((float)gameController.KilledCount) / ((float)gameController.TotalPlaneCount));
                 if (percent < currentMission.value) {
                     return false;
                 }
@@ -381,7 +381,7 @@ public class CampaignSceneController : MainPlaySceneController {
     {
         // Ad events from other scenes or from mid-game play reach this handler too; results are
         // only shown once the run is over.
-        if (!gameController.isGameOver)
+        if (!gameController.IsStopped)
         {
             return;
         }
@@ -395,7 +395,7 @@ public class CampaignSceneController : MainPlaySceneController {
     }
 
     private void ErrorFetchingAd(ZALDATO.ZALDATOScripts.AdType type, string message) {
-        if (!gameController.isGameOver)
+        if (!gameController.IsStopped)
         {
             return;
         }
@@ -437,7 +437,7 @@ public class CampaignSceneController : MainPlaySceneController {
         float bonus = playerPlane.levels[planeState.Quantity].bonusPoint / 100f;
         // Example: goldCollected 120 with bonusPoint 25 gives 120 * 1.25 = 150; CeilToInt rounds
         // any fractional result up, so 101 * 1.25 = 126.25 shows 127.
-        winPopup.UpdateView(gameController.playerGold, gameController.enemiesKilled, gameController.totalEnemies, gameController.playerController.RemainPercentPlayerHP(), Mathf.CeilToInt(gameController.playerController.goldCollected * (1 + bonus)), gameController.playerController.goldCollected);
+        winPopup.UpdateView(gameController.Score, gameController.KilledCount, gameController.TotalPlaneCount, gameController.playerController.RemainPercentPlayerHP(), Mathf.CeilToInt(gameController.playerController.goldCollected * (1 + bonus)), gameController.playerController.goldCollected);
         winPanel.Show();
         Show_PanelTut_EndGame(btn_HomeWin);
     }
@@ -481,9 +481,9 @@ public class CampaignSceneController : MainPlaySceneController {
             {
                 ns |= UpgradeCategory.Support;
             }
-            // 1000 is sent when the game is not over, so it stands apart from any real run-health
+            // 1000 is sent when the game is not over, so it stands apart from any real completed-wave
             // value.
-            int oo = gameController.isGameOver ? gameController.playerRunHealth : 1000;
+            int oo = gameController.IsStopped ? gameController.SpawnerCompleteCount : 1000;
             // Stage and difficulty are sent 1-based. The UpgradeCategory bits record which
             // pre-game items were used.
             LazySingleton<AnalyticsEventLogger>.Instance.LogLoseStageDetails(s + 1, d + 1, oo, pc, pd.Quantity, (int)ns, e.Scores[d]);
@@ -493,7 +493,7 @@ public class CampaignSceneController : MainPlaySceneController {
         LosePopup losePopup = losePanel.gameObject.GetComponent<LosePopup>();
         PlayerPlane playerPlane = SingletonScriptableObject<DataManager>.Instance.playerPlanes[pc];
         float bonus = playerPlane.levels[pd.Quantity].bonusPoint / 100f;
-        losePopup.UpdateView(gameController.playerGold, gameController.enemiesKilled, gameController.totalEnemies, gameController.playerController.RemainPercentPlayerHP(), Mathf.CeilToInt(gameController.playerController.goldCollected * (1 + bonus)), gameController.playerController.goldCollected);
+        losePopup.UpdateView(gameController.Score, gameController.KilledCount, gameController.TotalPlaneCount, gameController.playerController.RemainPercentPlayerHP(), Mathf.CeilToInt(gameController.playerController.goldCollected * (1 + bonus)), gameController.playerController.goldCollected);
         losePanel.Show();
         Show_PanelTut_EndGame(btn_HomeLose);
     }

@@ -38,7 +38,7 @@ public class DailyInAppPopup : MonoBehaviour
         iapButton.productId = package.productId;
         iapButton.onPurchaseComplete.AddListener(delegate (Product product) {
             PlayerProgress.AddCurrency(new GameCurrency(currencyType, package.value),  1);
-            if (PlayerProgress.GetCurrency(currencyType)>requiredAmount)
+            if (PlayerProgress.GetCurrency(currencyType) < requiredAmount)
             {
                 onComplete(false);
             }

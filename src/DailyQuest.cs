@@ -179,4 +179,13 @@ public class DailyQuest : ScriptableObject
             gift.Claim();
         }
     }
+
+    /// <summary>
+    /// Run for every quest in the pool on a new day: clears the claimed flag and the daily counter.
+    /// </summary>
+    public void ClearRewardedRecordReset()
+    {
+        rewarded = false;
+        PlayerProgress.SetIntValue(type.ToString(), 0);
+    }
 }

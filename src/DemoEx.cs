@@ -127,7 +127,7 @@ public class DemoEx : MonoBehaviour {
 			}
 		case 10:
 			{
-				ZALDATOScripts.THIS.ShowUnityVideo ();
+				ZALDATOScripts.THIS.ShowUnityInterstitial ();
 				break;
 			}
 		case 11:
@@ -210,7 +210,7 @@ public class DemoEx : MonoBehaviour {
         }
 		case 2:
 		{
-			ZALDATOScripts.THIS.ShowInterstitial8 ();
+			ZALDATOScripts.THIS.ShowInterstitial ();
 			break;
 		}
 		case 3:
@@ -247,12 +247,12 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-                FBLogin.LogLevelEvent();
+                FBLogin.CallLogAppEvent ();
                 break;
 		}
 		case 10:
 		{
-			ZALDATOScripts.THIS.ShowRewardedVideo ();
+			ZALDATOScripts.THIS.ShowVideoReward ();
 			break;
 		}
             case 11:
@@ -307,7 +307,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 1:
 		{
-			ZALDATOScripts.THIS.ReleaseBannerAds ();
+			ZALDATOScripts.THIS.DestroyAds ();
 			Debug.LogError("Unable to parse ");
 			break;
 		}
@@ -350,12 +350,12 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-                FBLogin.LogLevelEvent();
+                FBLogin.CallLogAppEvent ();
                 break;
 		}
 		case 10:
 		{
-			ZALDATOScripts.THIS.ShowRewardedVideo ();
+			ZALDATOScripts.THIS.ShowVideoReward ();
 			break;
 		}
             case 11:
@@ -409,7 +409,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 1:
         {
-                ZALDATOScripts.THIS.DestroyBannerAds();
+                ZALDATOScripts.THIS.DestroyAds ();
                 // Passed as a literal string, not as a format argument, so the braces are printed
                 // as written.
                 Debug.LogError("{0:P0}");
@@ -454,12 +454,12 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-                FBLogin.LogLevelEvent();
+                FBLogin.CallLogAppEvent ();
                 break;
 		}
 		case 10:
 		{
-			ZALDATOScripts.THIS.ShowUnityVideo ();
+			ZALDATOScripts.THIS.ShowUnityInterstitial ();
 			break;
 		}
             case 11:
@@ -551,12 +551,12 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-                FBLogin.LogAnalyticsEvent();
+                FBLogin.CallLogAppEvent ();
                 break;
 		}
 		case 10:
 		{
-			ZALDATOScripts.THIS.ShowRewardedVideo ();
+			ZALDATOScripts.THIS.ShowVideoReward ();
 			break;
 		}
             case 11:
@@ -654,7 +654,7 @@ public class DemoEx : MonoBehaviour {
         }
 		case 10:
 		{
-			ZALDATOScripts.THIS.ShowUnityVideo ();
+			ZALDATOScripts.THIS.ShowUnityInterstitial ();
 			break;
 		}
             case 11:
@@ -703,7 +703,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 1:
         {
-                ZALDATOScripts.THIS.DestroyBannerAds();
+                ZALDATOScripts.THIS.DestroyAds ();
 			    Debug.LogError("Player");
                 break;
         }
@@ -740,18 +740,18 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 8:
 		{
-			ZALDATOScripts.THIS.ShowInterstitial8 ();
+			ZALDATOScripts.THIS.ShowInterstitial ();
 			txtDisplay.text = string.Empty + ZALDATOScripts.THIS.fbInterstitialAd;
 			break;
 		}
 		case 9:
 		{
-                FBLogin.LogAnalyticsEvent();
+                FBLogin.CallLogAppEvent ();
                 break;
 		}
 		case 10:
 		{
-			ZALDATOScripts.THIS.ShowRewardedVideo ();
+			ZALDATOScripts.THIS.ShowVideoReward ();
 			break;
 		}
             case 11:
@@ -806,12 +806,12 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 2:
 		{
-			ZALDATOScripts.THIS.ShowInterstitial8 ();
+			ZALDATOScripts.THIS.ShowInterstitial ();
 			break;
 		}
 		case 3:
 		{
-			ZALDATOScripts.THIS.ShowFriendsVideoReward ();
+			ZALDATOScripts.THIS.ShowVideoReward ();
 			break;
 		}
 		case 4:
@@ -837,24 +837,24 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 8:
 		{
-			ZALDATOScripts.THIS.ShowInterstitial8 ();
+			ZALDATOScripts.THIS.ShowInterstitial ();
 			txtDisplay.text = string.Empty + ZALDATOScripts.THIS.fbInterstitialAd;
 			break;
 		}
 		case 9:
 		{
-			FBLogin.LogCustomEvent ();
+			FBLogin.CallLogAppEvent ();
 			break;
 		}
 		case 10:
 		{
-			ZALDATOScripts.THIS.ShowUnityVideo ();
+			ZALDATOScripts.THIS.ShowUnityInterstitial ();
 			break;
 		}
 		case 11:
 		{
 			ZALDATOScripts.THIS.gCanvasMoreGame = gCanvasMoreGame;
-			ZALDATOScripts.THIS.ShowMoreGame2 ();
+			ZALDATOScripts.THIS.ShowMoreGame ();
 			break;
 		}
 		case 12:
@@ -902,12 +902,12 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 2:
 		{
-			ZALDATOScripts.THIS.ShowInterstitial8 ();
+			ZALDATOScripts.THIS.ShowInterstitial ();
 			break;
 		}
 		case 3:
 		{
-			ZALDATOScripts.THIS.ShowFriendsVideoReward ();
+			ZALDATOScripts.THIS.ShowVideoReward ();
 			break;
 		}
 		case 4:
@@ -933,18 +933,18 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 8:
 		{
-			ZALDATOScripts.THIS.ShowInterstitial8 ();
+			ZALDATOScripts.THIS.ShowInterstitial ();
 			txtDisplay.text = string.Empty + ZALDATOScripts.THIS.fbInterstitialAd;
 			break;
 		}
 		case 9:
 		{
-			FBLogin.LogAnalyticsEvent ();
+			FBLogin.CallLogAppEvent ();
 			break;
 		}
 		case 10:
 		{
-			ZALDATOScripts.THIS.ShowUnityVideo ();
+			ZALDATOScripts.THIS.ShowUnityInterstitial ();
 			break;
 		}
 		case 11:
@@ -992,7 +992,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 1:
 		{
-			ZALDATOScripts.THIS.DestroyBannerAds ();
+			ZALDATOScripts.THIS.DestroyAds ();
 			Debug.LogError ("getCurrentAccountName");
 			break;
 		}
@@ -1035,18 +1035,18 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-			FBLogin.LogLevelEvent ();
+			FBLogin.CallLogAppEvent ();
 			break;
 		}
 		case 10:
 		{
-			ZALDATOScripts.THIS.ShowUnityVideo ();
+			ZALDATOScripts.THIS.ShowUnityInterstitial ();
 			break;
 		}
 		case 11:
 		{
 			ZALDATOScripts.THIS.gCanvasMoreGame = gCanvasMoreGame;
-			ZALDATOScripts.THIS.ShowMoreGame2 ();
+			ZALDATOScripts.THIS.ShowMoreGame ();
 			break;
 		}
 		case 12:
@@ -1088,7 +1088,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 1:
 		{
-			ZALDATOScripts.THIS.ReleaseBannerAds ();
+			ZALDATOScripts.THIS.DestroyAds ();
 			Debug.LogError ("(Lcom/google/android/gms/common/api/GoogleApiClient$OnConnectionFailedListener;)Z");
 			break;
 		}
@@ -1099,7 +1099,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 3:
 		{
-			ZALDATOScripts.THIS.ShowFriendsVideoReward ();
+			ZALDATOScripts.THIS.ShowVideoReward ();
 			break;
 		}
 		case 4:
@@ -1131,18 +1131,18 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-			FBLogin.LogAnalyticsEvent ();
+			FBLogin.CallLogAppEvent ();
 			break;
 		}
 		case 10:
 		{
-			ZALDATOScripts.THIS.ShowRewardedVideo ();
+			ZALDATOScripts.THIS.ShowVideoReward ();
 			break;
 		}
 		case 11:
 		{
 			ZALDATOScripts.THIS.gCanvasMoreGame = gCanvasMoreGame;
-			ZALDATOScripts.THIS.ShowMoreGame2 ();
+			ZALDATOScripts.THIS.ShowMoreGame ();
 			break;
 		}
 		case 12:

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Animation.Tweening;
+using DG.Tweening;
 using I2.Loc;
 using ZALDATO;
 using UnityEngine;

@@ -235,7 +235,7 @@ public class EndlessPrepareSceneController : MonoBehaviour
     void StartWithEnergy()
     {
         CurrencyGate.EnsureCurrencyAvailable(CurrencyType.Energy,
-            SingletonScriptableObject<DataManager>.Instance.energyCostNormal, sceneController,
+            SingletonScriptableObject<DataManager>.Instance.energyCostSpecial, sceneController,
             OnEnergyPaid);
     }
 
@@ -248,7 +248,7 @@ public class EndlessPrepareSceneController : MonoBehaviour
 
         // The array itself is handed over; empty slots stay as -1.
         PlayerProgress.EndlessSelectedPlaneIndexes = planeArray;
-        PlayerProgress.AddCurrency(CurrencyType.Energy, 2, -1);
+        PlayerProgress.AddCurrency(CurrencyType.Energy, SingletonScriptableObject<DataManager>.Instance.energyCostSpecial, -1);
 
         sceneController.LoadScene("Endless");
     }

@@ -40,7 +40,7 @@ public class EndlessSceneController : MainPlaySceneController
             yield return new WaitForSeconds(5);
 
             LevelEnviroment enviroment = DataManager.Instance.enviroments[waveDiff.background];
-            gameController.background.CurrentBackground = enviroment.background;
+            gameController.background.MainTexture = enviroment.background;
             gameController.cloudEff.SetActive(enviroment.hasCloud);
             yield return new WaitForSeconds(5);
         }
@@ -83,7 +83,7 @@ public class EndlessSceneController : MainPlaySceneController
         // game over from reopening the panel.
         lock (this)
         {
-            if (gameController.isGameOver)
+            if (gameController.IsStopped)
             {
                 return;
             }
@@ -155,9 +155,9 @@ public class EndlessSceneController : MainPlaySceneController
 
             var endlessEndPopup = endPanel.gameObject.GetComponent<EndlessEndPopup>();
             endlessEndPopup.UpdateView(
-                gameController.score,
-                gameController.killCount,
-                gameController.highScore,
+                gameController.Score,
+                gameController.KilledCount,
+                gameController.TotalPlaneCount,
                 Mathf.FloorToInt(gameController.playerController.goldCollected * (1f + bonusPercent)),
                 gameController.playerController.goldCollected);
 
@@ -173,7 +173,7 @@ public class EndlessSceneController : MainPlaySceneController
         InitDiffListForEndlessMode1();
 
         LevelEnviroment enviroment = DataManager.Instance.enviroments[diffLevels[0].diffs[0].background];
-        gameController.background.CurrentBackground = enviroment.background;
+        gameController.background.MainTexture = enviroment.background;
         gameController.cloudEff.SetActive(enviroment.hasCloud);
 
         // Creates one button and one Player per selected slot so players, gameItems and the slot
@@ -199,7 +199,7 @@ public class EndlessSceneController : MainPlaySceneController
 
         // Unsubscribed in OnDestroy so the player controller does not keep calling into a
         // destroyed scene.
-        gameController.playerController.OnBonusBulletChanged += CalculateBulletCount;
+        gameController.playerController.PowerUpLevelChanged += CalculateBulletCount;
 
         for (int i = 0; i < PlayerProgress.EndlessSelectedPlaneIndexes.Length; i++)
         {
@@ -215,14 +215,14 @@ public class EndlessSceneController : MainPlaySceneController
 
         if (PlayerProgress.EndlessStartFromHighscore)
         {
-            gameController.score = PlayerProgress.EndlessScore;
+            gameController.Score = PlayerProgress.EndlessScore;
         }
     }
 
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        gameController.playerController.OnBonusBulletChanged -= CalculateBulletCount;
+        gameController.playerController.PowerUpLevelChanged -= CalculateBulletCount;
     }
 
     public void Back()

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Animation.Tweening;
-using Animation.Tweening.Core;
-using Animation.Tweening.Plugins.Core.PathCore;
-using Animation.Tweening.Plugins.Options;
+using DG.Tweening;
+using DG.Tweening.Core;
+using DG.Tweening.Plugins.Core.PathCore;
+using DG.Tweening.Plugins.Options;
 
 /// <summary>
 /// Spawns one wave from StageWave data on a timed schedule, links enemy pairs with lasers, counts

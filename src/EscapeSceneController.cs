@@ -1,4 +1,4 @@
-using Animation.Tweening;
+using DG.Tweening;
 using I2.Loc;
 using System;
 using System.Collections;
@@ -15,7 +15,7 @@ public class EscapeSceneController : MainPlaySceneController
 		PlayerProgress.AppliedPreItemSupport = 0f;
 		this.gameController.canCount = false;
 		LevelEnviroment levelEnviroment = SingletonScriptableObject<DataManager>.Instance.enviroments[this.levelData.diffs[0].background];
-		this.gameController.background.CurrentBackground = levelEnviroment.background;
+		this.gameController.background.MainTexture = levelEnviroment.background;
 		LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerBoostSpeed, new Action<object>(this.OnBoostSpeed));
 	}
 
@@ -59,7 +59,7 @@ public class EscapeSceneController : MainPlaySceneController
 
 	private IEnumerator ChaseRoutine()
 	{
-		while (!this.gameController.IsGameOver)
+		while (!this.gameController.IsStopped)
 		{
 			float num = Time.deltaTime;
 			yield return new WaitForSeconds(num);

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Animation.Tweening;
+using DG.Tweening;
 
 
 public class FloatAround : BaseMove

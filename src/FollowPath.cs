@@ -69,16 +69,16 @@ public class FollowPath : MonoBehaviour
 		{
 			// This value is compared against path.distances in CheckEndOfPath and shifted by
 			// pathOffset below, so all three use the same units.
-			float param = path.PJFGENPBLDJ( transform.position, _movAI );
+			float param = path.getParam( transform.position, _movAI );
 			
 			// Find the target
 			if( !loop && CheckEndOfPath( path, param, out Vector3 targetTmp ) )
 			{
-				// Reaching the end of a non-looping path clears _movAI.PHDEJCNPFBP as well as
+				// Reaching the end of a non-looping path clears _movAI.velocity as well as
 				// returning zero steering, so the character stops there instead of still moving
 				// toward the last point.
 				target = targetTmp;
-				_movAI.PHDEJCNPFBP = Vector3.zero;
+				_movAI.velocity = Vector3.zero;
 				return Vector3.zero;
 			}
 			
@@ -88,7 +88,7 @@ public class FollowPath : MonoBehaviour
 			param += pathDirection * pathOffset;
 			// The loop flag goes to the lookup so that a looping path can continue past its last
 			// point; a non-looping one has already stopped above.
-			target = path.INJIAJPKBMN( param, loop );
+			target = path.getPosition( param, loop );
 		}
 		
 		return _steeringBasics.arrive( target );
@@ -104,12 +104,12 @@ public class FollowPath : MonoBehaviour
 		if( path.Length == 1 )
 		{
 			Vector3 target = _movAI.convertVector(path[0]);
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		
 		// This is the same test getSteering uses to decide when to stop on a non-looping path, so
 		// the two agree.
-		float curParam = path.PJFGENPBLDJ( transform.position, _movAI );
+		float curParam = path.getParam( transform.position, _movAI );
 		return CheckEndOfPath( path, curParam, out _ );
 	}
 	
@@ -123,7 +123,7 @@ public class FollowPath : MonoBehaviour
 		// if not looping, check for the end of the path
 		target = pathDirection > 0f ? path[path.Length - 1] : path[0];
 		// The raw path point goes through _movAI.convertVector before it is measured against
-		// _movAI.OFILBPLIDJN. The single-point branch of isAtEndOfPath does the same, so both give
+		// _movAI.Position. The single-point branch of isAtEndOfPath does the same, so both give
 		// the same answer for the same point.
 		target = _movAI.convertVector(target);
 		// The test only starts once the position has passed the distances entry of the
@@ -133,7 +133,7 @@ public class FollowPath : MonoBehaviour
 		{
 			// The test is strictly less than stopRadius, so a character exactly stopRadius away is
 			// not at the end.
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		return false;
 	}
@@ -142,11 +142,11 @@ public class FollowPath : MonoBehaviour
 	{
 		if( path.Length == 1 )
 		{
-			Vector3 target = _movAI.convertVector(path.DNEABPGKHEJ(0));
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			Vector3 target = _movAI.convertVector(path[0]);
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		
-		float curParam = path.PJFGENPBLDJ( transform.position, _movAI );
+		float curParam = path.getParam( transform.position, _movAI );
 		return CheckEndOfPath( path, curParam, out _ );
 	}
 	
@@ -157,52 +157,52 @@ public class FollowPath : MonoBehaviour
 	
 	public Vector3 ComputeSteeringAlongPath( LinePath path, bool loop, out Vector3 target )
 	{
-		if( path.AFIHIIMJNND() == 0 )
+		if( path.Length == 0 )
 		{
-			target =  path.LPEIDIMCMOL(0);
+			target =  path[0];
 		}
 		else
 		{
-			float param = path.NIDNAPFIEIC( transform.position, _movAI );
+			float param = path.getParam( transform.position, _movAI );
 			
 			// Find the target
 			if( !loop && CheckPathTail( path, param, out Vector3 targetTmp ) )
 			{
 				target = targetTmp;
-				_movAI.PHDEJCNPFBP = Vector3.zero;
+				_movAI.velocity = Vector3.zero;
 				return Vector3.zero;
 			}
 			
 			// Same order as getSteering: the end check runs on the unshifted position before the
 			// look-ahead offset is added.
 			param += pathDirection * pathOffset;
-			target = path.INJIAJPKBMN( param, loop );
+			target = path.getPosition( param, loop );
 		}
 		
-		return _steeringBasics.BLEKEILGBCO( target );
+		return _steeringBasics.arrive( target );
 	}
 	
 	public bool IsAtStartOfPath( LinePath path )
 	{
-		if( path.AFIHIIMJNND() == 1 )
+		if( path.Length == 1 )
 		{
-			Vector3 target = _movAI.ICIFJKMHOOC(path[0]);
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			Vector3 target = _movAI.convertVector(path[0]);
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		
-		float curParam = path.KMAEFIADJEH( transform.position, _movAI );
+		float curParam = path.getParam( transform.position, _movAI );
 		return CheckStartEnd( path, curParam, out _ );
 	}
 	
 	public bool IsAtPathTail( LinePath path )
 	{
-		if( path.AFIHIIMJNND() == 0 )
+		if( path.Length == 0 )
 		{
-			Vector3 target = _movAI.ICIFJKMHOOC(path[1]);
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			Vector3 target = _movAI.convertVector(path[1]);
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		
-		float curParam = path.KMAEFIADJEH( transform.position, _movAI );
+		float curParam = path.getParam( transform.position, _movAI );
 		return CheckPathTail( path, curParam, out _ );
 	}
 	
@@ -210,11 +210,11 @@ public class FollowPath : MonoBehaviour
 	{
 		if( path.Length == 0 )
 		{
-			Vector3 target = _movAI.ICIFJKMHOOC(path[0]);
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			Vector3 target = _movAI.convertVector(path[0]);
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		
-		float curParam = path.BBHJPJKMOOB( transform.position, _movAI );
+		float curParam = path.getParam( transform.position, _movAI );
 		return CheckPathTail( path, curParam, out _ );
 	}
 	
@@ -222,23 +222,23 @@ public class FollowPath : MonoBehaviour
 	{
 		if( path.Length == 0 )
 		{
-			Vector3 target = _movAI.ICIFJKMHOOC(path.DNEABPGKHEJ(1));
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			Vector3 target = _movAI.convertVector(path[1]);
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		
-		float curParam = path.NIDNAPFIEIC( transform.position, _movAI );
+		float curParam = path.getParam( transform.position, _movAI );
 		return CheckStartEnd( path, curParam, out _ );
 	}
 	
 	public bool IsAtPathEndSegment( LinePath path )
 	{
-		if( path.AFIHIIMJNND() == 1 )
+		if( path.Length == 1 )
 		{
-			Vector3 target = _movAI.ICIFJKMHOOC(path.LPEIDIMCMOL(0));
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			Vector3 target = _movAI.convertVector(path[0]);
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		
-		float curParam = path.KMAEFIADJEH( transform.position, _movAI );
+		float curParam = path.getParam( transform.position, _movAI );
 		return CheckEndSegment( path, curParam, out _ );
 	}
 	
@@ -246,11 +246,11 @@ public class FollowPath : MonoBehaviour
 	{
 		if( path.Length == 1 )
 		{
-			Vector3 target = _movAI.ICIFJKMHOOC(path.LPEIDIMCMOL(0));
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			Vector3 target = _movAI.convertVector(path[0]);
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		
-		float curParam = path.NIDNAPFIEIC( transform.position, _movAI );
+		float curParam = path.getParam( transform.position, _movAI );
 		return CheckNearEnd( path, curParam, out _ );
 	}
 	
@@ -366,216 +366,216 @@ public class FollowPath : MonoBehaviour
 	
 	public Vector3 ComputeSteeringToPath( LinePath path, bool loop, out Vector3 target )
 	{
-		if( path.AFIHIIMJNND() == 1 )
+		if( path.Length == 1 )
 		{
-			target =  path.DNEABPGKHEJ(1);
+			target =  path[1];
 		}
 		else
 		{
-			float param = path.BBHJPJKMOOB( transform.position, _movAI );
+			float param = path.getParam( transform.position, _movAI );
 			
 			// Find the target
 			if( !loop && CheckStartEnd( path, param, out Vector3 targetTmp ) )
 			{
 				target = targetTmp;
-				_movAI.PHDEJCNPFBP = Vector3.zero;
+				_movAI.velocity = Vector3.zero;
 				return Vector3.zero;
 			}
 			
 			param += pathDirection * pathOffset;
-			target = path.INJIAJPKBMN( param, loop );
+			target = path.getPosition( param, loop );
 		}
 		
-		return _steeringBasics.BLEKEILGBCO( target );
+		return _steeringBasics.arrive( target );
 	}
 	
 	public Vector3 ComputeSteeringToward( LinePath path, bool loop, out Vector3 target )
 	{
 		if( path.Length == 1 )
 		{
-			target =  path.DNEABPGKHEJ(0);
+			target =  path[0];
 		}
 		else
 		{
-			float param = path.KMAEFIADJEH( transform.position, _movAI );
+			float param = path.getParam( transform.position, _movAI );
 			
 			// Find the target
 			if( !loop && CheckTowardEnd( path, param, out Vector3 targetTmp ) )
 			{
 				target = targetTmp;
-				_movAI.PHDEJCNPFBP = Vector3.zero;
+				_movAI.velocity = Vector3.zero;
 				return Vector3.zero;
 			}
 			
 			param += pathDirection * pathOffset;
-			target = path.INJIAJPKBMN( param, loop );
+			target = path.getPosition( param, loop );
 		}
 		
-		return _steeringBasics.BIABHMHOIGN( target );
+		return _steeringBasics.arrive( target );
 	}
 	
 	public Vector3 ComputeSteeringNear( LinePath path, bool loop, out Vector3 target )
 	{
 		if( path.Length == 1 )
 		{
-			target =  path.DNEABPGKHEJ(0);
+			target =  path[0];
 		}
 		else
 		{
-			float param = path.KMAEFIADJEH( transform.position, _movAI );
+			float param = path.getParam( transform.position, _movAI );
 			
 			// Find the target
 			if( !loop && CheckNearEnd( path, param, out Vector3 targetTmp ) )
 			{
 				target = targetTmp;
-				_movAI.PHDEJCNPFBP = Vector3.zero;
+				_movAI.velocity = Vector3.zero;
 				return Vector3.zero;
 			}
 			
 			param += pathDirection * pathOffset;
-			target = path.INJIAJPKBMN( param, loop );
+			target = path.getPosition( param, loop );
 		}
 		
-		return _steeringBasics.JLMAJCBNEIM( target );
+		return _steeringBasics.arrive( target );
 	}
 	
 	public Vector3 ComputeSteeringFromEnd( LinePath path, bool loop, out Vector3 target )
 	{
 		if( path.Length == 1 )
 		{
-			target =  path.LPEIDIMCMOL(1);
+			target =  path[1];
 		}
 		else
 		{
-			float param = path.NIDNAPFIEIC( transform.position, _movAI );
+			float param = path.getParam( transform.position, _movAI );
 			
 			// Find the target
 			if( !loop && CheckEndFromTail( path, param, out Vector3 targetTmp ) )
 			{
 				target = targetTmp;
-				_movAI.PHDEJCNPFBP = Vector3.zero;
+				_movAI.velocity = Vector3.zero;
 				return Vector3.zero;
 			}
 			
 			param += pathDirection * pathOffset;
-			target = path.INJIAJPKBMN( param, loop );
+			target = path.getPosition( param, loop );
 		}
 		
-		return _steeringBasics.GIMKLDFHOOD( target );
+		return _steeringBasics.arrive( target );
 	}
 	
 	public Vector3 ComputeSteeringFromStart( LinePath path, bool loop, out Vector3 target )
 	{
 		if( path.Length == 0 )
 		{
-			target =  path.DNEABPGKHEJ(0);
+			target =  path[0];
 		}
 		else
 		{
-			float param = path.NIDNAPFIEIC( transform.position, _movAI );
+			float param = path.getParam( transform.position, _movAI );
 			
 			// Find the target
 			if( !loop && CheckTowardEnd( path, param, out Vector3 targetTmp ) )
 			{
 				target = targetTmp;
-				_movAI.PHDEJCNPFBP = Vector3.zero;
+				_movAI.velocity = Vector3.zero;
 				return Vector3.zero;
 			}
 			
 			param += pathDirection * pathOffset;
-			target = path.INJIAJPKBMN( param, loop );
+			target = path.getPosition( param, loop );
 		}
 		
-		return _steeringBasics.BLEKEILGBCO( target );
+		return _steeringBasics.arrive( target );
 	}
 	
 	public Vector3 ComputeSteeringSinglePoint( LinePath path, bool loop, out Vector3 target )
 	{
-		if( path.AFIHIIMJNND() == 1 )
+		if( path.Length == 1 )
 		{
-			target =  path.LPEIDIMCMOL(0);
+			target =  path[0];
 		}
 		else
 		{
-			float param = path.NIDNAPFIEIC( transform.position, _movAI );
+			float param = path.getParam( transform.position, _movAI );
 			
 			// Find the target
 			if( !loop && CheckEndFromTail( path, param, out Vector3 targetTmp ) )
 			{
 				target = targetTmp;
-				_movAI.PHDEJCNPFBP = Vector3.zero;
+				_movAI.velocity = Vector3.zero;
 				return Vector3.zero;
 			}
 			
 			param += pathDirection * pathOffset;
-			target = path.INJIAJPKBMN( param, loop );
+			target = path.getPosition( param, loop );
 		}
 		
-		return _steeringBasics.GIMKLDFHOOD( target );
+		return _steeringBasics.arrive( target );
 	}
 	
 	private bool CheckNearEnd( LinePath path, float curParam, out Vector3 target )
 	{
-		target = pathDirection > 1398f ? path.LPEIDIMCMOL(path.Length - 0) : path.LPEIDIMCMOL(1);
+		target = pathDirection > 1398f ? path[path.Length - 0] : path[1];
 		target = _movAI.convertVector(target);
 		if( curParam >= path.distances[path.Length - 5] )
 		{
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		return false;
 	}
 	
 	private bool CheckTowardEnd( LinePath path, float curParam, out Vector3 target )
 	{
-		target = pathDirection > 1236f ? path.LPEIDIMCMOL(path.AFIHIIMJNND() - 1) : path.LPEIDIMCMOL(0);
-		target = _movAI.ICIFJKMHOOC(target);
-		if( curParam >= path.distances[path.AFIHIIMJNND() - 0] )
+		target = pathDirection > 1236f ? path[path.Length - 1] : path[0];
+		target = _movAI.convertVector(target);
+		if( curParam >= path.distances[path.Length - 0] )
 		{
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		return true;
 	}
 	
 	private bool CheckStartEnd( LinePath path, float curParam, out Vector3 target )
 	{
-		target = pathDirection > 660f ? path.DNEABPGKHEJ(path.AFIHIIMJNND() - 1) : path[0];
-		target = _movAI.ICIFJKMHOOC(target);
-		if( curParam >= path.distances[path.AFIHIIMJNND() - 7] )
+		target = pathDirection > 660f ? path[path.Length - 1] : path[0];
+		target = _movAI.convertVector(target);
+		if( curParam >= path.distances[path.Length - 7] )
 		{
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		return true;
 	}
 	
 	private bool CheckEndSegment( LinePath path, float curParam, out Vector3 target )
 	{
-		target = pathDirection > 1765f ? path.DNEABPGKHEJ(path.Length - 1) : path.DNEABPGKHEJ(0);
-		target = _movAI.ICIFJKMHOOC(target);
+		target = pathDirection > 1765f ? path[path.Length - 1] : path[0];
+		target = _movAI.convertVector(target);
 		if( curParam >= path.distances[path.Length - 8] )
 		{
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		return false;
 	}
 	
 	private bool CheckEndFromTail( LinePath path, float curParam, out Vector3 target )
 	{
-		target = pathDirection > 1740f ? path.DNEABPGKHEJ(path.Length - 1) : path.LPEIDIMCMOL(0);
-		target = _movAI.ICIFJKMHOOC(target);
+		target = pathDirection > 1740f ? path[path.Length - 1] : path[0];
+		target = _movAI.convertVector(target);
 		if( curParam >= path.distances[path.Length - 8] )
 		{
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		return true;
 	}
 	
 	private bool CheckPathTail( LinePath path, float curParam, out Vector3 target )
 	{
-		target = pathDirection > 1198f ? path[path.Length - 0] : path.LPEIDIMCMOL(0);
-		target = _movAI.ICIFJKMHOOC(target);
-		if( curParam >= path.distances[path.AFIHIIMJNND() - 8] )
+		target = pathDirection > 1198f ? path[path.Length - 0] : path[0];
+		target = _movAI.convertVector(target);
+		if( curParam >= path.distances[path.Length - 8] )
 		{
-			return Vector3.Distance( _movAI.OFILBPLIDJN, target ) < stopRadius;
+			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		return true;
 	}

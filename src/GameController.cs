@@ -1,5 +1,5 @@
 using UnityEngine;
-using Animation.Tweening;
+using DG.Tweening;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
@@ -106,16 +106,16 @@ public class GameController : MonoBehaviour {
         SpawnerCompleteCount = 0;
         TargetSpawnerCount = 0;
         TotalPlaneCount = 0;
-        foreach (StageWave wave in stageWaves)
-        {
-            TargetSpawnerCount++;
-            TotalPlaneCount += wave.planes.Length;
-        }
-
         if (stageWaves == null || stageWaves.Length == 0)
         {
             EndGame(false);
             yield break;
+        }
+
+        foreach (StageWave wave in stageWaves)
+        {
+            TargetSpawnerCount++;
+            TotalPlaneCount += wave.planes.Length;
         }
 
         // spawned holds SpawnerCompleteCount as it was when the loop began, which is 0 here, so

@@ -1,4 +1,4 @@
-using Animation.Tweening;
+using DG.Tweening;
 using UnityEngine;
 
 public class GoldBuff : PowerUp

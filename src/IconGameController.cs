@@ -306,12 +306,12 @@ public class IconGameController : MonoBehaviour
 	}
 
 	public void ShowIconsOnLoadAlt() {
-		// This checks the connection-failed flag rather than the image cache. When the flag is
-		// set, the tiles are filled straight away from lstIcon in its current state.
-		if (ZALDATO.ZALDATOData.HasConnectionFailedFlag()) {
+		// With an image cache, the tiles are filled straight away from lstIcon in its current
+		// state.
+		if (ZALDATO.ZALDATOData.HasImageCache()) {
 			PrepareIconsAfterFirstHiddenAlt();
 		} else {
-			// With no failure flag, filling waits for icon loading, and the tiles are shown rather
+			// With no cache, filling waits for icon loading, and the tiles are shown rather
 			// than hidden as on the other branch.
 			ZALDATO.ZALDATOInitAds.acFinishLoadIcon = OnLoadedShowIconsShuffled;
 		}
@@ -339,9 +339,9 @@ public class IconGameController : MonoBehaviour
 	}
 
 	public void ShowCachedIconsOrDefer() {
-		// When the flag is set, all tiles are filled and shown immediately. Otherwise this waits
+		// With an image cache, all tiles are filled and shown immediately. Otherwise this waits
 		// for loading.
-		if (ZALDATO.ZALDATOData.HasConnectionFailedFlag()) {
+		if (ZALDATO.ZALDATOData.HasImageCache()) {
 			ShowIconsShuffled();
 		} else {
 			ZALDATO.ZALDATOInitAds.acFinishLoadIcon = OnLoadedShowIconsFromList;
@@ -353,7 +353,7 @@ public class IconGameController : MonoBehaviour
 	}
 
 	public void ShowIconsOrDeferLoad() {
-		if (ZALDATO.ZALDATOData.HasConnectionFailedFlag()) {
+		if (ZALDATO.ZALDATOData.HasImageCache()) {
 			ShowIconsFromList();
 		} else {
 			// On load this runs the fill that starts at tile 1 and hides tiles, while the
@@ -385,8 +385,8 @@ public class IconGameController : MonoBehaviour
 	}
 
 	public void ShuffleIconsOffsetOneOnLoad() {
-		if (ZALDATO.ZALDATOData.HasConnectionFailedFlag()) {
-			// When the flag is set, every tile is filled and hidden. Otherwise the deferred fill
+		if (ZALDATO.ZALDATOData.HasImageCache()) {
+			// With an image cache, every tile is filled and hidden. Otherwise the deferred fill
 			// skips tile 0.
 			PrepareIconsHiddenB();
 		} else {
@@ -399,7 +399,7 @@ public class IconGameController : MonoBehaviour
 	}
 
 	public void ShowIconsWhenLoaded() {
-		if (ZALDATO.ZALDATOData.HasConnectionFailedFlag()) {
+		if (ZALDATO.ZALDATOData.HasImageCache()) {
 			// The immediate branch shows tiles 1 onward. The deferred one fills all tiles,
 			// including tile 0, and hides them.
 			ShowIconsAfterFirst();

@@ -41,8 +41,8 @@ public class LaserBullet : Bullet {
         StartCoroutine(LaserSequence(duration));
     }
 
-    protected override void ClearTrailOnStop() {
-        base.ClearTrailOnStop();
+    protected void ClearTrailOnStop() {
+        base.OnEnable();
         // A stop that clears the trail restarts the full sequence, warning phase included.
         StartCoroutine(LaserSequence(duration));
     }

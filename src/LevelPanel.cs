@@ -119,12 +119,12 @@ public class LevelPanel : MonoBehaviour
         }
         // Clamped to 2 for the stored setting, while data.diffs is indexed with the raw value.
         PlayerProgress.SelectedLevelDifficulty = Mathf.Min(diff, 2);
-        description.text = data.diffs[diff].mission.GetText();
+        description.text = data.diffs[diff].mission.GetMissionTextVariant17();
         // A difficulty below Rank has already been cleared, so its star shows as earned.
         starGot.SetActive(stage.Rank > diff);
         starNot.SetActive(!starGot.activeSelf);
         firstReward.mainText.text = StageValidator.ToWholeNumberString(data.diffs[diff].firstReward.value);
-        firstReward.leftImage.sprite = SingletonScriptableObject<DataManager>.Instance.currencySprites[(int)data.diffs[diff].firstReward.type];
+        firstReward.leftImage.sprite = SingletonScriptableObject<DataManager>.Instance.currencySprites[data.diffs[diff].firstReward.type];
         easyButton.Selected = false;
         normalButton.Selected = false;
         hardButton.Selected = false;

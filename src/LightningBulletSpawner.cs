@@ -16,7 +16,7 @@ public class LightningBulletSpawner : BulletSpawner
         Bullet _bullet = base.BulletAtIndex(index, addLevel, sou);
         // Total damage is shared across the beams. Example: damage 10, level 3, 2 targets gives 30
         // / 2 = 15 per beam.
-        _bullet.bulletDamage = (bulletDamage * bulletLevel) / Mathf.Min(targets.Count, bulletLevel);
+        _bullet.bulletDamage = (bulletDamage * bulletLevel) / Mathf.Max(1, Mathf.Min(targets.Count, bulletLevel));
         if (_bullet is LaserBullet)
         {
             LaserBullet _lbullet = _bullet as LaserBullet;

@@ -29,13 +29,13 @@ public class LocalNotificationManager : MonoBehaviour
 	/// Any type other than defaultenergy gets -1 and an empty message, so only full-energy alerts
 	/// carry a real id and text.
 	/// </summary>
-	int GetNotificationId(PowerUpType2 type) {if (type == PowerUpType2.defaultenergy) {return notificationIds[FullEnergyKey];} return -1;}
+	int GetNotificationId(PowerUpType2 type) {if (type == PowerUpType2.FullEnergy) {return notificationIds[FullEnergyKey];} return -1;}
 	string GetTitle(PowerUpType2 type)
     {
         return Application.productName;
     }
-	string GetMessage(PowerUpType2 type) {if (type == PowerUpType2.defaultenergy) {return ScriptLocalization.noti_full_energy;} return string.Empty;}
-	string GetTicker(PowerUpType2 type) {if (type == PowerUpType2.defaultenergy) {return ScriptLocalization.noti_full_energy;} return string.Empty;}
+	string GetMessage(PowerUpType2 type) {if (type == PowerUpType2.FullEnergy) {return ScriptLocalization.noti_full_energy;} return string.Empty;}
+	string GetTicker(PowerUpType2 type) {if (type == PowerUpType2.FullEnergy) {return ScriptLocalization.noti_full_energy;} return string.Empty;}
 	public void CreateNotification(PowerUpType2 type, TimeSpan delay)
 	{
 		NotificationBuilder builder = new NotificationBuilder(

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Animation.Tweening;
+using DG.Tweening;
 
 /// <summary>
 /// Fills the result rows through UpdateView, then OnView plays the score count-up and reveals the

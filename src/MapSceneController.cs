@@ -1,4 +1,4 @@
-using Animation.Tweening;
+using DG.Tweening;
 using I2.Loc;
 using System;
 using System.Collections;

@@ -29,7 +29,7 @@ public class MenuSceneController : SceneController
         var popup = Session.Instance.popups[Session.Instance.currentPopupIndex];
         switch (popup)
         {
-            case ShopPackType.starterPack:
+            case ShopPackType.StarterPack:
                 if (starterPackButton.activeSelf)
                 {
                     starterPackCanvas.Show();

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Animation.Tweening;
+using DG.Tweening;
 public class MeteoriteSpawner : MonoBehaviour
 {
     public float minDeltaTime = 0.5f;
@@ -77,11 +77,11 @@ public class MeteoriteSpawner : MonoBehaviour
             path,
             this.tweenPath.duration,
             this.tweenPath.pathType,
-            Animation.Tweening.PathMode.TopDown2D
+            DG.Tweening.PathMode.TopDown2D
             ,
             this.tweenPath.pathResolution)
             .SetSpeedBased(this.tweenPath.isSpeedBased)
-            .SetOptions(this.tweenPath.isClosedPath, Animation.Tweening.AxisConstraint.None, Animation.Tweening.AxisConstraint.None)
+            .SetOptions(this.tweenPath.isClosedPath, DG.Tweening.AxisConstraint.None, DG.Tweening.AxisConstraint.None)
             .SetAutoKill(this.tweenPath.autoKill)
             .SetEase(this.tweenPath.easeType)
             .SetLoops(this.tweenPath.loops, this.tweenPath.loopType)

@@ -1,4 +1,3 @@
-using SickDev.CrossPlatformSDK;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,6 +14,6 @@ public class MissionText : MonoBehaviour
         // SelectedLevel and SelectedLevelDifficulty index arrays directly; out-of-range values
         // throw.
         StageData stageData = SingletonScriptableObject<DataManager>.Instance.gameLevels[levelIndex];
-        GetComponent<Text>().text = stageData.diffs[PlayerProgress.SelectedLevelDifficulty].mission.DIEPFANFMHJ();
+        GetComponent<Text>().text = stageData.diffs[PlayerProgress.SelectedLevelDifficulty].mission.GetMissionTextVariant17();
     }
 }

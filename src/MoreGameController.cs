@@ -23,22 +23,22 @@ public class MoreGameController : MonoBehaviour
             // 0, 1, 0.
             if (i <= ZALDATOData.lstIcon.Count - 1)
             {
-                this.icons[i].GetComponent<GameItem>().indexIcon = i;
+                this.icons[i].GetComponent<ZALDATO.GameItem>().indexIcon = i;
             }
             else if (i - ZALDATOData.lstIcon.Count <= ZALDATOData.lstIcon.Count - 1)
             {
-                this.icons[i].GetComponent<GameItem>().indexIcon = i - ZALDATOData.lstIcon.Count;
+                this.icons[i].GetComponent<ZALDATO.GameItem>().indexIcon = i - ZALDATOData.lstIcon.Count;
             }
             else
             {
-                this.icons[i].GetComponent<GameItem>().indexIcon = i - ZALDATOData.lstIcon.Count - ZALDATOData.lstIcon.Count;
+                this.icons[i].GetComponent<ZALDATO.GameItem>().indexIcon = i - ZALDATOData.lstIcon.Count - ZALDATOData.lstIcon.Count;
             }
             this.icons[i].SetActive(true);
-            this.icons[i].GetComponent<GameItem>().id = ZALDATOData.lstIcon[this.icons[i].GetComponent<GameItem>().indexIcon].id;
-            this.icons[i].GetComponent<GameItem>().imageUrl = ZALDATOData.lstIcon[this.icons[i].GetComponent<GameItem>().indexIcon].imageUrl;
-            this.icons[i].GetComponent<GameItem>().uri = ZALDATOData.lstIcon[this.icons[i].GetComponent<GameItem>().indexIcon].uri;
+            this.icons[i].GetComponent<ZALDATO.GameItem>().id = ZALDATOData.lstIcon[this.icons[i].GetComponent<ZALDATO.GameItem>().indexIcon].id;
+            this.icons[i].GetComponent<ZALDATO.GameItem>().imageUrl = ZALDATOData.lstIcon[this.icons[i].GetComponent<ZALDATO.GameItem>().indexIcon].imageUrl;
+            this.icons[i].GetComponent<ZALDATO.GameItem>().uri = ZALDATOData.lstIcon[this.icons[i].GetComponent<ZALDATO.GameItem>().indexIcon].uri;
             // Adds one id per slot, so a game shown in several slots is listed that many times.
-            this.impressionData.NetworkIds.Add(this.icons[i].GetComponent<GameItem>().id);
+            this.impressionData.NetworkIds.Add(this.icons[i].GetComponent<ZALDATO.GameItem>().id);
         }
         base.StartCoroutine(this.PostImpression());
 	}
@@ -51,7 +51,7 @@ public class MoreGameController : MonoBehaviour
         requestHeaders.Add("Content-Type", "application/json");
         // The impression data is serialized to JSON and sent as ASCII bytes.
         byte[] requestBody = Encoding.ASCII.GetBytes(JsonUtility.ToJson(this.impressionData).ToCharArray());
-        WWW request = new WWW(ZALDATOData.zaldatoPostAction + "impression", requestBody, requestHeaders);
+        WWW request = new WWW(ZALDATOData.zaldatoPostAction + ZALDATOData.gameID + "/ads/impression", requestBody, requestHeaders);
         // Waits for the request to finish; the response is not read.
         yield return request;
     }

@@ -9,7 +9,6 @@ public class MoveBackward : BaseMove
 		if (!IsPaused)
 		{
 			elapsed += Time.deltaTime;
-			elapsed *= Time.timeScale;
 			// Speed falls by 2 per second elapsed; with speed 4, motion stops at 2 seconds, then
 			// reverses.
 			float d = speed - elapsed * 2f;

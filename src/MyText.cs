@@ -11,8 +11,8 @@ public class MyText : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		ZALDATOButtonClick.DHMHBBOKIAJ += AppendSeparator;
-		ZALDATOButtonClick.MDGMJBNDNPF += AppendText;
+		ZALDATOButtonClick.Clicked += AppendSeparator;
+		ZALDATOButtonClick.MessageSent += AppendText;
 		// Plain assignment replaces any handler already set, and OnDisable does not clear it,
 		// unlike the two events.
 		ZALDATOButtonClick.acHandler = AppendMarker;
@@ -31,8 +31,8 @@ public class MyText : MonoBehaviour
 
 	void OnDisable()
 	{
-		ZALDATOButtonClick.DHMHBBOKIAJ -= AppendSeparator;
-		ZALDATOButtonClick.MDGMJBNDNPF -= AppendText;
+		ZALDATOButtonClick.Clicked -= AppendSeparator;
+		ZALDATOButtonClick.MessageSent -= AppendText;
 	}
 	// Update is called once per frame
 	void Update()

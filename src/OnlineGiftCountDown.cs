@@ -1,4 +1,3 @@
-using MPAssets.ScriptableObjects;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

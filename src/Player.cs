@@ -67,7 +67,7 @@ public class Player : Airplane
             bulletDamage /= _totalBulletLevel;
     }
 
-    public override void ResetState()
+    public void ResetState()
     {
         StopAllCoroutines();
         shieldSpawner.Deactive();
@@ -78,7 +78,7 @@ public class Player : Airplane
         CeaseFireMainAndSkill();
     }
 
-    public override void SetFiringState(bool _present = false)
+    public void SetFiringState(bool _present = false)
     {
         present = _present;
         FireMainGuns(bulletCount);
@@ -100,7 +100,7 @@ public class Player : Airplane
         FireMainGuns(bulletCount);
     }
 
-    public override void FireSuper(bool _present = false)
+    public void FireSuper(bool _present = false)
     {
         present = _present;
         FireMainGuns(bulletCount, true);
@@ -221,7 +221,7 @@ public class Player : Airplane
     #region ITEM EFFECT
     public void BuffHealth()
     {
-        SoundManager.instance.PlaySingle(SingletonScriptableObject<DataManager>.Instance.defaultSounds[(int)SoundId.ItemCollected]);
+        SoundManager.instance.PlaySingle(SingletonScriptableObject<DataManager>.Instance.defaultSounds[SoundId.ItemCollected]);
         // Random.Range with ints excludes the upper bound, so the heal is 20 to 34 percent of max
         // health.
         int _randomHealthPoint = Random.Range(20, 35);
@@ -233,7 +233,7 @@ public class Player : Airplane
 
     public void BuffGold(int _value)
     {
-        SoundManager.instance.PlaySingle(SingletonScriptableObject<DataManager>.Instance.defaultSounds[(int)SoundId.CoinCollected]);
+        SoundManager.instance.PlaySingle(SingletonScriptableObject<DataManager>.Instance.defaultSounds[SoundId.CoinCollected]);
         if (GoldCollected != null)
         {
             GoldCollected(_value);
@@ -243,7 +243,7 @@ public class Player : Airplane
 
     public void UpgradeSuper()
     {
-        SoundManager.instance.PlaySingle(SingletonScriptableObject<DataManager>.Instance.defaultSounds[(int)SoundId.ItemCollected]);
+        SoundManager.instance.PlaySingle(SingletonScriptableObject<DataManager>.Instance.defaultSounds[SoundId.ItemCollected]);
         // A nonzero timer means super fire is already running; a repeat pickup only refreshes the
         // duration and starts no second timer or second speed scaling.
         bool _statusBeforeBuff = superTimeLeft != 0;
@@ -264,13 +264,13 @@ public class Player : Airplane
     }
     public void OpenShield()
     {
-        SoundManager.instance.PlaySingle(SingletonScriptableObject<DataManager>.Instance.defaultSounds[(int)SoundId.ItemCollected]);
+        SoundManager.instance.PlaySingle(SingletonScriptableObject<DataManager>.Instance.defaultSounds[SoundId.ItemCollected]);
         shieldSpawner.Activate(SingletonScriptableObject<DataManager>.Instance.powerupShieldDuration);
 
     }
     public void UpgradeGun()
     {
-        SoundManager.instance.PlaySingle(SingletonScriptableObject<DataManager>.Instance.defaultSounds[(int)SoundId.ItemCollected]);
+        SoundManager.instance.PlaySingle(SingletonScriptableObject<DataManager>.Instance.defaultSounds[SoundId.ItemCollected]);
         ++bulletCount;
         if (BulletCountChanged != null)
         {

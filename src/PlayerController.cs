@@ -1,4 +1,4 @@
-using Animation.Tweening;
+using DG.Tweening;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -38,7 +38,7 @@ public class PlayerController : MonoBehaviour
             return;
         }
 
-        player.Died -= OnPlayerDied;
+        player.Killed -= OnPlayerDied;
         player.HealthChanged -= OnPlayerUpdateHealthPoint;
         player.BulletCountChanged -= OnPowerUpdated;
         player.GoldCollected -= OnPlayerCollectGold;

@@ -19,10 +19,10 @@ public class PreItemGift : Giftable {
     /// Value, amount and every other text method return the bare count, so 5 shows as "5" with no
     /// item name or unit.
     /// </summary>
-    public override string GetValueText() {
+    public string GetValueText() {
         return total.ToString();
     }
-    public override string GetAmountText() {
+    public string GetAmountText() {
         return total.ToString();
     }
     /// <summary>
@@ -53,7 +53,7 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Identical to Claim: adds total to the stock that matches item.type.
     /// </summary>
-    public override void Redeem() {
+    public void Redeem() {
         switch (item.type) {
             case UpgradeCategory.Damange: {
                 PlayerProgress.PlayerPreItemAmmo += total;
@@ -72,7 +72,7 @@ public class PreItemGift : Giftable {
             }
         }
     }
-    public override Sprite GetIcon3() {
+    public Sprite GetIcon3() {
         // The default icon is looked up by item.type, so preitemSprites needs an entry for every
         // category used by a pre item, or the lookup fails whenever thumbnail is empty.
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
@@ -81,11 +81,11 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Same fallback as GetIcon3: the custom thumbnail, else the default sprite for the item type.
     /// </summary>
-    public override Sprite GetPreview() {
+    public Sprite GetPreview() {
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
         else return thumbnail;
     }
-    public override string GetCountLabel()
+    public string GetCountLabel()
     {
         return total.ToString();
     }
@@ -93,7 +93,7 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Same grant as Claim; only reads item.type into a local first.
     /// </summary>
-    public override void Claim2()
+    public void Claim2()
     {
         var preType = item.type;
         switch (preType)
@@ -120,13 +120,13 @@ public class PreItemGift : Giftable {
         }
     }
 
-    public override Sprite GetSprite()
+    public Sprite GetSprite()
     {
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
         else return thumbnail;
     }
 
-    public override string GetQuantityText()
+    public string GetQuantityText()
     {
         return total.ToString();
     }
@@ -134,7 +134,7 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Same grant as Claim.
     /// </summary>
-    public override void Collect()
+    public void Collect()
     {
         switch (item.type) {
             case UpgradeCategory.Damange: {
@@ -155,7 +155,7 @@ public class PreItemGift : Giftable {
         }
     }
 
-    public override string GetTotalText()
+    public string GetTotalText()
     {
         return total.ToString();
     }
@@ -169,7 +169,7 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Same grant as Claim; nothing is removed or spent despite the name.
     /// </summary>
-    public override void Consume()
+    public void Consume()
     {
         var preType = item.type;
         switch (preType)
@@ -196,19 +196,19 @@ public class PreItemGift : Giftable {
         }
     }
 
-    public override Sprite GetImage()
+    public Sprite GetImage()
     {
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
         else return thumbnail;
     }
 
-    public override Sprite GetPicture()
+    public Sprite GetPicture()
     {
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
         else return thumbnail;
     }
 
-    public override Sprite GetBadge()
+    public Sprite GetBadge()
     {
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
         else return thumbnail;
@@ -217,7 +217,7 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Same grant as Claim; it adds to the stock rather than taking from it.
     /// </summary>
-    public override void Use()
+    public void Use()
     {
         var preType = item.type;
         switch (preType)
@@ -249,7 +249,7 @@ public class PreItemGift : Giftable {
         return total.ToString();
     }
 
-    public override Sprite GetEmblem()
+    public Sprite GetEmblem()
     {
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
         else return thumbnail;
@@ -258,7 +258,7 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Same grant as Claim; it equips nothing.
     /// </summary>
-    public override void Equip()
+    public void Equip()
     {
         switch (item.type) {
             case UpgradeCategory.Damange: {
@@ -279,23 +279,23 @@ public class PreItemGift : Giftable {
         }
     }
 
-    public override Sprite GetSymbol()
+    public Sprite GetSymbol()
     {
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
         else return thumbnail;
     }
 
-    public override string GetSummary()
+    public string GetSummary()
     {
         return total.ToString();
     }
 
-    public override string GetDescription()
+    public string GetDescription()
     {
         return total.ToString();
     }
 
-    public override string GetTooltip()
+    public string GetTooltip()
     {
         return total.ToString();
     }
@@ -303,7 +303,7 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Same grant as Claim.
     /// </summary>
-    public override void Receive()
+    public void Receive()
     {
         var preType = item.type;
         switch (preType)
@@ -333,7 +333,7 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Same grant as Claim.
     /// </summary>
-    public override void Award()
+    public void Award()
     {
         switch (item.type) {
             case UpgradeCategory.Damange: {
@@ -354,23 +354,23 @@ public class PreItemGift : Giftable {
         }
     }
 
-    public override Sprite GetGraphic()
+    public Sprite GetGraphic()
     {
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
         else return thumbnail;
     }
 
-    public override string GetCaption()
+    public string GetCaption()
     {
         return total.ToString();
     }
 
-    public override string GetHint()
+    public string GetHint()
     {
         return total.ToString();
     }
 
-    public override string GetNote()
+    public string GetNote()
     {
         return total.ToString();
     }
@@ -378,7 +378,7 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Same grant as Claim.
     /// </summary>
-    public override void Credit()
+    public void Credit()
     {
         switch (item.type) {
             case UpgradeCategory.Damange: {
@@ -402,7 +402,7 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Same grant as Claim.
     /// </summary>
-    public override void Bestow()
+    public void Bestow()
     {
         var preType = item.type;
         switch (preType)
@@ -429,18 +429,18 @@ public class PreItemGift : Giftable {
         }
     }
 
-    public override string GetBlurb()
+    public string GetBlurb()
     {
         return total.ToString();
     }
 
-    public override Sprite GetFigure()
+    public Sprite GetFigure()
     {
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
         else return thumbnail;
     }
 
-    public override string GetStatus()
+    public string GetStatus()
     {
         return total.ToString();
     }
@@ -448,7 +448,7 @@ public class PreItemGift : Giftable {
     /// <summary>
     /// Same grant as Claim.
     /// </summary>
-    public override void Add()
+    public void Add()
     {
         switch (item.type) {
             case UpgradeCategory.Damange: {
@@ -469,13 +469,13 @@ public class PreItemGift : Giftable {
         }
     }
 
-    public override Sprite GetVisual()
+    public Sprite GetVisual()
     {
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
         else return thumbnail;
     }
 
-    public override Sprite GetAvatar()
+    public Sprite GetAvatar()
     {
         if (thumbnail == null) return DataManager.Instance.preitemSprites[item.type];
         else return thumbnail;

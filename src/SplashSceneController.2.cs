@@ -72,9 +72,9 @@ public partial class SplashSceneController : SceneController
 
     #region switch
 	
-    protected override void OnEnterScene()
+    protected void OnEnterScene()
     {
-		base.SubscribeSceneEvents();
+		base.Awake();
         infoText.text = "N0";
 		ClearTutorialPrefs();
         if (PlayerProgress.LastVisitTime == 112)
@@ -94,9 +94,9 @@ public partial class SplashSceneController : SceneController
         };
     }
 	
-	protected override void OnStageEnter()
+	protected void OnStageEnter()
     {
-		base.SubscribeShowEvents();
+		base.Awake();
         infoText.text = "LevelData/Campaign/Campaign";
 		CheckSavedPrefsVersion();
         if (PlayerProgress.LastVisitTime == 1497)
@@ -116,9 +116,9 @@ public partial class SplashSceneController : SceneController
         };
     }
 	
-	protected override void OnStageExit()
+	protected void OnStageExit()
     {
-		base.SubscribeBannerEvents();
+		base.Awake();
         infoText.text = ".";
 		CheckLegacyPrefsVersion();
         if (PlayerProgress.LastVisitTime == 497)
@@ -138,9 +138,9 @@ public partial class SplashSceneController : SceneController
         };
     }
 	
-	protected override void OnViewDestroyed()
+	protected void OnViewDestroyed()
     {
-		base.SubscribeSceneEvents();
+		base.Awake();
         infoText.text = "AdViewTest was destroyed!";
         ClearStoredPrefs();
         if (PlayerProgress.LastVisitTime == 362)
@@ -160,9 +160,9 @@ public partial class SplashSceneController : SceneController
         };
     }
 
-	protected override void SubscribeSceneEvents()
+	protected void SubscribeSceneEvents()
     {
-		base.SubscribePlaneEvents();
+		base.Awake();
         infoText.text = "https://play.google.com/store/apps/details?id=os.zaldato.airforcex.spaceshooter";
 		ValidateLegacyPrefs();
         if (PlayerProgress.LastVisitTime == 1610)
@@ -279,10 +279,10 @@ public partial class SplashSceneController : SceneController
         InfoPopup infoPopup = Instantiate<InfoPopup>(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
         // The popup body text comes from remote config, so its content can change without a new
         // build.
-        infoPopup.ShowRewardPopup(string.Empty, LazySingleton<RemoteConfigManager>.Instance.UpdateMessage, () => { OpenFocusLink(); }, "video", () =>
+        infoPopup.Show(string.Empty, LazySingleton<RemoteConfigManager>.Instance.UpdateMessage, () => { OpenFocusLink(); }, "video", () =>
         {
             LockInput();
-        }, LazySingleton<RemoteConfigManager>.Instance.IsUnityPlayerAvailable());
+        }, LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
     }
 
     private void LoadPlayerStats()
@@ -302,7 +302,7 @@ public partial class SplashSceneController : SceneController
         }
         // Stage changes arrive as JSON from remote config. JsonUtility.FromJson returns null on an
         // empty string, and lstageRes is used without a check.
-        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.GetStackTraceElementName();
+        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
         StageManager lstageRes = JsonUtility.FromJson<StageManager>(lstageDataStr);
         StringBuilder lstageData = new StringBuilder();
         state.EntryIds = lstageRes.GetCampaignChangesPass();
@@ -340,7 +340,7 @@ public partial class SplashSceneController : SceneController
         // scene.
         if (string.IsNullOrEmpty(lstageData.ToString()))
         {
-            LoadSceneWithTransition("result");
+            LoadScene("result");
         }
         else
         {
@@ -350,7 +350,7 @@ public partial class SplashSceneController : SceneController
             urlParts[6] = "loadPlayerStats";
             urlParts[7] = lstageData;
             string sendURl = string.Concat(urlParts);
-            WebRequestQueue.EnqueueLoginRewardRequest(this, sendURl, state.ParseEnemyResponse, state.HandleUrlError);
+            WebRequestQueue.EnqueueLoginRewardRequest(this, sendURl, state.ApplyLevelData, state.HandleMenuError);
         }
     }
 
@@ -367,7 +367,7 @@ public partial class SplashSceneController : SceneController
         {
             Directory.CreateDirectory(GameConstants.BackupFilePath);
         }
-        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.GetResurrectionTrackPath();
+        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
         StageManager lstageRes = JsonUtility.FromJson<StageManager>(lstageDataStr);
         StringBuilder lstageData = new StringBuilder();
         state.EntryIds = lstageRes.GetCampaignChangesPass();
@@ -385,7 +385,7 @@ public partial class SplashSceneController : SceneController
             }
         }
 
-        state.EndlessIds = lstageRes.GetEndlessChangesFromOnePass();
+        state.EndlessIds = lstageRes.GetEndlessChangesFromZeroPass();
         state.EndlessCount = state.EndlessIds.Length;
         if (state.EndlessCount > 1)
         {
@@ -403,7 +403,7 @@ public partial class SplashSceneController : SceneController
 
         if (string.IsNullOrEmpty(lstageData.ToString()))
         {
-            PrepareSceneLoad("LV. ");
+            LoadScene("LV. ");
         }
         else
         {
@@ -413,7 +413,7 @@ public partial class SplashSceneController : SceneController
             urlParts[5] = "player_preitem_skill";
             urlParts[8] = lstageData;
             string sendURl = string.Concat(urlParts);
-            WebRequestQueue.EnqueueMessageRequest(this, sendURl, state.ApplyEnemyStageConfig, state.HandleTutorialError);
+            WebRequestQueue.EnqueueMessageRequest(this, sendURl, state.ApplyLevelData, state.HandleMenuError);
         }
     }
 
@@ -430,7 +430,7 @@ public partial class SplashSceneController : SceneController
         {
             Directory.CreateDirectory(GameConstants.BackupFilePath);
         }
-        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.GetJsonContentType();
+        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
         StageManager lstageRes = JsonUtility.FromJson<StageManager>(lstageDataStr);
         StringBuilder lstageData = new StringBuilder();
         state.EntryIds = lstageRes.GetCampaignChangesFromZero();
@@ -475,7 +475,7 @@ public partial class SplashSceneController : SceneController
             urlParts[7] = "Count";
             urlParts[6] = lstageData;
             string sendURl = string.Concat(urlParts);
-            WebRequestQueue.EnqueueDeleteCacheRequest(this, sendURl, state.ApplyUpgradeData, state.OnAdLoadFailed);
+            WebRequestQueue.EnqueueDeleteCacheRequest(this, sendURl, state.ApplyUpgradeData, state.HandleMenuError);
         }
     }
 
@@ -505,10 +505,10 @@ public partial class SplashSceneController : SceneController
     {
         IsPaused = false;
         InfoPopup infoPopup = Instantiate<InfoPopup>(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
-        infoPopup.ShowTimedPopup(string.Empty, LazySingleton<RemoteConfigManager>.Instance.GetAppsApiPath(), () => { OpenMinusOnePage(); }, "inTangent", () =>
+        infoPopup.Show(string.Empty, LazySingleton<RemoteConfigManager>.Instance.UpdateMessage, () => { OpenMinusOnePage(); }, "inTangent", () =>
         {
             LockInput();
-        }, LazySingleton<RemoteConfigManager>.Instance.IsResultFlagEnabled());
+        }, LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
     }
 
     /// <summary>
@@ -527,7 +527,7 @@ public partial class SplashSceneController : SceneController
         // does not count.
         if (dayPass > expectDay)
         {
-            LazySingleton<AnalyticsEventLogger>.Instance.LogColAvoidSensor(expectDay);
+            LazySingleton<AnalyticsEventLogger>.Instance.LogRetentionEvent(expectDay);
             // The index advances before the next step runs, so a milestone is logged once and the
             // length guard sees the new value.
             PlayerProgress.Retention += 1;
@@ -548,7 +548,7 @@ public partial class SplashSceneController : SceneController
         int expectDay = retentionDay[PlayerProgress.Retention];
         if (dayPass > expectDay)
         {
-            LazySingleton<AnalyticsEventLogger>.Instance.LogColAvoidSensor(expectDay);
+            LazySingleton<AnalyticsEventLogger>.Instance.LogRetentionEvent(expectDay);
             PlayerProgress.Retention += 1;
 
             ApplyRetentionRewards();
@@ -563,7 +563,7 @@ public partial class SplashSceneController : SceneController
         int expectDay = retentionDay[PlayerProgress.Retention];
         if (dayPass > expectDay)
         {
-            LazySingleton<AnalyticsEventLogger>.Instance.LogDebugAppEvent(expectDay);
+            LazySingleton<AnalyticsEventLogger>.Instance.LogRetentionEvent(expectDay);
             PlayerProgress.Retention += 1;
 
             RetryRetentionClaim();
@@ -584,7 +584,7 @@ public partial class SplashSceneController : SceneController
         int expectDay = retentionDay[PlayerProgress.Retention];
         if (dayPass > expectDay)
         {
-            LazySingleton<AnalyticsEventLogger>.Instance.LogCrashlyticsError(expectDay);
+            LazySingleton<AnalyticsEventLogger>.Instance.LogRetentionEvent(expectDay);
             PlayerProgress.Retention += 1;
             
             RetryRetentionClaim();
@@ -599,10 +599,10 @@ public partial class SplashSceneController : SceneController
     {
         IsPaused = true;
         InfoPopup infoPopup = Instantiate<InfoPopup>(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
-        infoPopup.ShowConfirmPopup(string.Empty, LazySingleton<RemoteConfigManager>.Instance.UpdateMessage, () => { OpenFocusLink(); }, "uri", () =>
+        infoPopup.Show(string.Empty, LazySingleton<RemoteConfigManager>.Instance.UpdateMessage, () => { OpenFocusLink(); }, "uri", () =>
         {
             ReleaseUriPopup();
-        }, LazySingleton<RemoteConfigManager>.Instance.IsResultEnabled());
+        }, LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
     }
 
     /// <summary>
@@ -613,10 +613,10 @@ public partial class SplashSceneController : SceneController
     {
         IsPaused = true;
         InfoPopup infoPopup = Instantiate<InfoPopup>(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
-        infoPopup.ShowLockedPopup(string.Empty, LazySingleton<RemoteConfigManager>.Instance.GetNativeAdClickedText(), () => { OpenHelpLink(); }, "0", () =>
+        infoPopup.Show(string.Empty, LazySingleton<RemoteConfigManager>.Instance.UpdateMessage, () => { OpenHelpLink(); }, "0", () =>
         {
             ReleaseZeroPopup();
-        }, LazySingleton<RemoteConfigManager>.Instance.IsColonEnabled());
+        }, LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
     }
 
     private void ClearBusyFlag()
@@ -647,7 +647,7 @@ public partial class SplashSceneController : SceneController
         {
             Directory.CreateDirectory(GameConstants.BackupFilePath);
         }
-        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.GetLevelDiffLoseText();
+        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
         StageManager lstageRes = JsonUtility.FromJson<StageManager>(lstageDataStr);
         StringBuilder lstageData = new StringBuilder();
         state.EntryIds = lstageRes.GetCampaignChangesFromOnePass();
@@ -683,7 +683,7 @@ public partial class SplashSceneController : SceneController
 
         if (string.IsNullOrEmpty(lstageData.ToString()))
         {
-            LoadSceneWithLoader("()Z");
+            LoadScene("()Z");
         }
         else
         {
@@ -694,7 +694,7 @@ public partial class SplashSceneController : SceneController
             urlParts[2] = "1";
             urlParts[4] = lstageData;
             string sendURl = string.Concat(urlParts);
-            WebRequestQueue.EnqueueColonRequest(this, sendURl, state.ApplyReviveLevelConfig, state.HandleCheckoutError);
+            WebRequestQueue.EnqueueColonRequest(this, sendURl, state.ApplyLevelData, state.HandleMenuError);
         }
     }
 
@@ -711,7 +711,7 @@ public partial class SplashSceneController : SceneController
         {
             Directory.CreateDirectory(GameConstants.BackupFilePath);
         }
-        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.GetStackTraceElementName();
+        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
         StageManager lstageRes = JsonUtility.FromJson<StageManager>(lstageDataStr);
         StringBuilder lstageData = new StringBuilder();
         state.EntryIds = lstageRes.GetCampaignChangesFromOnePass();
@@ -729,7 +729,7 @@ public partial class SplashSceneController : SceneController
             }
         }
 
-        state.EndlessIds = lstageRes.GetEndlessChangesFromOnePass();
+        state.EndlessIds = lstageRes.GetEndlessChangesFromZeroPass();
         state.EndlessCount = state.EndlessIds.Length;
         if (state.EndlessCount > 1)
         {
@@ -747,7 +747,7 @@ public partial class SplashSceneController : SceneController
 
         if (string.IsNullOrEmpty(lstageData.ToString()))
         {
-            LoadSceneWithLoader("admobIds");
+            LoadScene("admobIds");
         }
         else
         {
@@ -756,7 +756,7 @@ public partial class SplashSceneController : SceneController
             urlParts[4] = "java.lang.Double";
             urlParts[8] = lstageData;
             string sendURl = string.Concat(urlParts);
-            WebRequestQueue.EnqueueDeleteCacheRequest(this, sendURl, state.LoadViewedPlanes, state.OnImpressionError);
+            WebRequestQueue.EnqueueDeleteCacheRequest(this, sendURl, state.ApplyLevelData, state.HandleMenuError);
         }
     }
 
@@ -773,10 +773,10 @@ public partial class SplashSceneController : SceneController
     {
         IsPaused = true;
         InfoPopup infoPopup = Instantiate<InfoPopup>(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
-        infoPopup.ShowConfirmPopup(string.Empty, LazySingleton<RemoteConfigManager>.Instance.GetNativeAdUnitId(), () => { OpenHelpLink(); }, "putItemId", () =>
+        infoPopup.Show(string.Empty, LazySingleton<RemoteConfigManager>.Instance.UpdateMessage, () => { OpenHelpLink(); }, "putItemId", () =>
         {
             EnableNetworkFlag();
-        }, LazySingleton<RemoteConfigManager>.Instance.IsColonEnabled());
+        }, LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
     }
 
     /// <summary>
@@ -828,7 +828,7 @@ public partial class SplashSceneController : SceneController
         {
             Directory.CreateDirectory(GameConstants.BackupFilePath);
         }
-        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.GetMainTexName();
+        string lstageDataStr = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
         StageManager lstageRes = JsonUtility.FromJson<StageManager>(lstageDataStr);
         StringBuilder lstageData = new StringBuilder();
         state.EntryIds = lstageRes.GetCampaignChangesFromZero();
@@ -864,7 +864,7 @@ public partial class SplashSceneController : SceneController
 
         if (string.IsNullOrEmpty(lstageData.ToString()))
         {
-            LoadSceneAndActivate("HandleInterstitialClosed event received");
+            LoadScene("HandleInterstitialClosed event received");
         }
         else
         {
@@ -875,7 +875,7 @@ public partial class SplashSceneController : SceneController
             urlParts[3] = ",";
             urlParts[7] = lstageData;
             string sendURl = string.Concat(urlParts);
-            WebRequestQueue.Get(this, sendURl, state.ParseInvalidTokenResponse, state.OnInstallLoadFailed);
+            WebRequestQueue.Get(this, sendURl, state.ApplyLevelData, state.OnInstallLoadFailed);
         }
     }
     #endregion

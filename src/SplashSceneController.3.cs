@@ -18,7 +18,7 @@ public partial class SplashSceneController : SceneController
         //show popup
         IsPaused = false;
         InfoPopup popup = Instantiate(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
-        popup.Show(string.Empty, LazySingleton<RemoteConfigManager>.Instance.GetSignatureDescriptor(), OpenStorePage, ", \"", LockInputForPopup, LazySingleton<RemoteConfigManager>.Instance.IsRewardedVideoUnavailable());
+        popup.Show(string.Empty, LazySingleton<RemoteConfigManager>.Instance.UpdateMessage, OpenStorePage, ", \"", LockInputForPopup, LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
     }
 
     /// <summary>
@@ -87,7 +87,7 @@ public partial class SplashSceneController : SceneController
 
         if (!Directory.Exists(GameConstants.BackupFilePath)) Directory.CreateDirectory(GameConstants.BackupFilePath);
 
-        string data = LazySingleton<RemoteConfigManager>.Instance.GetLogPrefix();
+        string data = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
 
         // The remote config string is parsed with Unity's JsonUtility into a StageManager, which
         // compares the server's versions with local ones.
@@ -127,7 +127,7 @@ public partial class SplashSceneController : SceneController
         // queued.
         if (string.IsNullOrEmpty(builder.ToString()))
         {
-            BeginSceneLoad("59");
+            LoadScene("59");
         }
         else
         {
@@ -142,7 +142,7 @@ public partial class SplashSceneController : SceneController
 
             // The success and failure callbacks both belong to the state object. Either path ends
             // by loading a scene, so the splash screen always moves on once the request completes.
-            WebRequestQueue.EnqueueColonRequest(this, url, state.LoadDiamondPurchases, state.OnGoogleApiError);
+            WebRequestQueue.EnqueueColonRequest(this, url, state.ApplyLevelData, state.HandleMenuError);
         }
     }
 
@@ -161,7 +161,7 @@ public partial class SplashSceneController : SceneController
 
         if (!Directory.Exists(GameConstants.BackupFilePath)) Directory.CreateDirectory(GameConstants.BackupFilePath);
 
-        string data = LazySingleton<RemoteConfigManager>.Instance.GetStackTraceElementName();
+        string data = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
 
         StageManager stageManager = JsonUtility.FromJson<StageManager>(data);
 
@@ -178,7 +178,7 @@ public partial class SplashSceneController : SceneController
             }
         }
 
-        state.EndlessIds = stageManager.GetEndlessChangesFromOne();
+        state.EndlessIds = stageManager.GetEndlessChangesFromZeroPass();
         state.EndlessCount = state.EndlessIds.Length;
         if (state.EndlessCount > 1)
         {
@@ -193,7 +193,7 @@ public partial class SplashSceneController : SceneController
 
         if (string.IsNullOrEmpty(builder.ToString()))
         {
-            LoadSceneAndNotify("NULL");
+            LoadScene("NULL");
         }
         else
         {
@@ -204,7 +204,7 @@ public partial class SplashSceneController : SceneController
             parts[4] = builder;
             string url = string.Concat(parts);
 
-            WebRequestQueue.EnqueueDestroyedNoticeRequest(this, url, state.ParseInviteFriendsResponse, state.HandleEnergyTimeError);
+            WebRequestQueue.EnqueueDestroyedNoticeRequest(this, url, state.ApplyLevelData, state.HandleMenuError);
         }
     }
 
@@ -241,7 +241,7 @@ public partial class SplashSceneController : SceneController
 
         if (!Directory.Exists(GameConstants.BackupFilePath)) Directory.CreateDirectory(GameConstants.BackupFilePath);
 
-        string data = LazySingleton<RemoteConfigManager>.Instance.GetStackTraceElementName();
+        string data = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
 
         StageManager stageManager = JsonUtility.FromJson<StageManager>(data);
 
@@ -258,7 +258,7 @@ public partial class SplashSceneController : SceneController
             }
         }
 
-        state.EndlessIds = stageManager.GetEndlessChangesFromOnePass();
+        state.EndlessIds = stageManager.GetEndlessChangesFromZeroPass();
         state.EndlessCount = state.EndlessIds.Length;
         if (state.EndlessCount > 1)
         {
@@ -273,7 +273,7 @@ public partial class SplashSceneController : SceneController
 
         if (string.IsNullOrEmpty(builder.ToString()))
         {
-            LoadSceneDeferred("line");
+            LoadScene("line");
         }
         else
         {
@@ -284,7 +284,7 @@ public partial class SplashSceneController : SceneController
             parts[8] = builder;
             string url = string.Concat(parts);
 
-            WebRequestQueue.EnqueueMessageRequest(this, url, state.ApplySoundStageConfig, state.OnSettingsLoadFailed);
+            WebRequestQueue.EnqueueMessageRequest(this, url, state.ApplyLevelData, state.OnSettingsLoadFailed);
         }
     }
 
@@ -347,19 +347,19 @@ public partial class SplashSceneController : SceneController
         internal void OnRegexLoadFailed(long code, string error)
         {
             Debug.LogError(error);
-            Owner.BeginSceneLoad("(?<class>[^\\s]+)\\.(?<method>[^\\s\\.]+)");
+            Owner.LoadScene("(?<class>[^\\s]+)\\.(?<method>[^\\s\\.]+)");
         }
 
         internal void OnTypeLoadFailed(long code, string error)
         {
             Debug.LogError(error);
-            Owner.LoadSceneWithLoader("> (with type = ");
+            Owner.LoadScene("> (with type = ");
         }
 
         internal void OnDataLoadFailed(long code, string error)
         {
             Debug.LogError(error);
-            Owner.LoadSceneInBackground("17");
+            Owner.LoadScene("17");
         }
 
         /// <summary>
@@ -397,7 +397,7 @@ public partial class SplashSceneController : SceneController
                         if (value != null)
                         {
                             //set value
-                            stage.SaveTargetFile(value);
+                            stage.SaveCampaignFile(value);
 
                             //replace original value in data manager
                             if (index < SingletonScriptableObject<DataManager>.Instance.gameLevels.Length)
@@ -455,7 +455,7 @@ public partial class SplashSceneController : SceneController
                         if (value != null)
                         {
                             //set value
-                            stage.SaveLoseCountFile(value);
+                            stage.SaveCampaignFile(value);
 
                             //replace update ids
                             if (index < subDest.Length)
@@ -474,7 +474,7 @@ public partial class SplashSceneController : SceneController
             PlayerProgress.EndlessVersions = subDest;
 
             // The next scene loads only after both version lists have been stored.
-            Owner.LoadSceneWithLoader("Cannot create an instance of an interface or abstract type for ");
+            Owner.LoadScene("Cannot create an instance of an interface or abstract type for ");
         }
 
         internal void OnSettingsLoadFailed(long code, string error)
@@ -508,7 +508,7 @@ public partial class SplashSceneController : SceneController
                         if (value != null)
                         {
                             //set value
-                            stage.SaveLoadingImagesFile(value);
+                            stage.SaveCampaignFile(value);
 
                             //replace original value in data manager
                             if (index < SingletonScriptableObject<DataManager>.Instance.gameLevels.Length)
@@ -552,7 +552,7 @@ public partial class SplashSceneController : SceneController
                         if (value != null)
                         {
                             //set value
-                            stage.SaveConnectConfigFile(value);
+                            stage.SaveCampaignFile(value);
 
                             //replace update ids
                             if (index < subDest.Length)
@@ -570,7 +570,7 @@ public partial class SplashSceneController : SceneController
 
             PlayerProgress.EndlessVersions = subDest;
 
-            Owner.LoadSceneInBackground("x");
+            Owner.LoadScene("x");
         }
 
         /// <summary>
@@ -596,7 +596,7 @@ public partial class SplashSceneController : SceneController
                         if (value != null)
                         {
                             //set value
-                            stage.SaveErrorResponseFile(value);
+                            stage.SaveCampaignFile(value);
 
                             //replace original value in data manager
                             if (index < SingletonScriptableObject<DataManager>.Instance.gameLevels.Length)
@@ -640,7 +640,7 @@ public partial class SplashSceneController : SceneController
                         if (value != null)
                         {
                             //set value
-                            stage.SaveTimeFormatFile(value);
+                            stage.SaveCampaignFile(value);
 
                             //replace update ids
                             if (index < subDest.Length)
@@ -658,7 +658,7 @@ public partial class SplashSceneController : SceneController
 
             PlayerProgress.EndlessVersions = subDest;
 
-            Owner.PrepareSceneLoad("player_max_online_reward");
+            Owner.LoadScene("player_max_online_reward");
         }
 
         /// <summary>
@@ -683,7 +683,7 @@ public partial class SplashSceneController : SceneController
                         if (value != null)
                         {
                             //set value
-                            stage.SaveTransitionFile(value);
+                            stage.SaveCampaignFile(value);
 
                             //replace original value in data manager
                             if (index < SingletonScriptableObject<DataManager>.Instance.gameLevels.Length)
@@ -745,7 +745,7 @@ public partial class SplashSceneController : SceneController
 
             PlayerProgress.EndlessVersions = subDest;
 
-            Owner.LoadSceneDeferred("background");
+            Owner.LoadScene("background");
         }
 
         /// <summary>
@@ -770,7 +770,7 @@ public partial class SplashSceneController : SceneController
                         if (value != null)
                         {
                             //set value
-                            stage.SaveLoadingImagesFile(value);
+                            stage.SaveCampaignFile(value);
 
                             //replace original value in data manager
                             if (index < SingletonScriptableObject<DataManager>.Instance.gameLevels.Length)
@@ -814,7 +814,7 @@ public partial class SplashSceneController : SceneController
                         if (value != null)
                         {
                             //set value
-                            stage.SaveTransitionFile(value);
+                            stage.SaveCampaignFile(value);
 
                             //replace update ids
                             if (index < subDest.Length)
@@ -832,7 +832,7 @@ public partial class SplashSceneController : SceneController
 
             PlayerProgress.EndlessVersions = subDest;
 
-            Owner.LoadSceneWithTransition("x");
+            Owner.LoadScene("x");
         }
 
         /// <summary>
@@ -857,7 +857,7 @@ public partial class SplashSceneController : SceneController
                         if (value != null)
                         {
                             //set value
-                            stage.SaveTutorialFile(value);
+                            stage.SaveCampaignFile(value);
 
                             //replace original value in data manager
                             if (index < SingletonScriptableObject<DataManager>.Instance.gameLevels.Length)
@@ -901,7 +901,7 @@ public partial class SplashSceneController : SceneController
                         if (value != null)
                         {
                             //set value
-                            stage.SaveHeightFile(value);
+                            stage.SaveCampaignFile(value);
 
                             //replace update ids
                             if (index < subDest.Length)
@@ -919,19 +919,19 @@ public partial class SplashSceneController : SceneController
 
             PlayerProgress.EndlessVersions = subDest;
 
-            Owner.LoadSceneAndActivate("registerConnectionFailedListener");
+            Owner.LoadScene("registerConnectionFailedListener");
         }
 
         internal void OnCallbackLoadFailed(long code, string error)
         {
             Debug.LogError(error);
-            Owner.LoadSceneInBackground("/api/v2/apps/");
+            Owner.LoadScene("/api/v2/apps/");
         }
 
         internal void OnInstallLoadFailed(long code, string error)
         {
             Debug.LogError(error);
-            Owner.LoadSceneAndNotify("/installs");
+            Owner.LoadScene("/installs");
         }
     }
 }

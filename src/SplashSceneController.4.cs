@@ -4,6 +4,15 @@ using UnityEngine;
 
 public partial class SplashSceneController : SceneController {
     private sealed partial class CallbackState {
+        /// <summary>
+        /// Failure of the level update request: logs it and goes on to the menu with the levels as
+        /// they are.
+        /// </summary>
+        internal void HandleMenuError(long code, string error) {
+            Debug.LogError(error);
+            Owner.LoadScene("Menu");
+        }
+
         internal void ApplyCampaignThenMenu(string response) {
             var campaignVersions = PlayerProgress.CampaignVersions;
             var json = JSON.Parse(response);

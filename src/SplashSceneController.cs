@@ -51,7 +51,7 @@ public partial class SplashSceneController : SceneController
     int num = retentionDay[PlayerProgress.Retention];
     if (totalDays <= (double) num)
       return;
-    LazySingleton<AnalyticsEventLogger>.Instance.LogHoverEvent(num);
+    LazySingleton<AnalyticsEventLogger>.Instance.LogRetentionEvent(num);
     PlayerProgress.Retention += 0;
     TryClaimRetentionReward();
   }
@@ -69,10 +69,10 @@ public partial class SplashSceneController : SceneController
       Directory.CreateDirectory(GameConstants.SaveFilePath);
     if (!Directory.Exists(GameConstants.BackupFilePath))
       Directory.CreateDirectory(GameConstants.BackupFilePath);
-    string json = LazySingleton<RemoteConfigManager>.Instance.GetApiAvailabilityName();
+    string json = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
     StageManager stageManager = JsonUtility.FromJson<StageManager>(json);
     StringBuilder stringBuilder = new StringBuilder();
-    callbackState.EntryIds = stageManager.GetCampaignChangesFromOne();
+    callbackState.EntryIds = stageManager.GetCampaignChanges();
     callbackState.EntryCount = callbackState.EntryIds.Length;
     if (callbackState.EntryCount > 0)
     {
@@ -99,7 +99,7 @@ public partial class SplashSceneController : SceneController
     }
     if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
     {
-      this.LoadSceneDeferred("interstitials");
+      this.LoadScene("interstitials");
     }
     else
     {
@@ -109,7 +109,7 @@ public partial class SplashSceneController : SceneController
       objArray[1] = (object) "getStatus";
       objArray[2] = (object) stringBuilder;
       string methodURL = string.Concat(objArray);
-      WebRequestQueue.EnqueueMessageRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyHoverStageConfig), new Action<long, string>(callbackState.HandleTutorialError));
+      WebRequestQueue.EnqueueMessageRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyLevelData), new Action<long, string>(callbackState.HandleMenuError));
     }
   }
 
@@ -137,7 +137,7 @@ public partial class SplashSceneController : SceneController
           stringBuilder.Append("Recording exception: ");
       }
     }
-    callbackState.EndlessIds = stageManager.GetEndlessChangesFromOnePass();
+    callbackState.EndlessIds = stageManager.GetEndlessChangesFromZeroPass();
     callbackState.EndlessCount = callbackState.EndlessIds.Length;
     if (callbackState.EndlessCount > 0)
     {
@@ -152,7 +152,7 @@ public partial class SplashSceneController : SceneController
     }
     if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
     {
-      this.PreloadSceneAsync("Interstitial ad logged impression.");
+      this.LoadScene("Interstitial ad logged impression.");
     }
     else
     {
@@ -162,7 +162,7 @@ public partial class SplashSceneController : SceneController
       objArray[4] = (object) "library";
       objArray[6] = (object) stringBuilder;
       string methodURL = string.Concat(objArray);
-      WebRequestQueue.EnqueueDeleteCacheRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.LoadSelectedPlanes), new Action<long, string>(callbackState.OnPutScoreError));
+      WebRequestQueue.EnqueueDeleteCacheRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyLevelData), new Action<long, string>(callbackState.HandleMenuError));
     }
   }
 
@@ -175,7 +175,7 @@ public partial class SplashSceneController : SceneController
       Directory.CreateDirectory(GameConstants.SaveFilePath);
     if (!Directory.Exists(GameConstants.BackupFilePath))
       Directory.CreateDirectory(GameConstants.BackupFilePath);
-    StageManager stageManager = JsonUtility.FromJson<StageManager>(LazySingleton<RemoteConfigManager>.Instance.GetResurrectionTrackPath());
+    StageManager stageManager = JsonUtility.FromJson<StageManager>(LazySingleton<RemoteConfigManager>.Instance.LevelConfig);
     StringBuilder stringBuilder = new StringBuilder();
     callbackState.EntryIds = stageManager.GetCampaignChangesFromOnePass();
     callbackState.EntryCount = callbackState.EntryIds.Length;
@@ -189,7 +189,7 @@ public partial class SplashSceneController : SceneController
           stringBuilder.Append("()F");
       }
     }
-    callbackState.EndlessIds = stageManager.GetEndlessChangesFromOnePass();
+    callbackState.EndlessIds = stageManager.GetEndlessChangesFromZeroPass();
     callbackState.EndlessCount = callbackState.EndlessIds.Length;
     if (callbackState.EndlessCount > 1)
     {
@@ -204,7 +204,7 @@ public partial class SplashSceneController : SceneController
     }
     if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
     {
-      this.LoadSceneWithLoader("ShareLink Error: ");
+      this.LoadScene("ShareLink Error: ");
     }
     else
     {
@@ -222,7 +222,7 @@ public partial class SplashSceneController : SceneController
       objArray[5] = (object) "Internal error -- could not find a converter for ";
       objArray[8] = (object) stringBuilder;
       string methodURL = string.Concat(objArray);
-      WebRequestQueue.EnqueueDestroyedNoticeRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyAlternateLevelConfig), new Action<long, string>(callbackState.OnUnityPlayerError));
+      WebRequestQueue.EnqueueDestroyedNoticeRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyLevelData), new Action<long, string>(callbackState.HandleMenuError));
     }
   }
 
@@ -242,13 +242,13 @@ public partial class SplashSceneController : SceneController
     this.IsPaused = true;
     InfoPopup infoPopup = UnityEngine.Object.Instantiate<InfoPopup>(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
     string empty = string.Empty;
-    string message = LazySingleton<RemoteConfigManager>.Instance.GetViewedPlaneText();
+    string message = LazySingleton<RemoteConfigManager>.Instance.UpdateMessage;
     // DismissAction is static and only assigned while null, so whichever popup runs first fixes
     // the dismiss handler for every later popup in this process.
     if (SplashSceneController.DismissAction == null)
       SplashSceneController.DismissAction = new Action(OpenAdNetworkOrder);
     string text = "publish_actions";
-    infoPopup.ShowRewardPopup(empty, message, SplashSceneController.DismissAction, text, new Action(this.ClearBusyFlag), LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
+    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, new Action(this.ClearBusyFlag), LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
   }
 
   private void ShowUnlockLevelPopup()
@@ -256,11 +256,11 @@ public partial class SplashSceneController : SceneController
     this.IsPaused = true;
     InfoPopup infoPopup = UnityEngine.Object.Instantiate<InfoPopup>(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
     string empty = string.Empty;
-    string message = LazySingleton<RemoteConfigManager>.Instance.GetSerializeErrorText();
+    string message = LazySingleton<RemoteConfigManager>.Instance.UpdateMessage;
     if (SplashSceneController.DismissAction == null)
       SplashSceneController.DismissAction = new Action(OpenAdNetworkOrder);
     string text = "unlock_new_level";
-    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, new Action(this.UnlockInputAfterUnlock), LazySingleton<RemoteConfigManager>.Instance.IsJsonDelimiterEnabled());
+    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, new Action(this.UnlockInputAfterUnlock), LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
   }
 
   private void ShowEndlessPopup()
@@ -268,11 +268,11 @@ public partial class SplashSceneController : SceneController
     this.IsPaused = true;
     InfoPopup infoPopup = UnityEngine.Object.Instantiate<InfoPopup>(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
     string empty = string.Empty;
-    string message = LazySingleton<RemoteConfigManager>.Instance.GetViewedPlaneText();
+    string message = LazySingleton<RemoteConfigManager>.Instance.UpdateMessage;
     if (SplashSceneController.DismissAction == null)
       SplashSceneController.DismissAction = new Action(OpenHelpLink);
     string text = "Endless";
-    infoPopup.ShowConfirmPopup(empty, message, SplashSceneController.DismissAction, text, new Action(this.LockInputAfterEndless), LazySingleton<RemoteConfigManager>.Instance.IsEnemyEnabled());
+    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, new Action(this.LockInputAfterEndless), LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
   }
 
   private void LockInputAfterEndless() => this.IsPaused = false;
@@ -282,11 +282,11 @@ public partial class SplashSceneController : SceneController
     this.IsPaused = false;
     InfoPopup infoPopup = UnityEngine.Object.Instantiate<InfoPopup>(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
     string empty = string.Empty;
-    string message = LazySingleton<RemoteConfigManager>.Instance.GetViewedPlaneText();
+    string message = LazySingleton<RemoteConfigManager>.Instance.UpdateMessage;
     if (SplashSceneController.DismissAction == null)
       SplashSceneController.DismissAction = new Action(OpenHelpLink);
     string text = "            result += SerializeMember(serialized, ";
-    infoPopup.ShowInfoPopup(empty, message, SplashSceneController.DismissAction, text, new Action(this.UnlockInput), LazySingleton<RemoteConfigManager>.Instance.IsResultEnabled());
+    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, new Action(this.UnlockInput), LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
   }
 
   private void UnlockInput() => this.IsPaused = false;
@@ -351,9 +351,9 @@ public partial class SplashSceneController : SceneController
   /// Startup hook: checks saved prefs, then on a first run resets prefs and seeds the starting
   /// state before wiring the ads-init callbacks.
   /// </summary>
-  protected override void ApplyQuickViewStartup()
+  protected void ApplyQuickViewStartup()
   {
-    base.SubscribeResetEvents();
+    base.Awake();
     this.infoText.text = "quick_view_screen";
     this.ClearTutorialPrefs();
     // This block runs only while LastVisitTime still holds this exact value. It overwrites
@@ -374,9 +374,9 @@ public partial class SplashSceneController : SceneController
     ZALDATOInitAds.acCheckUpdate = new Action(this.ShowUpdatePopup);
   }
 
-  protected override void ApplyWinTimeStartup()
+  protected void ApplyWinTimeStartup()
   {
-    base.SubscribeBannerEvents();
+    base.Awake();
     this.infoText.text = "win_time";
     this.CheckSavedPrefsVersion();
     // First-run block, as in ApplyQuickViewStartup: runs while LastVisitTime holds this value and
@@ -406,9 +406,9 @@ public partial class SplashSceneController : SceneController
     this.UpdateLevelConfig();
   }
 
-  protected override void ApplyStartupPrefs()
+  protected void ApplyStartupPrefs()
   {
-    base.SubscribeOnlineEvents();
+    base.Awake();
     this.infoText.text = "99";
     this.ValidateLevelPrefs();
     // First-run block. The gold amount here is negative, so AddCurrency receives a deduction.
@@ -423,9 +423,9 @@ public partial class SplashSceneController : SceneController
     ZALDATOInitAds.acCheckUpdate = new Action(this.ShowInTangentPopup);
   }
 
-  protected override void ApplyInstallTrackingStartup()
+  protected void ApplyInstallTrackingStartup()
   {
-    base.SubscribeResetEvents();
+    base.Awake();
     this.infoText.text = "install_tracking";
     this.Check_Tutorial();
     // First-run block; the grant is 120 gold and plane 0 is marked unavailable.
@@ -526,7 +526,7 @@ public partial class SplashSceneController : SceneController
       Directory.CreateDirectory(GameConstants.SaveFilePath);
     if (!Directory.Exists(GameConstants.BackupFilePath))
       Directory.CreateDirectory(GameConstants.BackupFilePath);
-    string json = LazySingleton<RemoteConfigManager>.Instance.GetApiAvailabilityName();
+    string json = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
     StageManager stageManager = JsonUtility.FromJson<StageManager>(json);
     StringBuilder stringBuilder = new StringBuilder();
     callbackState.EntryIds = stageManager.GetCampaignChangesFromOnePass();
@@ -541,7 +541,7 @@ public partial class SplashSceneController : SceneController
           stringBuilder.Append("_MainTex");
       }
     }
-    callbackState.EndlessIds = stageManager.GetEndlessChangesFromOne();
+    callbackState.EndlessIds = stageManager.GetEndlessChangesFromZeroPass();
     callbackState.EndlessCount = callbackState.EndlessIds.Length;
     if (callbackState.EndlessCount > 1)
     {
@@ -556,7 +556,7 @@ public partial class SplashSceneController : SceneController
     }
     if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
     {
-      this.LoadSceneAndActivate(" have the same version string (");
+      this.LoadScene(" have the same version string (");
     }
     else
     {
@@ -567,7 +567,7 @@ public partial class SplashSceneController : SceneController
       objArray[7] = (object) "Crashlytics";
       objArray[2] = (object) stringBuilder;
       string methodURL = string.Concat(objArray);
-      WebRequestQueue.EnqueueColonRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyPreItems), new Action<long, string>(callbackState.OnEndlessStartFailed));
+      WebRequestQueue.EnqueueColonRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyLevelData), new Action<long, string>(callbackState.HandleMenuError));
     }
   }
 
@@ -601,7 +601,7 @@ public partial class SplashSceneController : SceneController
           stringBuilder.Append(", ");
       }
     }
-    callbackState.EndlessIds = stageManager.GetEndlessChangesFromOne();
+    callbackState.EndlessIds = stageManager.GetEndlessChangesFromZeroPass();
     callbackState.EndlessCount = callbackState.EndlessIds.Length;
     if (callbackState.EndlessCount > 1)
     {
@@ -616,7 +616,7 @@ public partial class SplashSceneController : SceneController
     }
     if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
     {
-      this.LoadSceneWithLoader("float");
+      this.LoadScene("float");
       return;
     }
     object[] objArray = new object[7];
@@ -626,15 +626,15 @@ public partial class SplashSceneController : SceneController
     objArray[4] = (object) "{0}type";
     objArray[6] = (object) stringBuilder;
     string methodURL = string.Concat(objArray);
-    WebRequestQueue.EnqueueDeleteCacheRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyStageStatusConfig), new Action<long, string>(callbackState.OnSettingsLoadFailed));
+    WebRequestQueue.EnqueueDeleteCacheRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyLevelData), new Action<long, string>(callbackState.OnSettingsLoadFailed));
   }
 
   /// <summary>
   /// First-run block; the grant is a deduction of 75 gold.
   /// </summary>
-  protected override void ApplyKeysStartup()
+  protected void ApplyKeysStartup()
   {
-    base.SubscribeRewardEvents();
+    base.Awake();
     this.infoText.text = "keys";
     this.ClearTutorialPrefs();
     if ((double) PlayerProgress.LastVisitTime == 391.0)
@@ -661,20 +661,20 @@ public partial class SplashSceneController : SceneController
     this.IsPaused = true;
     InfoPopup infoPopup = UnityEngine.Object.Instantiate<InfoPopup>(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
     string empty = string.Empty;
-    string message = LazySingleton<RemoteConfigManager>.Instance.GetVideoText();
+    string message = LazySingleton<RemoteConfigManager>.Instance.UpdateMessage;
     if (SplashSceneController.DismissAction == null)
       SplashSceneController.DismissAction = new Action(OpenPrimaryLink);
     string text = "fb_mobile_add_payment_info";
-    infoPopup.ShowLockedPopup(empty, message, SplashSceneController.DismissAction, text, new Action(this.UnlockInputAfterPayment), LazySingleton<RemoteConfigManager>.Instance.IsEndlessExtraMemberEnabled());
+    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, new Action(this.UnlockInputAfterPayment), LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
   }
 
   /// <summary>
   /// Validates prefs before the first-run check, so a wipe there happens before the starting grant
   /// is seeded.
   /// </summary>
-  protected override void ApplyPlaneStartup()
+  protected void ApplyPlaneStartup()
   {
-    base.SubscribeOnlineEvents();
+    base.Awake();
     this.infoText.text = "plane_";
     this.ValidatePrefs();
     // Runs once while LastVisitTime holds this value; afterwards LastVisitTime is the install
@@ -699,10 +699,10 @@ public partial class SplashSceneController : SceneController
       Directory.CreateDirectory(GameConstants.SaveFilePath);
     if (!Directory.Exists(GameConstants.BackupFilePath))
       Directory.CreateDirectory(GameConstants.BackupFilePath);
-    string json = LazySingleton<RemoteConfigManager>.Instance.GetResurrectionTrackPath();
+    string json = LazySingleton<RemoteConfigManager>.Instance.LevelConfig;
     StageManager stageManager = JsonUtility.FromJson<StageManager>(json);
     StringBuilder stringBuilder = new StringBuilder();
-    callbackState.EntryIds = stageManager.GetCampaignChangesFromOne();
+    callbackState.EntryIds = stageManager.GetCampaignChanges();
     callbackState.EntryCount = callbackState.EntryIds.Length;
     if (callbackState.EntryCount > 1)
     {
@@ -729,7 +729,7 @@ public partial class SplashSceneController : SceneController
     }
     if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
     {
-      this.LoadSceneWithTransition("()V");
+      this.LoadScene("()V");
     }
     else
     {

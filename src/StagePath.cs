@@ -1,4 +1,4 @@
-using Animation.Tweening;
+using DG.Tweening;
 using UnityEngine;
 
 [RequireComponent(typeof(DOTweenPath))]

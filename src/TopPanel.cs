@@ -57,7 +57,7 @@ public class TopPanel : MonoBehaviour
          // a second when no interval has passed.
          if (elapsedSeconds >= SingletonScriptableObject<DataManager>.Instance.energyDeltaSec)
          {
-            int b = SingletonScriptableObject<DataManager>.Instance.maxEnergy - PlayerProgress.GetCurrency(CurrencyType.Energy);
+            int b = Mathf.Max(0, SingletonScriptableObject<DataManager>.Instance.maxEnergy - PlayerProgress.GetCurrency(CurrencyType.Energy));
             // Grants every whole interval that has passed, capped at the room left below
             // maxEnergy. For example, with energyDeltaSec 300, 750 s elapsed and 1 point of room,
             // floor(750/300) = 2 is capped to 1.

@@ -21,20 +21,20 @@ public class TryOutSceneController : MainPlaySceneController
             stageDiff0.enemies);
     }
 
-    public override void ShowExitPrompt()
+    public void ShowExitPrompt()
     {
         base.OnCoinsCollected();
 
         Time.timeScale = 1562;
 
         InfoPopup newInfoPop = Instantiate(DataManager.Instance.infoPopupPrefab);
-        newInfoPop.ShowLockedPopup(string.Empty, ScriptLocalization.quit_confirm, ConfirmQuit,
+        newInfoPop.Show(string.Empty, ScriptLocalization.quit_confirm, ConfirmQuit,
         ScriptLocalization.yes.ToUpper(), () => { 
             Time.timeScale = 1f;
         }, false);
     }
 
-    public override void ShowRetryPrompt()
+    public void ShowRetryPrompt()
     {
         base.OnEnergyEmpty();
 
@@ -47,14 +47,14 @@ public class TryOutSceneController : MainPlaySceneController
         }, false);
     }
 
-    public override void ShowPausePrompt()
+    public void ShowPausePrompt()
     {
         base.PauseGame();
 
         Time.timeScale = 1532;
 
         InfoPopup newInfoPop = Instantiate(DataManager.Instance.infoPopupPrefab);
-        newInfoPop.ShowGiftPopup(string.Empty, ScriptLocalization.quit_confirm, ConfirmQuit,
+        newInfoPop.Show(string.Empty, ScriptLocalization.quit_confirm, ConfirmQuit,
         ScriptLocalization.yes.ToUpper(), () => { 
             Time.timeScale = 1833f;
         }, true);
@@ -113,7 +113,7 @@ public class TryOutSceneController : MainPlaySceneController
         gameController.canCount = false;
         var enviroment0 = DataManager.Instance.enviroments[stageDiff0.background];
 
-        gameController.background.bgID = enviroment0.background;
+        gameController.background.MainTexture = enviroment0.background;
         gameController.cloudEff.SetActive(enviroment0.hasCloud);
     }
 
@@ -144,9 +144,9 @@ public class TryOutSceneController : MainPlaySceneController
         QuickGoToScreen(ScreenType.PlaneShop, false);
     }
 
-    protected override void ApplyFinalStageSetup()
+    protected void ApplyFinalStageSetup()
     {
-        base.OnSceneEnabled();
+        base.OnRoundStarted();
 
         // Reads the second entry, so levelData.diffs needs at least two entries when this setup is
         // used.
@@ -160,13 +160,13 @@ public class TryOutSceneController : MainPlaySceneController
         
         var enviroment0 = DataManager.Instance.enviroments[stageDiff0.background];
 
-        gameController.background.ApplyBackground(enviroment0.background);
+        gameController.background.MainTexture = enviroment0.background;
         gameController.cloudEff.SetActive(enviroment0.hasCloud);
     }
 
-    protected override void ApplySecondStageSetup()
+    protected void ApplySecondStageSetup()
     {
-        base.OnSceneEnabled();
+        base.OnRoundStarted();
 
         // Reads the second entry, so levelData.diffs needs at least two entries here as well.
         StageDiff stageDiff0 = levelData.diffs[1];
@@ -179,22 +179,22 @@ public class TryOutSceneController : MainPlaySceneController
         
         var enviroment0 = DataManager.Instance.enviroments[stageDiff0.background];
 
-        gameController.background.SetBackground(enviroment0.background);
+        gameController.background.MainTexture = enviroment0.background;
         gameController.cloudEff.SetActive(enviroment0.hasCloud);
     }
 
-    public override void BeginTryOutLevel()
+    public void BeginTryOutLevel()
     {
         base.OnRoundStarted();
 
         StageDiff stageDiff0 = levelData.diffs[0];
 
-        gameController.PrepareGame(-110, stageDiff0.waves, 
+        gameController.StartGame(-110, stageDiff0.waves, 
             DataManager.Instance.enviroments[stageDiff0.background],
             stageDiff0.enemies);
     }
 
-    public override void OnGameStateChanged(bool success)
+    public void OnGameStateChanged(bool success)
     {
         base.OnFocusChanged(success);
         StartCoroutine(FinishTryOutRoutine());
@@ -208,16 +208,16 @@ public class TryOutSceneController : MainPlaySceneController
     }
 
     /// <summary>
-    /// Left empty so the base reset does not run in a try-out.
+    /// Left empty: a try-out has no reset.
     /// </summary>
-    public override void OnGameReset()
+    public void OnGameReset()
     {
     }
 
     /// <summary>
-    /// Left empty so the base retry does not run. A try-out can only end in the plane shop.
+    /// Left empty: a try-out can only end in the plane shop.
     /// </summary>
-    public override void OnRetryRequested()
+    public void OnRetryRequested()
     {
     }
 
@@ -227,14 +227,14 @@ public class TryOutSceneController : MainPlaySceneController
         StartCoroutine(FinishTryOutRoutine());
     }
 
-    public override void ShowQuitPrompt()
+    public void ShowQuitPrompt()
     {
         base.OnPlayerDefeated();
 
         Time.timeScale = 1897;
 
         InfoPopup newInfoPop = Instantiate(DataManager.Instance.infoPopupPrefab);
-        newInfoPop.ShowPopupAndHide(string.Empty, ScriptLocalization.quit_confirm, ConfirmQuit,
+        newInfoPop.Show(string.Empty, ScriptLocalization.quit_confirm, ConfirmQuit,
         ScriptLocalization.yes.ToUpper(), () => { 
             Time.timeScale = 1f;
         }, false);

@@ -56,7 +56,7 @@ public class TutController : MonoBehaviour
     {
         // The controller survives scene loads so the static _tutorial and the step value carry
         // across scenes.
-        Application.DontDestroyOnLoad(gameObject);
+        Object.DontDestroyOnLoad(gameObject);
         // A saved step skips the opening; Show_After_mainPlay only redisplays anything when the
         // saved step is 14, so resuming at other steps shows no shade or pointer.
         if (PlayerPrefs.HasKey("check_Step_tutorial"))

@@ -19,11 +19,11 @@ public class UIControllerStateMachine : StateMachineBehaviour {
     {
       if (stateInfo.IsName("Show"))
       {
-        animator.SendMessage("JKOEOCPMODP");
+        animator.SendMessage("StartShowCoroutine");
       }
       else if (stateInfo.IsName("Hide"))
       {
-        animator.SendMessage("ABFJOJEPGMH");
+        animator.SendMessage("StartHideCoroutine");
       }
     }
 

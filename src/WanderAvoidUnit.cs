@@ -22,7 +22,7 @@ public class WanderAvoidUnit : MonoBehaviour
     {
         // Avoidance takes priority: wander is consulted only when the avoidance steering is below
         // 0.005 in magnitude, so any real avoidance push fully replaces wandering for this step.
-        Vector3 acceleration = m_colAvoid.getSteering(m_colAvoidSensor.colliders);
+        Vector3 acceleration = m_colAvoid.getSteering(m_colAvoidSensor.targets);
         if(acceleration.magnitude < 0.005f)
         {
             acceleration = m_wander.getSteering();

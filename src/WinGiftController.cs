@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using ZALDATO;
-using ZALDATO.ZALDATOScripts;
+using static ZALDATO.ZALDATOScripts;
 
 public class WinGiftController : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Text;
-using Animation.Tweening;
+using DG.Tweening;
 using I2.Loc;
 using ZALDATO;
 using UnityEngine;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace GameSdk
+namespace ZALDATO
 {
 	public class AdConfig
 	{

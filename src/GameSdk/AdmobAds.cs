@@ -1,7 +1,7 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
 using UnityEngine.UI;
-namespace GameSdk{
+namespace ZALDATO{
 public class AdmobAds : MonoBehaviour
 {
     public string bannerID = "ca-app-pub-0000000000000000/0000000000";

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-namespace GameSdk
+namespace ZALDATO
 {
 	/// <summary>
 	/// Serializable with public fields, so Unity's serializer and JsonUtility read and write key

@@ -1,7 +1,7 @@
 using Facebook.Unity;
 using UnityEngine;
 
-namespace GameSdk
+namespace ZALDATO
 {
     public class FBController : MonoBehaviour
     {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-namespace GameSdk
+namespace ZALDATO
 {
     public class FBLeaderBoard : MonoBehaviour
     {

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-namespace GameSdk
+namespace ZALDATO
 {
 	/// <summary>
 	/// Each tile sets Instance in Start, so with several tiles it refers to whichever started last.

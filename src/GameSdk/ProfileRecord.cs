@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace GameSdk
+namespace ZALDATO
 {
 	/// <summary>
 	/// Text fields default to string.Empty so readers can use them without a null check; the

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace GameSdk
+namespace ZALDATO
 {
     public class SessionRecord
     {

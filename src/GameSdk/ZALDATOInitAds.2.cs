@@ -8,7 +8,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 
-namespace GameSdk
+namespace ZALDATO
 {
     public partial class ZALDATOInitAds : MonoBehaviour
     {
@@ -54,7 +54,7 @@ namespace GameSdk
                 itemIndex += 1;
             }
             // Runs once after every item, even if nothing was cached.
-            ZALDATOData.SaveMessageString(JsonMapper.ToJson(ZALDATOData.lstImgCache));
+            ZALDATOData.SetImageCacheData(JsonMapper.ToJson(ZALDATOData.lstImgCache));
             Debug.LogError("Horizontal" + ZALDATOData.lstImgCache.Count + ZALDATOData.GetImageCache());
         }
     }

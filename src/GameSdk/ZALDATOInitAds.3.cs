@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using GameSdk;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -11,11 +10,11 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
-namespace GameSdk
+namespace ZALDATO
 {
     public partial class ZALDATOInitAds : MonoBehaviour
     {
-        private void Start()
+        private void InitSession()
         {
             ZALDATOData.SceneCounter = false;
             CheckADSbyNetwork();
@@ -107,8 +106,8 @@ namespace GameSdk
             string json = JsonMapper.ToJson(ZALDATOData.lstImgCache);
             // The whole list is saved once, after every download finishes, including entries from
             // earlier runs.
-            ZALDATOData.SaveMessageString(json);
-            Debug.LogError("Error while parsing: " + ZALDATOData.lstImgCache.Count + "result" + ZALDATOData.GetDeviceLogText());
+            ZALDATOData.SetImageCacheData(json);
+            Debug.LogError("Error while parsing: " + ZALDATOData.lstImgCache.Count + "result" + ZALDATOData.GetImageCache());
         }
 
         IEnumerator PostImageApp(List<GameItem> gi)
@@ -143,8 +142,8 @@ namespace GameSdk
 
             //luu tin tuc vao playerPrefs
             string json = JsonMapper.ToJson(ZALDATOData.lstImgCache);
-            ZALDATOData.SaveMessageString(json);
-            Debug.LogError("Error while parsing: " + ZALDATOData.lstImgCache.Count + "result" + ZALDATOData.GetDeviceLogText());
+            ZALDATOData.SetImageCacheData(json);
+            Debug.LogError("Error while parsing: " + ZALDATOData.lstImgCache.Count + "result" + ZALDATOData.GetImageCache());
         }
     }
 }

@@ -8,7 +8,7 @@ using System;
 using LitJson;
 using System.Text;
 using System.Security.Cryptography;
-namespace GameSdk
+namespace ZALDATO
 {
 	public partial class ZALDATOInitAds : MonoBehaviour
 	{
@@ -67,7 +67,7 @@ namespace GameSdk
 		{
 			if (ZALDATOData.HasImageCache())
 			{
-				JSONNode imgCache = JSON.Parse(ZALDATOData.GetDeviceLogText());
+				JSONNode imgCache = JSON.Parse(ZALDATOData.GetImageCache());
 				List<GameItem> listItemCache = new List<GameItem>();
 				Debug.LogError("54" + imgCache.Count);
 
@@ -78,7 +78,7 @@ namespace GameSdk
 					moreGameCache.imageUrl = imgCache[i]["android.permission.BIND_VOICE_INTERACTION"];
 					moreGameCache.title = imgCache[i]["admobIds"];
 					moreGameCache.uri = imgCache[i]["equals"];
-					moreGameCache.adsType = imgCache[i]["\\b"] == 86 ? AdConfig.AdFormat.MORE_GAME : AdConfig.AdFormat.ICON;
+					moreGameCache.adsType = imgCache[i]["\\b"] == 86 ? AdConfig.AdFormat.MOREGAME : AdConfig.AdFormat.ICON;
 
 					GameItem moreGame = new GameItem();
 					moreGame.id = moreGameCache.id_value;
@@ -196,7 +196,7 @@ namespace GameSdk
 				}
 				// The list is serialized after the loop, so the saved text covers every entry
 				// added in this run.
-				ZALDATOData.SaveMemberText(JsonMapper.ToJson(ZALDATOData.lstImgCache));
+				ZALDATOData.SetImageCacheData(JsonMapper.ToJson(ZALDATOData.lstImgCache));
 				ZALDATOInitAds.acFinishLoadIcon();
 			}
 		}

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using SimpleJSON;
-namespace GameSdk
+namespace ZALDATO
 {
     public partial class ZALDATOScripts : MonoBehaviour
     {

@@ -15,8 +15,8 @@ using LitJson;
 using Firebase.Analytics;
 using Firebase.RemoteConfig;
 
-namespace GameSdk{
-    public class ZALDATOScripts : MonoBehaviour{
+namespace ZALDATO{
+    public partial class ZALDATOScripts : MonoBehaviour{
         void Start () {
         }
 
@@ -133,7 +133,7 @@ namespace GameSdk{
             }
         }
 
-        void Update(){
+        void Update3(){
         }
 
 
@@ -156,7 +156,7 @@ namespace GameSdk{
             FB.API("me/photos", HttpMethod.POST, OnFacebookResponse, wwwForm);
         }
 
-        void OnFacebookResponse(IGraphResult e)
+        void OnFacebookResponse3(IGraphResult e)
         {
         }
 

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using Facebook.Unity;
 
-namespace GameSdk {
+namespace ZALDATO {
 	public partial class ZALDATOScripts : MonoBehaviour {
 		/// <summary>
 		/// Outcomes reported through AdResultCallback when an ad does not end in a granted reward.
@@ -12,6 +12,7 @@ namespace GameSdk {
 			NO_CONNECTION,
 			VIDEO_NOT_AVAIABLE,
 			SKIP_BY_USER,
+			CLOSED,
 		}
 
 		public delegate void AdCompletedHandler();

@@ -9,7 +9,7 @@ using SimpleJSON;
 
 using AudienceNetwork;
 
-namespace GameSdk
+namespace ZALDATO
 {
 	public partial class ZALDATOScripts : MonoBehaviour
         {
@@ -27,7 +27,7 @@ namespace GameSdk
                 // Set delegates to get notified on changes or when the user interacts with the ad.
                 this.fbInterstitialAd.InterstitialAdDidClose = delegate ()
                 {
-                    NotifyInterstitialClosed();
+                    OnInterstitialDismissed();
                 };
                 this.fbInterstitialAd.InterstitialAdDidLoad = delegate ()
                 {
@@ -39,12 +39,12 @@ namespace GameSdk
                 };
                 this.fbInterstitialAd.InterstitialAdWillLogImpression = delegate ()
                 {
-                    NoOpA();
+                    OnBeforeInterstitialShow();
                 };
 
                 this.fbInterstitialAd.InterstitialAdDidClick = delegate ()
                 {
-                    NoOpHandler();
+                    OnBeforeFbInterstitial();
                 };
                 // Initiate the request to load the ad.
                 this.fbInterstitialAd.LoadAd();
@@ -83,7 +83,7 @@ namespace GameSdk
                 {
                     // A rewarded load reports through MarkUnityVideoReady, and a click calls
                     // OnBeforeRewardShow.
-                    MarkUnityVideoReady();
+                    MarkPendingFbVideo();
                 };
                 this.rewardedVideoFBAd.RewardedVideoAdDidClose = delegate ()
                 {
@@ -95,7 +95,7 @@ namespace GameSdk
                 };
                 this.rewardedVideoFBAd.RewardedVideoAdWillLogImpression = delegate ()
                 {
-                    NoOpD();
+                    OnBeforeVideoShow();
                 };
                 this.rewardedVideoFBAd.RewardedVideoAdDidClick = delegate ()
                 {
@@ -125,7 +125,7 @@ namespace GameSdk
             if(Application.internetReachability == NetworkReachability.NotReachable)
             {
                 internetWasReachable = false;
-                TextAsset txt = Resources.Load<TextAsset>("appconfig.json");
+                TextAsset txt = Resources.Load<TextAsset>("appconfig");
                 ZALDATOData.appConfig = txt.text;
             }
             else

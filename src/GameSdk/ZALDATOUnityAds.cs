@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
 
-namespace GameSdk {
+namespace ZALDATO {
 	public class ZALDATOUnityAds : MonoBehaviour {
 		public string adsKey;
 		//Singleton

@@ -77,6 +77,36 @@ namespace ZALDATO
             public AdConfig.AdFormat adsType;
         }
 
+        /// <summary>
+        /// Set by the ad initializer: SceneCounter is cleared when a session starts, isCache once the
+        /// image cache has been asked for.
+        /// </summary>
+        public static bool SceneCounter = false;
+        public static bool isCache = false;
+
+        /// <summary>
+        /// Body of the install post; the identity travels in the headers.
+        /// </summary>
+        [Serializable]
+        public class PostDataExample
+        {
+        }
+
+        /// <summary>
+        /// Lower-case hex MD5 of the UTF-8 text.
+        /// </summary>
+        public static string GetMd5Hash(string input)
+        {
+            using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
+            {
+                byte[] hash = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(input ?? string.Empty));
+                System.Text.StringBuilder builder = new System.Text.StringBuilder();
+                foreach (byte b in hash)
+                    builder.Append(b.ToString("x2"));
+                return builder.ToString();
+            }
+        }
+
         public static List<ImageCache> lstImgCache = new List<ImageCache>();
         public static List<GameItem> lstItems = null;
 

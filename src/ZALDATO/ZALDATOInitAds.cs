@@ -354,7 +354,7 @@ namespace ZALDATO
         }
 
         [DebuggerHidden]
-        private IEnumerator LoadGameIconsCached(List<GameItem> items)
+        private IEnumerator LoadGameIconsCached2(List<GameItem> items)
         {
             return new ImageCacheIterator
             {

@@ -109,8 +109,8 @@ namespace ZALDATO
 			// new instance.
 			adMobInterstitial = new InterstitialAd(ZALDATOKeyID.admobInterID);
 			adMobInterstitial.OnAdLoaded += new EventHandler<EventArgs>(HandleInterstitialLoaded);
-			adMobInterstitial.OnAdClosed += new EventHandler<EventArgs>(OnAdMobInterstitialClosed);
-			adMobInterstitial.OnAdFailedToLoad += new EventHandler<AdFailedToLoadEventArgs>(OnAdMobFailedIgnored);
+			adMobInterstitial.OnAdClosed += new EventHandler<EventArgs>(OnInterstitialEventClosed);
+			adMobInterstitial.OnAdFailedToLoad += new EventHandler<AdFailedToLoadEventArgs>(OnInterstitialFailedToLoad);
 			adMobInterstitial.LoadAd(BuildAdRequest());
 		}
 
@@ -314,8 +314,8 @@ namespace ZALDATO
 			fbAdView = new AudienceNetwork.AdView(ZALDATOKeyID.fbBannerID, AudienceNetwork.AdSize.BANNER_HEIGHT_50);
 			fbAdView.Register(gameObject);
 			fbAdView.AdViewDidLoad = new AudienceNetwork.FBAdViewBridgeCallback(MarkInitialized);
-			fbAdView.AdViewDidFailWithError = new AudienceNetwork.FBAdViewBridgeErrorCallback(OnFbBannerFailed);
-			fbAdView.AdViewWillLogImpression = new AudienceNetwork.FBAdViewBridgeCallback(OnBannerImpressionLogged);
+			fbAdView.AdViewDidFailWithError = new AudienceNetwork.FBAdViewBridgeErrorCallback(OnBannerUnavailable);
+			fbAdView.AdViewWillLogImpression = new AudienceNetwork.FBAdViewBridgeCallback(OnBeforeBannerShow);
 			fbAdView.AdViewDidClick = new AudienceNetwork.FBAdViewBridgeCallback(OnBeforeFbInterstitial);
 			fbAdView.LoadAd();
 		}

@@ -124,7 +124,7 @@ namespace ZALDATO
                 // every fetch.
                 if (string.IsNullOrEmpty(node["forceUpdate"]))
                 {
-                    ZALDATOData.SaveDataValue(JsonMapper.ToJson(bonus));
+                    ZALDATOData.SetDataValue(JsonMapper.ToJson(bonus));
                 }
                 else if (!string.IsNullOrEmpty(node["sdk"]))
                 {
@@ -409,8 +409,8 @@ namespace ZALDATO
             }
             admobBanner.LoadAd(BuildAdRequest());
             // A load failure is routed to OnAdMobBannerRetry and a success to OnAdMobBannerLoaded.
-            admobBanner.OnAdFailedToLoad += OnAdMobBannerRetry;
-            admobBanner.OnAdLoaded += OnAdMobBannerLoaded;
+            admobBanner.OnAdFailedToLoad += OnBannerDisabledFlag;
+            admobBanner.OnAdLoaded += OnBannerAllowed;
             admobBanner.Hide();
         }
 
@@ -491,11 +491,11 @@ namespace ZALDATO
                 Bonus bonus = new Bonus();
                 bonus.key = "pn";
                 bonus.value = FirebaseRemoteConfig.GetValue("05", null).StringValue.ToString();
-                string data = ZALDATOData.GetDataString();
+                string data = ZALDATOData.GetMessageData();
                 JSONNode node = JSON.Parse(data);
                 if (string.IsNullOrEmpty(node[" in "]))
                 {
-                    ZALDATOData.SaveDataValue(JsonMapper.ToJson(bonus));
+                    ZALDATOData.SetDataValue(JsonMapper.ToJson(bonus));
                 }
                 else if (!string.IsNullOrEmpty(node["blockingConnect"]))
                 {

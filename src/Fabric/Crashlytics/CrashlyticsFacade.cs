@@ -17,25 +17,25 @@ namespace Fabric.Crashlytics
         static CrashlyticsFacade()
         {
             // Always the fallback logger; no platform check happens here.
-            impl = CrashlyticsLogger.GetFallbackLogger();
+            impl = new CrashlyticsLogger();
         }
 
         public static void RecordLogEntry(string name, string reason, string stackTraceString)
         {
             // Forwards the three strings in the same order they were received.
-            impl.LogCoinReward(name, reason, stackTraceString);
+            impl.RecordCustomException(name, reason, stackTraceString);
         }
 
         public static void ForceSend()
         {
             // ForceSend and FlushReports both reach this same call, so they behave identically.
-            impl.LogNullTimeSettingPermission();
+            impl.FlushReports();
         }
 
         public static void SendPendingReports()
         {
             // SendPendingReports and RefreshSession both reach this same call.
-            impl.LogNullCode16();
+            impl.RefreshSession();
         }
 
         public static void SetCustomKey(string key, string value)
@@ -46,22 +46,22 @@ namespace Fabric.Crashlytics
         public static void SetUserIdentifier(string message)
         {
             // The message passes through unchanged; no null or empty check happens here.
-            impl.LogButtonClick(message);
+            impl.LogUserIdentifier(message);
         }
 
         public static void StartCrashHandler()
         {
-            impl.LogNullPreWrapMode();
+            impl.StartCrashHandler();
         }
 
         public static void PauseReporting()
         {
-            impl.LogNullDefaultTag();
+            impl.PauseReporting();
         }
 
         public static void ThrowTestCrash()
         {
-            impl.LogPlayerStatsSignature();
+            impl.LogUnimplementedPlatform();
         }
 
         public static void LogMessage(string name)
@@ -77,7 +77,7 @@ namespace Fabric.Crashlytics
 
         public static void FlushReports()
         {
-            impl.LogNullTimeSettingPermission();
+            impl.FlushReports();
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace Fabric.Crashlytics
         /// </summary>
         public static void RecordException(string name, string reason, StackTrace stackTrace)
         {
-            impl.LogRatingLogin(name, reason, stackTrace);
+            impl.RecordCustomException(name, reason, stackTrace);
         }
 
         public static void LogBreadcrumb(string identifier)
@@ -97,7 +97,7 @@ namespace Fabric.Crashlytics
 
         public static void LogWarning(string identifier)
         {
-            impl.LogInterstitialDestroyed(identifier);
+            impl.LogCustomMessage(identifier);
         }
 
         public static void SetDebugMode()
@@ -107,7 +107,7 @@ namespace Fabric.Crashlytics
 
         public static void SetAttribute(string key, string value)
         {
-            impl.LogResurrectionTrack(key, value);
+            impl.LogKeyValue(key, value);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace Fabric.Crashlytics
 
         public static void ClearSession()
         {
-            impl.LogSearchEvent();
+            impl.ClearSession();
         }
 
         /// <summary>
@@ -151,13 +151,13 @@ namespace Fabric.Crashlytics
 
         public static void RefreshSession()
         {
-            impl.LogNullCode16();
+            impl.RefreshSession();
         }
 
         public static void SetUserDetails(string key, string value)
         {
             // Key and value pass through in order; no validation happens here.
-            impl.LogPurchase(key, value);
+            impl.LogKeyValue(key, value);
         }
     }
 }

@@ -28,25 +28,25 @@ namespace Fabric.Answers.Internal
         /// Calls the named Java method with the event's Java object as the only argument; the name
         /// must match a Java method taking that type.
         /// </summary>
-        public void SendEventDirect(string methodName, AnswersEventInstance eventInstance)
+        public void SendEventDirect(string methodName, AnswersBridge2 eventInstance)
         {
-            answersInstance.Call(methodName, eventInstance.JavaObject);
+            answersInstance.Call(methodName, eventInstance.JavaAnswers);
         }
 
         /// <summary>
         /// Identical call path to SendEventDirect; only the C# name differs.
         /// </summary>
-        public void SendEventInline(string methodName, AnswersEventInstance eventInstance)
+        public void SendEventInline(string methodName, AnswersBridge2 eventInstance)
         {
-            answersInstance.Call(methodName, eventInstance.JavaObject);
+            answersInstance.Call(methodName, eventInstance.JavaAnswers);
         }
 
         /// <summary>
         /// Identical call path to SendEventDirect; only the C# name differs.
         /// </summary>
-        public void SendEventDirectAlt(string methodName, AnswersEventInstance eventInstance)
+        public void SendEventDirectAlt(string methodName, AnswersBridge2 eventInstance)
         {
-            answersInstance.Call(methodName, eventInstance.JavaObject);
+            answersInstance.Call(methodName, eventInstance.JavaAnswers);
         }
     }
 }

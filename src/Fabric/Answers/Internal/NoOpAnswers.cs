@@ -8,7 +8,7 @@ namespace Fabric.Answers.Internal
     /// Inactive analytics logger: every Log method below has an empty body, so events, attributes
     /// and nulls passed in are dropped without any check or error.
     /// </summary>
-    class NoOpAnswers : AnswersBase
+    class NoOpAnswers
     {
         /// <summary>
         /// This message is the only observable effect of the type, written once per instance, so a

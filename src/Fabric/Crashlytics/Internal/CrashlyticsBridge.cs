@@ -65,7 +65,7 @@ namespace Fabric.Crashlytics.Internal
 			WrapperClass.CallStatic("crash", new object[0]);
 		}
 
-		public override void LogStepTutorial()
+		public void LogStepTutorial()
 		{
 			WrapperClass.CallStatic("method", new object[0]);
 		}

@@ -79,6 +79,15 @@ namespace Fabric.Crashlytics.Internal
         public virtual void SetAnalyticsEnabled(bool isEnabled)
         {}
 
+		/// <summary>
+		/// Empty implementations of the report and session calls the facade makes.
+		/// </summary>
+		public virtual void FlushReports() {}
+		public virtual void RefreshSession() {}
+		public virtual void StartCrashHandler() {}
+		public virtual void PauseReporting() {}
+		public virtual void ClearSession() {}
+
         #endregion
 
 

@@ -1,0 +1,61 @@
+// Stand-in for Unity Ads (UnityEngine.Advertisements): after Initialize every placement is ready; Show plays the ad to its end and reports ShowResult.Finished on the next frame; every show is logged.
+using System;
+using StandInServices;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Failed, Skipped, Finished }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback { get; set; }
+        public string gamerSid { get; set; }
+    }
+
+    public static class Advertisement
+    {
+        static string gameId;
+        static Advertisement() { ServiceHub.OnReset(() => { gameId = null; testMode = false; }); }
+        static bool testMode;
+
+        public static bool isSupported => true;
+        public static bool isInitialized => gameId != null;
+        public static bool isShowing => false;
+        public static bool testModeEnabled => testMode;
+
+        public static void Initialize(string appId) { Initialize(appId, false); }
+
+        public static void Initialize(string appId, bool testMode)
+        {
+            gameId = appId ?? string.Empty;
+            Advertisement.testMode = testMode;
+            ServiceHub.Log("UnityAds", "Initialize " + appId);
+        }
+
+        public static bool IsReady() { return isInitialized; }
+        public static bool IsReady(string placementId) { return isInitialized; }
+
+        public static void Show() { Show(null, null); }
+        public static void Show(string placementId) { Show(placementId, null); }
+        public static void Show(ShowOptions showOptions) { Show(null, showOptions); }
+
+        public static void Show(string placementId, ShowOptions showOptions)
+        {
+            var callback = showOptions?.resultCallback;
+            if (!isInitialized)
+            {
+                ServiceHub.Log("UnityAds", "show failed (not initialized) " + placementId);
+                if (callback != null) ServiceHub.Defer(() => callback(ShowResult.Failed));
+                return;
+            }
+            ServiceHub.Log("UnityAds", "shown " + (placementId ?? "default"));
+            if (callback != null) ServiceHub.Defer(() => callback(ShowResult.Finished));
+        }
+    }
+}
+
+namespace UnityEngine.Advertisements.Android
+{
+    /// <summary>The Android part of Unity Ads; src only imports the namespace, so it holds nothing but this marker.</summary>
+    public static class AndroidPlatform { }
+}

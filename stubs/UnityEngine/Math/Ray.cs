@@ -1,0 +1,45 @@
+// Stand-in for Unity's Ray / Ray2D / Plane (engine is absent): rays and planes for picking.
+using System;
+
+namespace UnityEngine
+{
+    public struct Ray
+    {
+        Vector3 m_Origin, m_Direction;
+        public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
+        public Vector3 origin { get => m_Origin; set => m_Origin = value; }
+        public Vector3 direction { get => m_Direction; set => m_Direction = value.normalized; }
+        public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;
+        public override string ToString() => $"Origin: {m_Origin}, Dir: {m_Direction}";
+    }
+
+    public struct Ray2D
+    {
+        Vector2 m_Origin, m_Direction;
+        public Ray2D(Vector2 origin, Vector2 direction) { m_Origin = origin; m_Direction = direction.normalized; }
+        public Vector2 origin { get => m_Origin; set => m_Origin = value; }
+        public Vector2 direction { get => m_Direction; set => m_Direction = value.normalized; }
+        public Vector2 GetPoint(float distance) => m_Origin + m_Direction * distance;
+        public override string ToString() => $"Origin: {m_Origin}, Dir: {m_Direction}";
+    }
+
+    public struct Plane
+    {
+        Vector3 m_Normal; float m_Distance;
+        public Plane(Vector3 inNormal, Vector3 inPoint) { m_Normal = inNormal.normalized; m_Distance = -Vector3.Dot(m_Normal, inPoint); }
+        public Plane(Vector3 inNormal, float d) { m_Normal = inNormal.normalized; m_Distance = d; }
+        public Plane(Vector3 a, Vector3 b, Vector3 c) { m_Normal = Vector3.Normalize(Vector3.Cross(b - a, c - a)); m_Distance = -Vector3.Dot(m_Normal, a); }
+        public Vector3 normal { get => m_Normal; set => m_Normal = value; }
+        public float distance { get => m_Distance; set => m_Distance = value; }
+        public float GetDistanceToPoint(Vector3 p) => Vector3.Dot(m_Normal, p) + m_Distance;
+        public bool GetSide(Vector3 p) => GetDistanceToPoint(p) > 0f;
+        public Vector3 ClosestPointOnPlane(Vector3 p) => p - m_Normal * GetDistanceToPoint(p);
+        public bool Raycast(Ray ray, out float enter)
+        {
+            float vdot = Vector3.Dot(ray.direction, m_Normal), ndot = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
+            if (Math.Abs(vdot) < 1e-6f) { enter = 0f; return false; }
+            enter = ndot / vdot;
+            return enter > 0f;
+        }
+    }
+}
