@@ -13,14 +13,32 @@ public static class GameScenes
         SceneTable.MarkPrefab("popText", "diedEffect", "fireEff", "goldBuff");
 
         SceneTable.Add("Splash", "SplashSceneController", "ZALDATO.ZALDATOInitAds", "ZALDATO.ZALDATOScripts?", "Session?", "SoundManager?",
-            "FBLogin?", "LeaderboardManager?", "LocalNotificationManager?").WithCamera();
+            "FBLogin?", "LeaderboardManager?", "LocalNotificationManager?", "ZALDATO.FBController?",
+            "Fabric.Internal.Crashlytics.CrashlyticsInit?").WithCamera()
+            .Set("SplashSceneController.loadingPopupPrefab", "Prefabs/Popups/LoadingPopup")
+            .Set("Session.popups", 1)               // the session's popup order: the starter pack (ShopPackType 0)
+            .Set("ZALDATOInitAds.GameID", "0")     // the app id the ad and level URLs carry (ZALDATOData.gameID's own default)
+            .Then(() =>                            // the house-ad canvas: ZALDATOScripts switches its children 0-6
+            {
+                var panel = GameObject.Find("gCanvasMoreGame");
+                for (int i = 0; panel != null && i < 7; i++) new GameObject("Panel" + i).transform.SetParent(panel.transform, false);
+            });
         SceneTable.Add("Menu", "MenuSceneController", "MapSceneController?", "ShopSceneController?", "RankSceneController?",
             "EndlessPrepareSceneController?", "AchievementsSceneController?", "DailyQuestSceneController?", "DailyGiftController?",
-            "OnlineGiftController?", "TutController?").WithCamera();
-        SceneTable.Add("MainPlay", "CampaignSceneController", "GameController", "PlayerController").WithCamera();
-        SceneTable.Add("Endless", "EndlessSceneController", "GameController", "PlayerController").WithCamera();
-        SceneTable.Add("TryOut", "TryOutSceneController", "GameController", "PlayerController").WithCamera();
-        SceneTable.Add("Escape", "EscapeSceneController", "GameController", "PlayerController").WithCamera();
+            "OnlineGiftController?", "TutController?", "TopPanel?", "SettingsPopup?", "AboutPopup?", "MoneyCharge?").WithCamera()
+            .Set("MenuSceneController.loadingPopupPrefab", "Prefabs/Popups/LoadingPopup")
+            .Set("ShopSceneController.itemPrefab", "Prefabs/UI/PlaneItem")
+            .Set("AllItemShopController.tabButtons", 3)     // gold, diamond, energy tabs
+            .Set("PreItemShopPanel.packs", 3)
+            .Then(MenuScreens.Wire);
+        SceneTable.Get("Menu").WithCampaignMap();
+        SceneTable.Get("Menu").WithGiftsAndSocial();
+        SceneTable.Add("MainPlay", "CampaignSceneController", "GameController", "PlayerController", "WinPopup", "LosePopup").WithCamera().WithCampaignRun();
+        SceneTable.Get("Menu").WithEndlessPrepare().Then(() => EndlessRun.WirePrepare(Object.FindObjectOfType<MenuSceneController>().endlessPrepareCanvas));
+        SceneTable.Add("Endless", "EndlessSceneController", "GameController", "PlayerController", "EndlessEndPopup", "EndlessPrepareSceneController")
+            .WithCamera().WithEndlessRun();
+        SceneTable.Add("TryOut", "TryOutSceneController", "GameController", "PlayerController").WithCamera().WithTryOut();
+        SceneTable.Add("Escape", "EscapeSceneController", "GameController", "PlayerController").WithCamera().WithEscapeRun();
     }
 
     /// <summary>Each scene has the main camera (orthographic), tagged MainCamera.</summary>

@@ -78,7 +78,7 @@ public class MapSceneController : MonoBehaviour
 		line.transform.rotation = Quaternion.Euler(0, 0, Vector3.Angle(Vector3.right, direction) * corner);
 
 		if (StageValidator.MeetsStarRequirement(id))
-			line.color = new Color(0, 210, 255);
+			line.color = new Color(0, 210 / 255f, 1);
 		else line.color = new Color(0.3f, 0.3f, 0.3f);
 	}
 

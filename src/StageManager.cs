@@ -8,9 +8,9 @@ using System;
 [Serializable]
 public class StageManager
 {
-    public int[] campaign;
+    public int[] campaign = new int[0];
 
-    public int[] endless;
+    public int[] endless = new int[0];
 
     /// <summary>
     /// Returns the current endless versions that differ from the saved ones, plus every entry past

@@ -142,9 +142,9 @@ namespace ZALDATO
                 var rowData = JSON.Parse(jsonRead);
 		// The response is parsed only when a result is present; the message must also equal
 		// "success" before any ids or orders are applied.
-		if (!string.IsNullOrEmpty(rowData["result"]))
+		if (rowData["result"].Count > 0)
                 {
-                    if (!string.IsNullOrEmpty(rowData["result"]["extraConfigs"]) && !string.IsNullOrEmpty(rowData["result"]["extraConfigs"]["whatever"]) && !rowData["result"]["extraConfigs"]["whatever"].ToString().Contains("whatever"))
+                    if (rowData["result"]["extraConfigs"].Count > 0 && !string.IsNullOrEmpty(rowData["result"]["extraConfigs"]["whatever"]) && !rowData["result"]["extraConfigs"]["whatever"].ToString().Contains("whatever"))
                     {
                         ZALDATOData.appConfig = rowData["result"]["extraConfigs"].ToString();
                         // Any adsPos containing "up" puts banners at the top; any other value,

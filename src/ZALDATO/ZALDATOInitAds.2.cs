@@ -26,8 +26,7 @@ namespace ZALDATO{
 					imgCacheTemp.imageUrl = (string)data[i]["imageUrl"];
 					imgCacheTemp.title = (string)data[i]["title"];
 					imgCacheTemp.uri = (string)data[i]["uri"];
-					// A stored adsType of 16 selects MOREGAME; any other value falls back to ICON.
-					imgCacheTemp.adsType = data[i]["adsType"] == 16 ? AdConfig.AdFormat.MOREGAME : AdConfig.AdFormat.ICON;
+					imgCacheTemp.adsType = (AdConfig.AdFormat)data[i]["adsType"].AsInt;
 					GameItem gP = new GameItem();
 					gP.id = imgCacheTemp.id_value;
 					gP.imageUrl = (string)data[i]["imageUrl"];
@@ -80,6 +79,8 @@ namespace ZALDATO{
 						for (int j = 0; j < lstTemp2.Count; j++) {
 							if (lstTemp3 [i].id == lstTemp2 [j].id) {
 								lstTemp3.RemoveAt (i);
+								i--;
+								break;
 							}
 						}
 					}

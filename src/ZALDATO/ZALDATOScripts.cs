@@ -232,7 +232,7 @@ namespace ZALDATO
 			menuPanel.transform.GetChild(1).gameObject.SetActive(true);
 			GameObject gameObject = ZALDATOData.isPortrait ? menuPanel.transform.GetChild(2).gameObject : menuPanel.transform.GetChild(0).gameObject;
 			gameObject.SetActive(true);
-			menuPanel.SetActive(false);
+			menuPanel.SetActive(true);
 		}
 
 		private void SetBannerVisible(bool GIBDJAFHMJG)
@@ -301,7 +301,7 @@ namespace ZALDATO
 
 		public void DestroyAds()
 		{
-			SetBannerVisibility(true);
+			SetBannerVisibility(false);
 			HideBannerCanvas();
 			if (fbAdView != null)
 			{
@@ -348,7 +348,7 @@ namespace ZALDATO
 					}
 					else
 					{
-						if (adMobInterstitial.IsLoaded())
+						if (adMobRewardedVideo.IsLoaded())
 						{
 							break;
 						}

@@ -309,7 +309,7 @@ namespace ZALDATO
             if (fbInterstitialLoaded)
             {
                 fbInterstitialAd.Show();
-                fbInterstitialLoaded = true;
+                fbInterstitialLoaded = false;
             }
         }
 

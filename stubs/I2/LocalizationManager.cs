@@ -1,4 +1,4 @@
-// Stand-in for I2 Localization's LocalizationManager and LocalizedString: a term translates to its own name; {[PARAM]} filling is real.
+// Stand-in for I2 Localization's LocalizationManager and LocalizedString: a term answers its own name (I2/Data/terms.json adds the parameter slots of the terms that take one); {[PARAM]} filling is real.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -30,7 +30,7 @@ namespace I2.Loc
             set { if (!string.IsNullOrEmpty(value)) currentLanguageCode = value; }
         }
 
-        /// <summary>The translation of a term: with no language data here, the term itself.</summary>
+        /// <summary>The translation of a term: the term itself, with its parameter slots where terms.json gives them.</summary>
         public static string GetTranslation(string Term, bool FixForRTL = true, int maxLineLengthForRTL = 0, bool ignoreRTLnumbers = true,
             bool applyParameters = false, GameObject localParametersRoot = null, string overrideLanguage = null)
         {
@@ -42,8 +42,23 @@ namespace I2.Loc
         public static bool TryGetTranslation(string Term, out string Translation, bool FixForRTL = true, int maxLineLengthForRTL = 0,
             bool ignoreRTLnumbers = true, bool applyParameters = false, GameObject localParametersRoot = null, string overrideLanguage = null)
         {
-            Translation = Term;
+            Translation = Term != null && Terms.TryGetValue(Term, out var text) ? text : Term;
             return !string.IsNullOrEmpty(Term);
+        }
+
+        /// <summary>The terms that take a parameter, with their slots (I2/Data/terms.json, {"term":"term {[PARAM]}"}); any other term is its own text.</summary>
+        static Dictionary<string, string> s_terms;
+        static Dictionary<string, string> Terms
+        {
+            get
+            {
+                if (s_terms != null) return s_terms;
+                var path = System.IO.Path.Combine(AppContext.BaseDirectory, "I2", "Data", "terms.json");
+                s_terms = System.IO.File.Exists(path)
+                    ? System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(System.IO.File.ReadAllText(path))
+                    : new Dictionary<string, string>();
+                return s_terms;
+            }
         }
 
         /// <summary>Replaces each {[NAME]} in the text with the value given for NAME.</summary>

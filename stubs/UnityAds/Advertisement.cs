@@ -15,7 +15,9 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         static string gameId;
-        static Advertisement() { ServiceHub.OnReset(() => { gameId = null; testMode = false; }); }
+        static Advertisement() { ServiceHub.OnReset(() => { gameId = null; testMode = false; StandInNoFill = false; }); }
+        /// <summary>Test hook: no ad to fill any placement (IsReady false, Show fails), as when the network has none.</summary>
+        public static bool StandInNoFill;
         static bool testMode;
 
         public static bool isSupported => true;
@@ -33,7 +35,7 @@ namespace UnityEngine.Advertisements
         }
 
         public static bool IsReady() { return isInitialized; }
-        public static bool IsReady(string placementId) { return isInitialized; }
+        public static bool IsReady(string placementId) { return isInitialized && !StandInNoFill; }
 
         public static void Show() { Show(null, null); }
         public static void Show(string placementId) { Show(placementId, null); }
@@ -42,7 +44,7 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions showOptions)
         {
             var callback = showOptions?.resultCallback;
-            if (!isInitialized)
+            if (!isInitialized || StandInNoFill)
             {
                 ServiceHub.Log("UnityAds", "show failed (not initialized) " + placementId);
                 if (callback != null) ServiceHub.Defer(() => callback(ShowResult.Failed));

@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -31,7 +32,7 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>Static fields of the game's classes (singletons, caches, flags) go back to their first values.</summary>
-    static void ResetGameStatics()
+    protected static void ResetGameStatics()
     {
         var game = typeof(DataManager).Assembly;
         var types = game.GetTypes().Where(t => !t.IsGenericTypeDefinition).ToList();
@@ -39,10 +40,21 @@ public abstract class GameTest : IDisposable
         var closed = types.SelectMany(t => Bases(t)).Where(b => b.IsGenericType && b.Assembly == game).Distinct().ToList();
         foreach (var t in types.Concat(closed).Distinct())
         {
-            if (t.TypeInitializer != null) { t.TypeInitializer.Invoke(null, null); continue; }
+            // every field back to its default first: the initializer only sets the fields that have one (a lazy cache such as PlayerProgress.planeDatas has none)
             foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            if (t.TypeInitializer != null) RunTypeInitializer(t.TypeInitializer);
         }
+    }
+
+    /// <summary>Runs a static constructor again (ConstructorInfo.Invoke does not re-run one that already ran).</summary>
+    static void RunTypeInitializer(ConstructorInfo cctor)
+    {
+        var dm = new DynamicMethod("cctor", null, Type.EmptyTypes, cctor.Module, true);
+        var il = dm.GetILGenerator();
+        il.Emit(OpCodes.Call, cctor);
+        il.Emit(OpCodes.Ret);
+        ((Action)dm.CreateDelegate(typeof(Action)))();
     }
 
     static System.Collections.Generic.IEnumerable<Type> Bases(Type t)

@@ -1,14 +1,172 @@
-// The start: the Splash scene as the program loads it.
+// The start (issue 14) and the level update from the game server (issue 7): the Splash scene as the program loads it, on to Menu.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Firebase.Analytics;
+using Facebook.Unity;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
+using ZALDATO;
 
 public class StartTests : GameTest
 {
-    [Fact]
-    public void SplashWakesTheAdLayer()
+    GameServer.Server server;
+
+    public override void Dispose() { server?.Stop(); base.Dispose(); }
+
+    void StartServer(string dataDir = null)
+    {
+        server = new GameServer.Server(dataDir);
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.Start(0));
+    }
+
+    /// <summary>Loads Splash as the program does and runs until Menu is up.</summary>
+    static void StartGame()
     {
         Engine.LoadScene("Splash");
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Menu", 3000), "Splash did not go on to Menu");
+    }
+
+    /// <summary>A new launch on the same saved data: fresh engine and game statics, same GAME_DATA_DIR.</summary>
+    static void Relaunch()
+    {
+        Engine.Reset();
+        ResetGameStatics();
+        GameScenes.Register();
+    }
+
+    /// <summary>Exceptions of the start's own code (the Menu scene's own jobs are tested elsewhere).</summary>
+    static string[] StartErrors() => Engine.Exceptions.Select(e => e.ToString())
+        .Where(s => new[] { "SplashSceneController", "StageManager", "StageData", "ZALDATOScripts", "InitAdsRoutine", "LoadAdList", "ConfigAds" }.Any(s.Contains)).ToArray();
+
+    [Fact]
+    public void SplashRunsTheAdBootstrapAndGoesOnToMenu()
+    {
+        StartServer();
+        StartGame();
+        Assert.NotNull(ZALDATOScripts.THIS);
+        Assert.Equal("0", ZALDATOData.gameID);
+        Assert.Equal(new[] { 1, 2, 3 }, ZALDATOData.lstAdNetworkOrder);               // the server's ad config
+        Assert.Equal("ca-app-pub-0000000000000000/1111111111", ZALDATOKeyID.admobInterID);
+        Assert.Equal(20, ZALDATOData.houseInterstitialPercent);
+        Assert.Equal(new[] { 101, 102 }, ZALDATOData.lstIcon.Select(i => i.id));     // the cross-promotion list
+        Assert.Equal(new[] { 201, 202 }, ZALDATOData.lstMoreGame.Select(i => i.id));
+        Assert.True(Engine.RunUntil(() => ZALDATOData.dicSpr.Count == 4, 600));       // the image cache
+        Assert.True(ZALDATOData.HasImageCache());
+        Assert.Contains(server.Log, l => l.StartsWith("GET /api/v2/apps/0/configs "));
+        Assert.Empty(StartErrors());
+    }
+
+    [Fact]
+    public void ImageCacheOfAnEarlierRunRestoresIconsAndMoreGamesByTheirType()
+    {
+        StartServer();
+        StartGame();
+        Assert.True(Engine.RunUntil(() => ZALDATOData.dicSpr.Count == 4, 600));
+        Relaunch();
+        Device.Reachability = NetworkReachability.NotReachable;       // offline: the lists come from the cache alone
+        StartGame();
         Engine.RunFrames(5);
-        Assert.NotNull(ZALDATO.ZALDATOScripts.THIS);
+        Assert.Equal(new[] { 101, 102 }, ZALDATOData.lstIcon.Select(i => i.id));
+        Assert.Equal(new[] { 201, 202 }, ZALDATOData.lstMoreGame.Select(i => i.id));
+        Assert.Equal(4, ZALDATOData.dicSpr.Count);
+    }
+
+    [Theory]
+    [InlineData(true)]    // no network: the bundled Resources "appconfig", the offline level config "{}"
+    [InlineData(false)]   // network but no server (GAME_SERVER unset): every request fails
+    public void StartReachesMenuWithoutTheServer(bool offline)
+    {
+        if (offline) Device.Reachability = NetworkReachability.NotReachable;
+        StartGame();
+        if (offline) Assert.Equal(File.ReadAllText(Path.Combine(Resources.StandInRoot, "appconfig.json")), ZALDATOData.appConfig);
+        Assert.Empty(PlayerProgress.CampaignVersions);                 // nothing was updated
+        Assert.Empty(StartErrors());
+    }
+
+    [Fact]
+    public void FirstLaunchSetsUpANewPlayerAndASecondLaunchKeepsHisData()
+    {
+        PlayerPrefs.SetInt("leftover", 5);                               // stale prefs of no recorded player
+        StartGame();
+        Assert.False(PlayerPrefs.HasKey("leftover"));
+        Assert.Equal(3750, PlayerProgress.GetCurrency(CurrencyType.Gold));
+        Assert.Equal(UnlockState.AvailabilityStatus.Available, PlayerProgress.Planes[0].Availability);
+        double stamped = PlayerProgress.LastVisitTime;
+        Assert.InRange(StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), stamped), 0, 0.01);
+
+        Relaunch();
+        PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, -750), 1);
+        StartGame();
+        Assert.Equal(3000, PlayerProgress.GetCurrency(CurrencyType.Gold));    // no second starting gold
+        Assert.Equal(stamped, PlayerProgress.LastVisitTime);
+        Assert.Equal(17, PlayerPrefs.GetInt("check_Step_tutorial"));            // the tutorial counts as done
+    }
+
+    [Fact]
+    public void RetentionMilestonesPassedAreLoggedOnceEach()
+    {
+        StartGame();                                                              // a player ...
+        Relaunch();
+        PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow.AddDays(-8));  // ... first seen 8 days ago
+        StartGame();
+        Assert.Equal(new[] { "event retention_1", "event retention_7" }, FirebaseAnalytics.StandInEvents.Where(e => e.Contains("retention")));
+        Assert.Equal(new[] { "retention_1", "retention_7" }, FBStandIn.Events.Where(e => e.Contains("retention")));
+        Relaunch();
+        StartGame();
+        Assert.DoesNotContain(FirebaseAnalytics.StandInEvents, e => e.Contains("retention"));
+        Assert.Equal(2, PlayerProgress.Retention);
+    }
+
+    /// <summary>Issue 7: the changed stages come from the server, are saved as .axc files and replace the levels.</summary>
+    [Fact]
+    public void LevelUpdateWritesTheStageFilesAndReplacesTheLevels()
+    {
+        StartServer();
+        StartGame();
+        Assert.Contains(server.Log, l => l.StartsWith("GET /api/v2/apps/0/configs/update-level?ids=1001,2001 "));
+        Assert.True(File.Exists(Path.Combine(GameConstants.SaveFilePath, "1.axc")));
+        Assert.True(File.Exists(Path.Combine(GameConstants.BackupFilePath, "1.axc")));
+        StageData level1 = DataManager.Instance.gameLevels[0];
+        Assert.Same(Resources.Load<StageData>("LevelData/Campaign/Campaign1"), level1);
+        Assert.Equal(25, level1.diffs[0].enemies[0].hp);                         // the server's stage, not the shipped one (20)
+        Assert.Equal(new[] { 1001 }, PlayerProgress.CampaignVersions);
+        Assert.Equal(new[] { 2001 }, PlayerProgress.EndlessVersions);
+        Assert.Empty(StartErrors());
+
+        Relaunch();                                                               // nothing changed: no request, the saved file is read
+        StartServer();
+        StartGame();
+        Assert.DoesNotContain(server.Log, l => l.Contains("update-level"));
+        Assert.Equal(25, DataManager.Instance.gameLevels[0].diffs[0].enemies[0].hp);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void NewerVersionOnTheServerPromptsForTheStorePage(bool force)
+    {
+        string data = Path.Combine(DataDir, "server");
+        Directory.CreateDirectory(Path.Combine(data, "levels"));
+        string config = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "appconfig.json"));
+        File.WriteAllText(Path.Combine(data, "appconfig.json"), config.Replace("\"latestVersionName\": \"1.0.0\"", "\"latestVersionName\": \"1.0.1\""));
+        StartServer(data);
+        Firebase.RemoteConfig.FirebaseRemoteConfig.StandInSetRemoteValues(new System.Collections.Generic.Dictionary<string, object>
+            { { "updateMessage", "A new version is out" }, { "forceUpdate", force }, { "levelConfig", "{}" } });
+        Engine.LoadScene("Splash");
+        Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<InfoPopup>() != null, 600));
+        var popup = UnityEngine.Object.FindObjectOfType<InfoPopup>();
+        Assert.Contains(popup.GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.text == "A new version is out");
+        var close = (UnityEngine.UI.Button)typeof(InfoPopup).GetField("closeButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(popup);
+        Assert.Equal(!force, close.gameObject.activeSelf);
+        Engine.RunFrames(300);
+        Assert.Equal("Splash", SceneManager.GetActiveScene().name);              // the start waits on the prompt
+        var update = (MyButton)typeof(InfoPopup).GetField("customButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(popup);
+        update.onClick.Invoke();
+        Assert.Contains(Device.OpenedUrls, u => u.StartsWith("https://play.google.com/store/apps/details?id="));
+        Assert.Equal(!force, Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Menu", 600));
     }
 }

@@ -27,7 +27,7 @@ namespace UnityEngine
         public static bool isFocused => true;
         public static string identifier => Environment.GetEnvironmentVariable("GAME_APP_ID") ?? "com.standin.game";
         public static string bundleIdentifier => identifier;
-        public static string version => "1.0";
+        public static string version => "1.0.0";   // the game reads three parts (ZALDATOScripts.ParseVersionNumber)
         public static string productName => "Game";
         public static string companyName => "StandIn";
         public static string unityVersion => "2019.4.0f1";

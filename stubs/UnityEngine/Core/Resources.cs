@@ -64,6 +64,9 @@ namespace UnityEngine
             return null;
         }
 
+        /// <summary>Assets kept as data files: ScriptableObjects, and animator controllers (their states listed).</summary>
+        static bool IsDataAsset(Type t) => typeof(ScriptableObject).IsAssignableFrom(t) || typeof(RuntimeAnimatorController).IsAssignableFrom(t);
+
         static bool IsPlaceholderType(Type t) =>
             typeof(Object).IsAssignableFrom(t) && t != typeof(Object) && !t.IsAbstract && !typeof(GameObject).IsAssignableFrom(t)
             && !typeof(Component).IsAssignableFrom(t) && !typeof(ScriptableObject).IsAssignableFrom(t) && t != typeof(TextAsset);
@@ -108,15 +111,15 @@ namespace UnityEngine
                     soType = Serial.FindType(tn.GetString());
                     if (soType == null) { Debug.LogWarning("Resources: " + key + ": no class " + tn.GetString()); return null; }
                 }
-                else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) soType = type;
-                if (soType == null || !typeof(ScriptableObject).IsAssignableFrom(soType))
+                else if (IsDataAsset(type) && !type.IsAbstract) soType = type;
+                if (soType == null || !IsDataAsset(soType))
                     return s_cache["text:" + file] = new TextAsset(text) { name = name };
-                var so = (ScriptableObject)Activator.CreateInstance(soType, true);
+                var so = (Object)Activator.CreateInstance(soType, true);
                 so.name = name;
                 s_cache[ck] = so;                    // before reading, so assets that name each other resolve
                 Json.ReadObject(root, so, new Json.Context());
                 Filler.FillData(so, 0);
-                World.AssetLoaded(so);
+                if (so is ScriptableObject sob) World.AssetLoaded(sob);
                 return so;
             }
         }

@@ -9,7 +9,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public Camera() { StandIn.Registry<Camera>.Add(this); }
+        public Camera() { StandIn.Registry<Camera>.Add(this); StandIn.Rendering.Hook(); }
         public enum MonoOrStereoscopicEye { Left = 0, Right = 1, Mono = 2 }
 
         public bool orthographic { get; set; } = true;

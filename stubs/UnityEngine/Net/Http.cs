@@ -29,6 +29,7 @@ namespace UnityEngine.Networking
         private bool m_Done;
 
         internal HttpJob(Task<HttpOutcome> task, Action<HttpOutcome> onDone) { m_Task = task; m_OnDone = onDone; }
+        internal Task Task => m_Task;
 
         /// <summary>True once the outcome has been handed to the owner (on the calling, i.e. game, thread).</summary>
         internal bool Poll()
@@ -99,6 +100,10 @@ namespace UnityEngine.Networking
 
         private static void PollAll()
         {
+            // While requests are in flight a frame lasts at least its real time (1/60 s), as on a device, so the game's
+            // time-outs counted in frames do not run out before the network could answer.
+            Task[] open = s_Pending.Select(j => j.Task).Where(t => !t.IsCompleted).ToArray();
+            if (open.Length > 0) Task.WaitAll(open, 17);
             foreach (HttpJob j in s_Pending.ToArray()) if (j.Poll()) s_Pending.Remove(j);
         }
 

@@ -18,6 +18,19 @@ namespace UnityEngine
         public static bool callbacksOnDisable { get; set; } = true;
         internal static readonly int[] s_ignore = new int[32];
 
+        // The project's layers and 2D collision matrix (settings absent). BulletSpawner sets the bullet layers 13-16 itself;
+        // the prefabs use 8 Player, 9 Enemy, 10 Item, 11 ItemHole (the player's item collector), 12 Sensor (NearSensor).
+        static readonly string[] s_layerNames = { "Player", "Enemy", "Item", "ItemHole", "Sensor", "EnemyBulletHitable", "PlayerBulletHitable", "EnemyBullet", "PlayerBullet" };
+        static readonly int[][] s_collide = { new[] { 8, 9 }, new[] { 8, 13 }, new[] { 8, 15 }, new[] { 9, 14 }, new[] { 9, 16 }, new[] { 10, 11 }, new[] { 12, 8 },
+            new[] { 13, 14 }, new[] { 13, 16 }, new[] { 14, 15 } };
+        static Physics2D() { ProjectLayers(); }
+        internal static void ProjectLayers()
+        {
+            for (int i = 0; i < s_layerNames.Length; i++) LayerMask.s_names[8 + i] = s_layerNames[i];
+            for (int a = 8; a <= 16; a++) for (int b = 8; b <= 16; b++) IgnoreLayerCollision(a, b, true);
+            foreach (var p in s_collide) IgnoreLayerCollision(p[0], p[1], false);
+        }
+
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
         {
             if (ignore) { s_ignore[layer1] |= 1 << layer2; s_ignore[layer2] |= 1 << layer1; }
@@ -141,6 +154,7 @@ namespace UnityEngine.StandIn
             s_contacts.Clear(); s_contacts3D.Clear(); s_ignorePairs.Clear();
             Registry<Collider2D>.Clear(); Registry<Rigidbody2D>.Clear(); Registry<Collider>.Clear(); Registry<Rigidbody>.Clear(); Registry<Camera>.Clear();
             Array.Clear(Physics2D.s_ignore, 0, 32);
+            Physics2D.ProjectLayers();
             Physics2D.gravity = new Vector2(0f, -9.81f);
             Physics2D.queriesHitTriggers = true; Physics2D.queriesStartInColliders = false; Physics2D.callbacksOnDisable = true;
             Screen.orientation = ScreenOrientation.Portrait; Screen.sleepTimeout = SleepTimeout.SystemSetting;   // screen settings the game sets

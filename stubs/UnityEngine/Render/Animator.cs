@@ -59,6 +59,8 @@ namespace UnityEngine
         public float weight { get; internal set; }
     }
 
+    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+
     public abstract class StateMachineBehaviour : ScriptableObject
     {
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
@@ -82,6 +84,8 @@ namespace UnityEngine
             set { m_Controller = value; m_State = null; if (value != null) Ticker.Add(this); }
         }
         public float speed { get; set; } = 1f;
+        /// <summary>UnscaledTime: advances in real time, also while Time.timeScale is 0 (UI panels on a paused game).</summary>
+        public AnimatorUpdateMode updateMode { get; set; }
         public bool applyRootMotion { get; set; }
         /// <summary>Initialised when it has a controller and is active and enabled.</summary>
         public bool isInitialized { get { return m_Controller != null && isActiveAndEnabled; } }
@@ -189,7 +193,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Advances every animator that has a controller once per frame, after Update, in scaled time.</summary>
+        /// <summary>Advances every animator that has a controller once per frame, after Update, in scaled time (real time for UnscaledTime).</summary>
         private static class Ticker
         {
             private static readonly HashSet<Animator> s_All = new HashSet<Animator>(ReferenceEqualityComparer.Instance);
@@ -213,7 +217,7 @@ namespace UnityEngine
             {
                 s_All.RemoveWhere(a => a == null);
                 foreach (Animator a in s_All.ToArray())
-                    if (a.m_Controller != null && a.isInitialized) a.Step(Time.deltaTime * a.speed);
+                    if (a.m_Controller != null && a.isInitialized) a.Step((a.updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * a.speed);
             }
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's particles, light, terrain, GL and GUI styles (engine is absent): plain holders of what the code sets and reads; GL draws nothing.
+// Stand-in for Unity's particles, light, terrain, GL and GUI styles (engine is absent): plain holders of what the code sets and reads; GL draws nothing (its lines are kept).
 namespace UnityEngine
 {
     /// <summary>The old direct members the game uses (duration, loop, startLifetime, emissionRate).</summary>
@@ -56,13 +56,14 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Immediate-mode drawing: nothing is drawn; calls are accepted.</summary>
+    /// <summary>Immediate-mode drawing: nothing is drawn; the vertices of lines (GL.LINES) are kept in StandIn.Rendering.Lines.</summary>
     public static class GL
     {
         public const int LINES = 1;
-        public static void Begin(int mode) { }
-        public static void End() { }
-        public static void Vertex3(float x, float y, float z) { }
+        static int s_mode = -1;
+        public static void Begin(int mode) { s_mode = mode; }
+        public static void End() { s_mode = -1; }
+        public static void Vertex3(float x, float y, float z) { if (s_mode == LINES) StandIn.Rendering.Lines.Add(new Vector3(x, y, z)); }
     }
 
     public class GUIStyleState
@@ -74,5 +75,26 @@ namespace UnityEngine
     public class GUIStyle
     {
         public GUIStyleState normal { get; set; } = new GUIStyleState();
+    }
+}
+
+namespace UnityEngine.StandIn
+{
+    /// <summary>The cameras' render at the end of each frame: OnPostRender goes to the enabled scripts on each enabled camera's object;
+    /// the GL line vertices drawn then are kept until the next render.</summary>
+    public static class Rendering
+    {
+        public static readonly System.Collections.Generic.List<Vector3> Lines = new System.Collections.Generic.List<Vector3>();
+
+        internal static void Hook() { Engine.FrameEnd -= Render; Engine.FrameEnd += Render; }
+
+        static void Render()
+        {
+            Lines.Clear();
+            foreach (var cam in Object.FindObjectsOfType<Camera>())
+                if (cam.isActiveAndEnabled)
+                    foreach (var mb in cam.GetComponents<MonoBehaviour>())
+                        if (mb.isActiveAndEnabled) Messages.Send(mb, "OnPostRender", null, true);
+        }
     }
 }

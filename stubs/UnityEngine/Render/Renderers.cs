@@ -64,7 +64,10 @@ namespace UnityEngine
     {
         public float time { get; set; } = 5f;
         public bool emitting { get; set; } = true;
-        /// <summary>Drops the trail's points; the stand-in keeps none.</summary>
-        public void Clear() { }
+        private readonly List<Vector3> m_Points = new List<Vector3>();
+        public int positionCount { get { return m_Points.Count; } }
+        public void AddPosition(Vector3 position) { m_Points.Add(position); }
+        /// <summary>Drops the trail's points.</summary>
+        public void Clear() { m_Points.Clear(); }
     }
 }

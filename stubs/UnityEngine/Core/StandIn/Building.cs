@@ -28,12 +28,39 @@ namespace UnityEngine.StandIn
             {
                 go = Node(root, null, fallbackName, made);
                 ctx.PrefabRoot = go;
-                foreach (var (c, e) in made) Json.ReadObject(e, c, ctx);
+                foreach (var (c, e) in made) { Json.ReadObject(e, c, ctx); ReadProperties(e, c, ctx); }
                 foreach (var d in ctx.Deferred) d();
                 var fill = new FillContext();
                 foreach (var (c, e) in made) Filler.Fill(c, c, 0, fill);
             }
             return go;
+        }
+
+        /// <summary>A prefab made in code, as a test's own scene holds one: the object and all that setUp makes stay out of every scene.</summary>
+        public static GameObject Build(string name, Action<GameObject> setUp)
+        {
+            using (World.InScene(World.AssetScene))
+            using (World.Batch())
+            {
+                var go = new GameObject(name);
+                setUp?.Invoke(go);
+                return go;
+            }
+        }
+
+        /// <summary>The engine's components keep their settings in properties (a collider's isTrigger/radius/size, a body's bodyType/gravityScale);
+        /// a prefab file sets those by name, and "enabled" on any Behaviour.</summary>
+        static void ReadProperties(JsonElement e, Component c, Json.Context ctx)
+        {
+            bool standIn = Serial.IsStandIn(c.GetType());
+            foreach (var jp in e.EnumerateObject())
+            {
+                if (!standIn && jp.Name != "enabled") continue;
+                var pi = c.GetType().GetProperty(jp.Name, BindingFlags.Public | BindingFlags.Instance);
+                if (pi == null || !pi.CanWrite || pi.GetIndexParameters().Length > 0) continue;
+                var v = Json.ReadValue(jp.Value, pi.PropertyType, null, ctx, out bool ok);
+                if (ok) pi.SetValue(c, v);
+            }
         }
 
         static GameObject Node(JsonElement e, Transform parent, string fallbackName, List<(Component, JsonElement)> made)

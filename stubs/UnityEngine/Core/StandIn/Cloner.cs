@@ -88,12 +88,15 @@ namespace UnityEngine.StandIn
             {
                 var v = f.GetValue(from);
                 var ft = f.FieldType;
-                if (ft.IsValueType || ft == typeof(string) || v == null || v is string || v.GetType().IsValueType) { f.SetValue(to, v); continue; }
+                if ((ft.IsValueType && !IsGameStruct(ft)) || ft == typeof(string) || v == null || v is string || (v.GetType().IsValueType && !IsGameStruct(v.GetType()))) { f.SetValue(to, v); continue; }
                 if (v is Object o) { f.SetValue(to, Remap(o, map)); continue; }
                 var copied = CopyData(v, map, 0, out bool handled);
                 if (handled) f.SetValue(to, copied);
             }
         }
+
+        /// <summary>A [Serializable] struct of the game (e.g. BulletSpawnerSequence): its object references are remapped like a class's.</summary>
+        static bool IsGameStruct(Type t) => t.IsValueType && !Serial.IsStandIn(t) && Serial.IsDataClass(t);
 
         static Object Remap(Object o, Dictionary<Object, Object> map) => o != null && map.TryGetValue(o, out var c) ? c : o;
 
@@ -102,7 +105,7 @@ namespace UnityEngine.StandIn
             handled = true;
             var t = v.GetType();
             if (v is Object o) return Remap(o, map);
-            if (v is string || t.IsValueType) return v;
+            if (v is string || (t.IsValueType && !IsGameStruct(t))) return v;
             if (depth > 8) { handled = false; return null; }
             if (t.IsArray && t.GetArrayRank() == 1)
             {
@@ -124,7 +127,7 @@ namespace UnityEngine.StandIn
                 foreach (var f in Serial.AllFields(t))
                 {
                     var fv = f.GetValue(v);
-                    if (fv == null || fv is string || fv.GetType().IsValueType) { f.SetValue(n, fv); continue; }
+                    if (fv == null || fv is string || (fv.GetType().IsValueType && !IsGameStruct(fv.GetType()))) { f.SetValue(n, fv); continue; }
                     var c = CopyData(fv, map, depth + 1, out bool h);
                     if (h) f.SetValue(n, c);   // else the new object keeps its own (events, dictionaries, caches)
                 }

@@ -66,7 +66,8 @@ namespace UnityEngine.StandIn
         /// <summary>A [Serializable] class or struct whose fields Unity writes out.</summary>
         public static bool IsDataClass(Type t) =>
             !t.IsPrimitive && !t.IsEnum && t != typeof(string) && !typeof(Object).IsAssignableFrom(t) && !t.IsArray && !IsListType(t)
-            && !t.IsAbstract && (t.IsDefined(typeof(SerializableAttribute), false) || (t.IsValueType && t.Namespace == "UnityEngine"));
+            && !t.IsAbstract && Nullable.GetUnderlyingType(t) == null   // Unity does not serialize int? and the like
+            && (t.IsDefined(typeof(SerializableAttribute), false) || (t.IsValueType && t.Namespace == "UnityEngine"));
 
         static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
 

@@ -54,6 +54,7 @@ namespace UnityEngine.StandIn
         static void Wake(MonoBehaviour mb)
         {
             if (!Object.Alive(mb) || mb.m_gameObject.m_scene == AssetScene || !mb.m_gameObject.activeInHierarchy) return;
+            bool first = !mb.m_awoken;
             if (!mb.m_awoken)
             {
                 mb.m_awoken = true;
@@ -65,6 +66,8 @@ namespace UnityEngine.StandIn
                 mb.m_onEnableCalled = true;
                 Messages.Lifecycle(mb, Messages.OnEnable);
             }
+            // As in Unity, OnApplicationPause(false) is called as an object starts, after Awake.
+            if (first && Object.Alive(mb)) Messages.Send(mb, "OnApplicationPause", false, true);
         }
 
         static void Sleep(MonoBehaviour mb)

@@ -1,0 +1,110 @@
+// The campaign map as the Menu scene lays it out (in place of the scene file): node and gift spots, unlock areas, the map view on the map
+// canvas, the level panel's buttons, and the objects the menu tutorial raises.
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+
+static class CampaignMap
+{
+    /// <summary>Scene values no code or data gives: how many node and gift spots the map has, and the prefabs it instantiates.</summary>
+    public static SceneTable.Entry WithCampaignMap(this SceneTable.Entry e)
+    {
+        SceneTable.MarkPrefab("TutController.obj_Tut_Eff");
+        return e.Set("MapSceneController.levelPositions", 5).Set("MapSceneController.giftPositions", 3)   // one node per stage
+            .Set("MapSceneController.levelNormalPrefab", "Prefabs/Map/LevelNormal").Set("MapSceneController.levelBossPrefab", "Prefabs/Map/LevelBoss")
+            .Set("MapSceneController.giftPrefab", "Prefabs/Map/WinGift").Set("TutController.obj_Tut_Eff", "Prefabs/Map/TutEff")
+            .Then(Wire);
+    }
+
+    static void Wire()
+    {
+        var map = Object.FindObjectOfType<MapSceneController>();
+        if (map != null)
+        {
+            // Nodes left to right, rising and falling; the gift spots below them.
+            for (int i = 0; i < map.levelPositions.Length; i++) map.levelPositions[i].localPosition = new Vector3(160 * i, i % 2 == 0 ? 0 : 120, 0);
+            for (int i = 0; i < map.giftPositions.Length; i++) map.giftPositions[i].localPosition = new Vector3(480 * i + 80, -100, 0);
+            // The boss zone of each five stages, hidden until its boss stage is reached.
+            for (int id = 4; id < map.levelPositions.Length; id += 5)
+            {
+                var area = new GameObject("UnlockArea" + id);
+                area.transform.SetParent(map.transform, false);
+                area.SetActive(false);
+                map.unlockAreaDict[id] = area;
+            }
+            // The level panel sits on the level canvas, which opens on a stage.
+            map.levelPanel.transform.SetParent(map.levelCanvas.transform, false);
+            map.levelCanvas.gameObject.SetActive(false);
+            Button(Child(map.levelCanvas.transform, "closeButton"), map.levelCanvas.Hide);
+            var panel = map.levelPanel;
+            for (int d = 0; d < 3; d++) { int diff = d; Button(new[] { panel.easyButton, panel.normalButton, panel.hardButton }[d].gameObject, () => panel.SelectDiff(diff)); }
+            panel.playButton.onClick.AddListener(panel.Play);
+            // Each booster slot: its stock, a buy button (the booster shop) and the stock/select buttons that toggle it on and off.
+            Booster(map, panel.ammoPreItem, "Ammo"); Booster(map, panel.healthPreItem, "Health");
+            Booster(map, panel.skillPreItem, "Skill"); Booster(map, panel.supportPreItem, "Support");
+            var menu = Object.FindObjectOfType<MenuSceneController>();
+            if (menu != null)
+            {
+                // The map canvas opens from the campaign button (or QuickGoToScreen(Map)); its view refreshes the map each time.
+                menu.mapCanvas.gameObject.SetActive(false);
+                menu.mapCanvas.gameObject.AddComponent<MapView>().sceneController = map;
+                Button(Child(menu.transform, "campaignButton"), () => menu.QuickGoToScreen(ScreenType.Map, true));
+            }
+        }
+        // The menu tutorial points at the scene's own buttons and panels (the step each tap advances is on the button too);
+        // every object it raises above its shade carries a Canvas.
+        var tut = Object.FindObjectOfType<TutController>();
+        var gifts = Object.FindObjectOfType<DailyGiftPanel>();
+        if (tut != null && gifts != null)
+        {
+            tut.trs_parentDailyGiftItem_1 = gifts.itemList.transform;
+            tut.btn_CollectDailyGift = gifts.collectButton.gameObject;
+            gifts.collectButton.onClick.AddListener(tut.Btn_Collect_DailyGift);
+        }
+        if (tut != null && map != null)
+        {
+            var panel = map.levelPanel;
+            tut.obj_PlaneThumb = map.planeThumb.gameObject;
+            tut.obj_Level_1 = map.levelPositions[0].gameObject;
+            tut.obj_PanelMission = panel.gameObject;
+            tut.obj_Item_Support = panel.supportPreItem.gameObject; tut.obj_Item_Health = panel.healthPreItem.gameObject;
+            tut.obj_Item_Ammo = panel.ammoPreItem.gameObject; tut.obj_Item_Skill = panel.skillPreItem.gameObject;
+            tut.btn_Easy = panel.easyButton.gameObject;
+            tut.btn_Play_Game = panel.playButton.gameObject;
+            tut.btn_Campaign = GameObject.Find("campaignButton");
+            panel.easyButton.GetComponent<Button>().onClick.AddListener(tut.Btn_Easy);
+            panel.playButton.onClick.AddListener(tut.Btn_Play_Game);
+            tut.btn_Campaign?.GetComponent<Button>().onClick.AddListener(tut.Btn_Campaign);
+        }
+        if (tut != null)
+            foreach (var f in typeof(TutController).GetFields())
+                if (f.GetValue(tut) is GameObject g && g != tut.obj_Tut_Eff && g.GetComponent<Canvas>() == null) g.AddComponent<Canvas>();
+    }
+
+    static void Booster(MapSceneController map, GameItem slot, string name)
+    {
+        var c = slot.gameObject.AddComponent<PreItemController>();
+        c.item = Resources.Load<PreItem>("PreItems/" + name);
+        c.itemImage = slot.itemImage;
+        c.buyButton = Child(slot.transform, "buyButton").AddComponent<Button>();
+        c.stockButton = Child(slot.transform, "stockButton").AddComponent<Button>();
+        c.selectButton = Child(slot.transform, "selectButton").AddComponent<Button>();
+        Child(c.stockButton.transform, "Text").AddComponent<Text>();
+        c.buyButton.onClick.AddListener(() => map.OpenPreItemShop(c.item));
+        c.stockButton.onClick.AddListener(() => { map.levelPanel.TogglePreItem(c.item); c.UpdateButton(true); });
+        c.selectButton.onClick.AddListener(() => { map.levelPanel.TogglePreItem(c.item); c.UpdateButton(false); });
+    }
+
+    static GameObject Child(Transform parent, string name)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        return go;
+    }
+
+    static void Button(GameObject go, UnityEngine.Events.UnityAction onClick)
+    {
+        var b = go.GetComponent<Button>() ?? go.AddComponent<Button>();
+        b.onClick.AddListener(onClick);
+    }
+}

@@ -1,0 +1,249 @@
+// Clock, daily and online gifts, daily quests, achievements and the energy notification (issue 21), from the program's start: Splash -> Menu.
+using System;
+using System.Linq;
+using Area730.Notifications;
+using StandInServices;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Xunit;
+
+public class GiftTests : GameTest
+{
+    static double Now => StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+    const double Day = 24 * 3600 * 1000.0;
+
+    /// <summary>A returning player (Splash wipes a first launch's prefs) who last logged in <paramref name="daysAgo"/> days ago (0: no new day).</summary>
+    internal static void LastLoginDaysAgo(double daysAgo, int loginDay = 1, int received = 0)
+    {
+        PlayerProgress.LastVisitTime = Now - daysAgo * Day;
+        PlayerProgress.LastLogin = Now - daysAgo * Day;
+        PlayerProgress.LoginDay = loginDay;
+        PlayerProgress.ReceivedLoginReward = received;
+    }
+
+    /// <summary>The program's start: Splash, then Menu.</summary>
+    internal static void StartMenu()
+    {
+        Engine.LoadScene("Splash");
+        Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<MenuSceneController>() != null, 1200), "Splash never reached Menu");
+        Engine.RunFrames(2);
+    }
+
+    /// <summary>No exception on the job's path (the ad layer's offline cross-promotion image load, issue 23, is not part of it).</summary>
+    internal static void NoExceptions()
+    {
+        var mine = Engine.Exceptions.Where(e => e.StackTrace == null || !e.StackTrace.Contains("ZALDATO.ZALDATOInitAds.GetMoreAppImage")).ToList();
+        Assert.True(mine.Count == 0, string.Join("\n", mine.Select(e => e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0])));
+    }
+
+    static int Gold => PlayerProgress.GetCurrency(CurrencyType.Gold);
+    static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+    static void Click(Button b) { Assert.True(b.interactable && b.gameObject.activeInHierarchy); b.OnPointerClick(null); Engine.RunFrames(2); }
+
+    [Fact]
+    public void DailyGiftPanelClaimsTodaysGiftOnceAndTheBadgeFollows()
+    {
+        StartMenu();   // first launch: day 1
+        var panel = Find<DailyGiftPanel>();
+        var badge = Find<DailyGiftController>().indicatorObject;
+        var tiles = panel.itemList.GetComponentsInChildren<DailyGiftItem>();
+        Assert.Equal(new[] { "100", "200", "5", "500", "10", "5", "20" }, tiles.Select(t => t.mainText.text));
+        Assert.True(badge.activeSelf);
+        panel.OnView();
+        Assert.True(panel.collectButton.interactable);
+        int gold = Gold;
+
+        panel.ReceiveReward();
+        panel.ReceiveReward();
+        Assert.Equal(gold + 100, Gold);
+        Assert.Equal(1, PlayerProgress.ReceivedLoginReward);
+        Assert.True(tiles[0].Selected);
+        Assert.False(panel.collectButton.interactable);
+        Assert.False(badge.activeSelf);
+        NoExceptions();
+    }
+
+    [Theory]
+    [InlineData(1.5, 3, 4)]    // the next day: the streak goes on
+    [InlineData(3.0, 3, 1)]    // a day missed: back to day one
+    [InlineData(1.5, 7, 1)]    // past the last gift: wraps to day one
+    public void NewDayAdvancesOrBreaksTheStreakAndResetsTheDailyCounters(double daysAgo, int loginDay, int expected)
+    {
+        LastLoginDaysAgo(daysAgo, loginDay, loginDay);
+        PlayerProgress.PlayerWinCount = 2;
+        PlayerProgress.DailyInviteFriends = new[] { "AVinv0001" };
+        PlayerProgress.PlayerMaxOnlineReward = 2;
+        StartMenu();
+        Assert.Equal(expected, PlayerProgress.LoginDay);
+        Assert.Equal(expected == 1 ? 0 : loginDay, PlayerProgress.ReceivedLoginReward);
+        Assert.True(Find<DailyGiftController>().indicatorObject.activeSelf);
+        Assert.Equal(0, PlayerProgress.PlayerWinCount);
+        Assert.Empty(PlayerProgress.DailyInviteFriends);
+        Assert.Equal(0, PlayerProgress.PlayerMaxOnlineReward);
+        Assert.True(Now - PlayerProgress.LastLogin < 60000);
+    }
+
+    [Fact]
+    public void ClockTakesTheServerTimeAndCountsOnlineTime()
+    {
+        var server = new GameServer.Server();
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.Start(0));
+        try
+        {
+            LastLoginDaysAgo(0);
+            StartMenu();
+            var clock = Find<NetworkSync>();
+            Engine.ApplicationPause(true);
+            clock.currentTime = 0;   // a wrong device clock: the server's answer on resume replaces it
+            Engine.ApplicationPause(false);
+            Assert.True(Engine.RunUntil(() => clock.currentTime > Now - 60000, 600));
+            Assert.Contains(server.Log, l => l.Contains("/timestamp"));
+            double online = clock.onlineTime;
+            Engine.RunSeconds(10);
+            Assert.InRange(clock.onlineTime - online, 9900, 10100);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void OnlineGiftUnlocksAfterItsTimeAndIsCreditedWithTheBadge()
+    {
+        LastLoginDaysAgo(0);
+        StartMenu();
+        var panel = Find<OnlineGiftPanel>();
+        var badge = Find<OnlineGiftController>().indicatorObject;
+        panel.OnView();
+        Engine.RunFrames(2);
+        var rows = panel.itemContainer.GetComponentsInChildren<OnlineGiftItem>();
+        Assert.Equal(3, rows.Length);
+        Assert.False(rows[0].getButton.interactable);
+        Assert.False(badge.activeSelf);
+
+        Engine.RunSeconds(61);
+        rows = panel.itemContainer.GetComponentsInChildren<OnlineGiftItem>();
+        Assert.True(badge.activeSelf);
+        Assert.False(rows[1].getButton.interactable);
+        Assert.StartsWith("00:03:5", rows[1].descriptionText.text);   // 5 min less the minute online
+        int gold = Gold;
+        Click(rows[0].getButton);
+
+        Assert.Equal(gold + 50, Gold);
+        Assert.Equal(1, PlayerProgress.PlayerReceivedOnlineReward[0]);
+        Assert.False(badge.activeSelf);
+        Assert.True(panel.itemContainer.GetComponentsInChildren<OnlineGiftItem>()[0].doneButton.activeSelf);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void DailyQuestsAreKeptShowProgressAndClaimOnceWithTheBadge()
+    {
+        LastLoginDaysAgo(0);
+        PlayerProgress.TodayQuests = new[] { 0, 1, 2, 3, 4 };
+        PlayerProgress.AddIntValue(DailyTaskType.DailyKilledEnemy.ToString(), 50);
+        PlayerProgress.AddIntValue(DailyTaskType.DailyCollectedGold.ToString(), 120);
+        StartMenu();
+        var screen = Find<DailyQuestSceneController>();
+        var badge = Find<DailyQuestCheck>().indicator;
+        Assert.True(badge.activeSelf);
+        screen.UpdateView();
+        Engine.RunFrames(2);
+        var rows = screen.itemContainer.GetComponentsInChildren<DailyQuestItem>();
+        Assert.Equal(5, rows.Length);
+        Assert.Equal(new[] { 0, 1, 2, 3, 4 }, PlayerProgress.TodayQuests);
+        Assert.Equal("achievement_kill", rows[0].descriptionText.text);     // the claimable one first
+        Assert.Contains(rows, r => r.sliderText.text == "120 / 500");
+        Assert.Matches(@"^\d\d:\d\d:\d\d$", screen.countDownText.text);
+        int gold = Gold;
+
+        Click(rows[0].getButton);
+        Assert.Equal(gold + 100, Gold);
+        Assert.False(badge.activeSelf);
+        rows = screen.itemContainer.GetComponentsInChildren<DailyQuestItem>();
+        var done = rows.Single(r => r.doneButton.activeSelf);
+        Assert.False(done.getButton.gameObject.activeSelf);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void NewDayDrawsNewQuestsAndClearsClaimsAndCounters()
+    {
+        LastLoginDaysAgo(1.5);
+        PlayerProgress.TodayQuests = new[] { 0 };
+        var quests = DataManager.Instance.dailyQuests;
+        quests[0].rewarded = true;
+        PlayerProgress.SetIntValue(DailyTaskType.DailyKilledEnemy.ToString(), 80);
+        StartMenu();
+        Assert.Equal(5, PlayerProgress.TodayQuests.Distinct().Count());
+        Assert.Equal(5, Singleton<DailyQuestManager>.Instance.TodaysQuests.Count);
+        Assert.False(quests[0].rewarded);
+        Assert.Equal(0, quests[0].value);
+    }
+
+    [Fact]
+    public void AchievementChainClaimsItsFinishedStepAndMovesOn()
+    {
+        LastLoginDaysAgo(0);
+        PlayerProgress.SetIntValue(AchievementType.KilledTotal.ToString(), 120);
+        StartMenu();
+        var screen = Find<AchievementsSceneController>();
+        var badge = Find<AchievementsCheck>().indicator;
+        Assert.True(badge.activeSelf);
+        screen.UpdateView();
+        Engine.RunFrames(2);
+        var first = screen.itemContainer.GetComponentsInChildren<AchievementItem>()[0];
+        Assert.Equal("HUNTER 1", first.titleText.text);
+        int gold = Gold;
+
+        Click(first.getButton);
+        Assert.Equal(gold + 200, Gold);
+        Assert.False(badge.activeSelf);
+        var hunter = screen.itemContainer.GetComponentsInChildren<AchievementItem>().Single(i => i.titleText.text.StartsWith("HUNTER"));
+        Assert.Equal("HUNTER 2", hunter.titleText.text);
+        Assert.Equal("120 / 500", hunter.sliderText.text);
+        Assert.False(hunter.getButton.gameObject.activeSelf);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void FinishedChainShowsDoneAndCannotBeClaimedAgain()
+    {
+        LastLoginDaysAgo(0);
+        PlayerProgress.SetIntValue(AchievementType.MaxUpgrade.ToString(), 5);
+        StartMenu();
+        var screen = Find<AchievementsSceneController>();
+        int gold = Gold, diamond = PlayerProgress.GetCurrency(CurrencyType.Diamond);
+        screen.UpdateView();
+        Engine.RunFrames(2);
+        for (int i = 0; i < 2; i++)
+            Click(screen.itemContainer.GetComponentsInChildren<AchievementItem>().First(r => r.titleText.text.StartsWith("ENGINEER")).getButton);
+
+        var row = screen.itemContainer.GetComponentsInChildren<AchievementItem>().Last();   // a done chain sorts last
+        Assert.Equal("ENGINEER 2", row.titleText.text);
+        Assert.True(row.doneButton.activeSelf);
+        Assert.False(row.getButton.gameObject.activeSelf);
+        Assert.Equal(gold + 200, Gold);
+        Assert.Equal(diamond + 10, PlayerProgress.GetCurrency(CurrencyType.Diamond));
+    }
+
+    [Fact]
+    public void SpendingEnergySchedulesTheFullEnergyNotificationAndARefillClearsIt()
+    {
+        LastLoginDaysAgo(0);
+        StartMenu();
+        Assert.Empty(AndroidNotifications.Scheduled);
+        PlayerProgress.AddCurrency(CurrencyType.Energy, -DataManager.Instance.energyCostNormal);   // what the level panel's Play takes
+        var n = Assert.Single(AndroidNotifications.Scheduled).Value;
+        Assert.Equal(TimeSpan.FromSeconds(DataManager.Instance.energyDeltaSec), n.Delay);
+        Assert.Equal("noti_full_energy", n.Body);
+
+        Engine.RunSeconds(DataManager.Instance.energyDeltaSec + 2);
+        Engine.LoadScene("Menu");   // back on the menu, the top bar refills the point and energy is full
+        Engine.RunFrames(3);
+        Assert.Equal(DataManager.Instance.maxEnergy, PlayerProgress.GetCurrency(CurrencyType.Energy));
+        Assert.Contains(ServiceHub.Lines, l => l.StartsWith("[Notifications] cancelled all"));
+        Assert.Equal(TimeSpan.Zero, Assert.Single(AndroidNotifications.Scheduled).Value.Delay);
+        NoExceptions();
+    }
+}
