@@ -3,6 +3,7 @@
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
+using static SceneWiring;
 
 static class CampaignMap
 {
@@ -93,18 +94,5 @@ static class CampaignMap
         c.buyButton.onClick.AddListener(() => map.OpenPreItemShop(c.item));
         c.stockButton.onClick.AddListener(() => { map.levelPanel.TogglePreItem(c.item); c.UpdateButton(true); });
         c.selectButton.onClick.AddListener(() => { map.levelPanel.TogglePreItem(c.item); c.UpdateButton(false); });
-    }
-
-    static GameObject Child(Transform parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        return go;
-    }
-
-    static void Button(GameObject go, UnityEngine.Events.UnityAction onClick)
-    {
-        var b = go.GetComponent<Button>() ?? go.AddComponent<Button>();
-        b.onClick.AddListener(onClick);
     }
 }

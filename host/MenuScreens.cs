@@ -3,6 +3,7 @@
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
+using static SceneWiring;
 
 static class MenuScreens
 {
@@ -83,19 +84,6 @@ static class MenuScreens
         popup.SetActive(false);
         menu.popups.Insert(0, popup);                  // a popup over the screens closes before them
         Button(Child(menu.transform, openButton), () => popup.SetActive(true));
-    }
-
-    static GameObject Child(Transform parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent, false);
-        return go;
-    }
-
-    static void Button(GameObject go, UnityEngine.Events.UnityAction onClick)
-    {
-        var b = go.GetComponent<Button>() ?? go.AddComponent<Button>();
-        b.onClick.AddListener(onClick);
     }
 
     static void Iap(Transform parent, string productId, UnityEngine.Events.UnityAction<Product> complete, UnityEngine.Events.UnityAction<Product, PurchaseFailureReason> failed)

@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Spawns bosses wave by wave: each spawn method readies the airplane straight away, then activates
-/// it after a per-wave delay. The step overrides keep the base behaviour and additionally link
+/// it after a per-wave delay. The numbered steps keep the base behaviour and additionally link
 /// mitosis bosses back to this spawner.
 /// </summary>
 public class BossSpawner : EnemySpawner
@@ -181,7 +181,7 @@ public class BossSpawner : EnemySpawner
 			{
 				AirplaneSkillMitosis skill = boss.skill as AirplaneSkillMitosis;
 				// This gives the mitosis skill the spawner it uses to place the copies. Each
-				// override below repeats this hand-off after its own base step, so any boss
+				// step below repeats this hand-off after its own base step, so any boss
 				// reaching any of these steps gets it.
 				skill.spawner = this;
 				return;

@@ -4,17 +4,7 @@ using UnityEngine;
 
 public partial class BulletSpawner : PooledObject
 {
-    public float fireMaxSpeed = 2f;
-
-    public float fireMinSpeed = 1f;
-
-    public int bulletLevel = 1;
-
     public float bulletDeltaEuler = 10;
-
-    public int concurrentBullet = 1;
-
-    public float concurrentBulletDelta = 0.02f;
 
     public float bulletDamage = 30f;
 

@@ -1,3 +1,4 @@
+using HyperCasualTemplate;
 using UnityEngine;
 using System.Collections;
 using DG.Tweening;
@@ -6,9 +7,21 @@ public partial class BulletSpawner : PooledObject {
 
 	public string instanceKey { get { return bulletPrefab.name; } }
 
-	public GameObject[] extraPrefabs;
+	public Bullet bulletPrefab = null;
+	public Animator gunAnimator;
+	public FX_SpawnDirection_Manager[] extraPrefabs;
+	public PooledObject fireEff;
+	public AudioClip fireSound = null;
+	public Transform bulletPosition;
+	public int bulletLevel = 1;
+	public float delay = 0.1f;
 	public float quickBulletSpeed = 24;
+	public float fireMinSpeed = 0.25f;
+	public float fireMaxSpeed = 2;
+	public int concurrentBullet = 10;
 	public float angle = 16;
+	public float concurrentBulletDelta = 0.025f;
+	public bool findTarget = false;
 	public bool stickToGun = false;
 	public float delayRotation = 0.1f;
 	public float durationExplosion = 0.3f;

@@ -8,25 +8,11 @@ public partial class BulletSpawner : PooledObject
 
 	public bool forceSpawn;
 
-	public Bullet bulletPrefab;
-
 	public bool forceDirection;
-
-	public float delay;
 
 	public float concurrentBulletDeltaEuler;
 
 	public float distanceFromCenter;
-
-	public Transform bulletPosition;
-
-	public Animator gunAnimator;
-
-	public PooledObject fireEff;
-
-	public AudioClip fireSound;
-
-	public bool findTarget;
 
 	private Coroutine fireCoroutine;
 

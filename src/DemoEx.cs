@@ -188,7 +188,7 @@ public class DemoEx : MonoBehaviour {
     }
     /// <summary>
     /// Same dropdown layout as CallDropDownAction, with these differences: case 1 calls DestroyAds,
-    /// case 2 calls ShowInterstitial8, case 9 calls LogLevelEvent, case 10 calls ShowRewardedVideo,
+    /// case 2 calls ShowInterstitial, case 9 calls FBLogin.CallLogAppEvent, case 10 calls ShowVideoReward,
     /// and both 12 and 13 deactivate gBanner.
     /// </summary>
     public void RunForceUpdateMenuAction()
@@ -291,7 +291,7 @@ public class DemoEx : MonoBehaviour {
     /// </summary>
     string jSonValue = "jSonValue";
     /// <summary>
-    /// Same layout, with these differences: case 1 calls ReleaseBannerAds, both 12 and 13 activate
+    /// Same layout, with these differences: case 1 calls DestroyAds, both 12 and 13 activate
     /// gBanner, and case 14 calls HideMenuPanel instead of showing an interstitial.
     /// </summary>
     public void RunParseMenuAction()
@@ -393,7 +393,7 @@ public class DemoEx : MonoBehaviour {
         Application.LoadLevelAsync(1);
     }
     /// <summary>
-    /// Same layout, with these differences: case 1 calls DestroyBannerAds, case 11 opens
+    /// Same layout, with these differences: case 1 calls DestroyAds, case 11 opens
     /// ShowMenuPanel instead of ShowMoreGame, and case 14 calls HideMenuPanel.
     /// </summary>
     public void RunFormatMenuAction()
@@ -493,7 +493,7 @@ public class DemoEx : MonoBehaviour {
     }
     /// <summary>
     /// Same layout, with these differences: case 1 calls DestroyAds, case 9 calls
-    /// LogAnalyticsEvent, case 11 calls ShowMenuPanel, and both 12 and 13 activate gBanner.
+    /// FBLogin.CallLogAppEvent, case 11 calls ShowMenuPanel, and both 12 and 13 activate gBanner.
     /// </summary>
     public void RunInterstitialMenuAction()
     {
@@ -687,8 +687,8 @@ public class DemoEx : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Same layout, with these differences: case 1 calls DestroyBannerAds, and case 8 calls
-    /// ShowInterstitial8 before reading fbInterstitialAd.
+    /// Same layout, with these differences: case 1 calls DestroyAds, and case 8 calls
+    /// ShowInterstitial before reading fbInterstitialAd.
     /// </summary>
     public void RunPlayerMenuAction()
     {
@@ -784,8 +784,8 @@ public class DemoEx : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Same layout, with these differences: case 3 calls ShowFriendsVideoReward, case 9 calls
-    /// LogCustomEvent, case 11 calls ShowMoreGame2, and case 14 calls HideMenuPanel.
+    /// Same layout, with these differences: case 3 calls ShowVideoReward, case 9 calls
+    /// FBLogin.CallLogAppEvent, case 11 calls ShowMoreGame, and case 14 calls HideMenuPanel.
     /// </summary>
     public void RunWordMazeMenuAction()
     {
@@ -880,8 +880,8 @@ public class DemoEx : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Same layout, with these differences: cases 2 and 8 call ShowInterstitial8, and case 3 calls
-    /// ShowFriendsVideoReward.
+    /// Same layout, with these differences: cases 2 and 8 call ShowInterstitial, and case 3 calls
+    /// ShowVideoReward.
     /// </summary>
     public void RunCurrentActivityMenuAction()
     {
@@ -976,8 +976,8 @@ public class DemoEx : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Same layout, with these differences: case 1 calls DestroyBannerAds, case 9 calls
-    /// LogLevelEvent, and case 11 calls ShowMoreGame2.
+    /// Same layout, with these differences: case 1 calls DestroyAds, case 9 calls
+    /// FBLogin.CallLogAppEvent, and case 11 calls ShowMoreGame.
     /// </summary>
     public void RunAccountMenuAction()
     {
@@ -1072,8 +1072,8 @@ public class DemoEx : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Same layout, with these differences: case 1 calls ReleaseBannerAds, case 3 calls
-    /// ShowFriendsVideoReward, and case 11 calls ShowMoreGame2.
+    /// Same layout, with these differences: case 1 calls DestroyAds, case 3 calls
+    /// ShowVideoReward, and case 11 calls ShowMoreGame.
     /// </summary>
     public void RunConnectionMenuAction()
     {

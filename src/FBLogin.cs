@@ -11,7 +11,7 @@ using UnityEngine;
 public class FBLogin : MonoBehaviour
 {
     private const string SCORES_QUERY = "/app/scores?fields=score,user.limit(20)";
-    private const string INVITE_MESSAGE = "Come and play with me!";
+    private const string INVITE_MESSAGE = "Come play this great game!";
     private static readonly Uri StoreUri = new Uri("https://play.google.com/store/apps/details?id=com.example.game");
 
     private static FBLogin instance;

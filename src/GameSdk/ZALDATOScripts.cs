@@ -81,7 +81,7 @@ namespace ZALDATO
                 // Set delegates to get notified on changes or when the user interacts with the ad.
                 this.rewardedVideoFBAd.RewardedVideoAdDidLoad = delegate ()
                 {
-                    // A rewarded load reports through MarkUnityVideoReady, and a click calls
+                    // A rewarded load reports through MarkPendingFbVideo, and a click calls
                     // OnBeforeRewardShow.
                     MarkPendingFbVideo();
                 };

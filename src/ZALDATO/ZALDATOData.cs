@@ -99,7 +99,7 @@ namespace ZALDATO
         {
             using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
             {
-                byte[] hash = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(input ?? string.Empty));
+                byte[] hash = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(input));
                 System.Text.StringBuilder builder = new System.Text.StringBuilder();
                 foreach (byte b in hash)
                     builder.Append(b.ToString("x2"));

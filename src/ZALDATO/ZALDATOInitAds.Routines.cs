@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using SimpleJSON;
@@ -41,15 +40,7 @@ namespace ZALDATO
             if (ZALDATOData.lstInter == null) ZALDATOData.lstInter = new List<GameItem>();
             if (ZALDATOData.dicSpr == null) ZALDATOData.dicSpr = new Dictionary<int, Sprite>();
 
-            // The device reply may lack fields; the start-up goes on without them.
-            try
-            {
-                ReadDeviceInfoFromAndroid();
-            }
-            catch (Exception e)
-            {
-                Debug.LogError("ZALDATO device info: " + e.Message);
-            }
+            ReadDeviceInfoFromAndroid();
             InitSession();
             StartCoroutine(CheckUpdateLoop());
 
@@ -151,33 +142,6 @@ namespace ZALDATO
             yield return GetMoreAppImage();
         }
 
-        /// <summary>
-        /// Runs an iterator made on first MoveNext.
-        /// </summary>
-        private abstract class LazyRoutine : IEnumerator
-        {
-            private IEnumerator inner;
-
-            protected abstract IEnumerator Create();
-
-            public object Current
-            {
-                get { return inner != null ? inner.Current : null; }
-            }
-
-            public bool MoveNext()
-            {
-                if (inner == null)
-                    inner = Create();
-                return inner.MoveNext();
-            }
-
-            public void Reset()
-            {
-                inner = null;
-            }
-        }
-
         private sealed class InitAdsCoroutine : LazyRoutine
         {
             internal ZALDATOInitAds Owner;
@@ -220,6 +184,33 @@ namespace ZALDATO
                 ZALDATOInitAds owner = FindObjectOfType<ZALDATOInitAds>();
                 return owner != null ? owner.LoadGameIconsCached(Items) : ((IEnumerable)new object[0]).GetEnumerator();
             }
+        }
+    }
+
+    /// <summary>
+    /// Runs an iterator made on first MoveNext (the routines of ZALDATOInitAds and ZALDATOScripts).
+    /// </summary>
+    internal abstract class LazyRoutine : IEnumerator
+    {
+        private IEnumerator inner;
+
+        protected abstract IEnumerator Create();
+
+        public object Current
+        {
+            get { return inner != null ? inner.Current : null; }
+        }
+
+        public bool MoveNext()
+        {
+            if (inner == null)
+                inner = Create();
+            return inner.MoveNext();
+        }
+
+        public void Reset()
+        {
+            inner = null;
         }
     }
 }

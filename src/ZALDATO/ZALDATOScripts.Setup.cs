@@ -147,33 +147,6 @@ namespace ZALDATO
         }
 
         /// <summary>
-        /// Runs an iterator made on first MoveNext.
-        /// </summary>
-        private abstract class LazyRoutine : IEnumerator
-        {
-            private IEnumerator inner;
-
-            protected abstract IEnumerator Create();
-
-            public object Current
-            {
-                get { return inner != null ? inner.Current : null; }
-            }
-
-            public bool MoveNext()
-            {
-                if (inner == null)
-                    inner = Create();
-                return inner.MoveNext();
-            }
-
-            public void Reset()
-            {
-                inner = null;
-            }
-        }
-
-        /// <summary>
         /// The ad config fetch (ConfigAds).
         /// </summary>
         private sealed class AdConfigLoader : LazyRoutine

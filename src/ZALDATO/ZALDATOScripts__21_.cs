@@ -408,7 +408,7 @@ namespace ZALDATO
                 OnInitialized.Invoke("Show Request Banner");
             }
             admobBanner.LoadAd(BuildAdRequest());
-            // A load failure is routed to OnAdMobBannerRetry and a success to OnAdMobBannerLoaded.
+            // A load failure is routed to OnBannerDisabledFlag and a success to OnBannerAllowed.
             admobBanner.OnAdFailedToLoad += OnBannerDisabledFlag;
             admobBanner.OnAdLoaded += OnBannerAllowed;
             admobBanner.Hide();

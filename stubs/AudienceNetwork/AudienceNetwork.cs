@@ -54,7 +54,6 @@ namespace AudienceNetwork
         public FBAdViewBridgeCallback AdViewWillLogImpression;
         public FBAdViewBridgeErrorCallback AdViewDidFailWithError;
         public FBAdViewBridgeCallback AdViewDidClick;
-        public FBAdViewBridgeCallback AdViewDidFinishClick;
         public double StandInY { get; private set; } = -1;
 
         public AdView(string placementId, AdSize size) : base(placementId) { Size = size; }
@@ -125,16 +124,12 @@ namespace AudienceNetwork
         public FBNativeAdBridgeCallback NativeAdWillLogImpression;
         public FBNativeAdBridgeErrorCallback NativeAdDidFailWithError;
         public FBNativeAdBridgeCallback NativeAdDidClick;
-        public FBNativeAdBridgeCallback NativeAdDidFinishHandlingClick;
 
         /// <summary>The stand-in ad has no creative, so these stay null and the image loaders have nothing to fetch.</summary>
         public string CoverImageURL { get; private set; }
         public string IconImageURL { get; private set; }
         public string Title { get; private set; } = string.Empty;
         public string Body { get; private set; } = string.Empty;
-        public string CallToAction { get; private set; } = string.Empty;
-        public UnityEngine.Sprite CoverImage { get; private set; }
-        public UnityEngine.Sprite IconImage { get; private set; }
 
         public NativeAd(string placementId) : base(placementId) { }
 

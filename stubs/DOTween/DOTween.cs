@@ -93,8 +93,6 @@ namespace DG.Tweening
             }
         }
 
-        public static void ManualUpdate(float deltaTime, float unscaledDeltaTime) { Tick(UpdateType.Manual, deltaTime, unscaledDeltaTime); }
-
         public static Sequence Sequence()
         {
             Sequence s = new Sequence();
@@ -119,13 +117,6 @@ namespace DG.Tweening
             return m.Count;
         }
 
-        public static int KillAll(bool complete = false)
-        {
-            List<Tween> m = Matching(null);
-            foreach (Tween t in m) t.DoKill(complete);
-            return m.Count;
-        }
-
         public static void Clear(bool destroy = false) { tweens.Clear(); }
 
         public static int Complete(object targetOrId, bool withCallbacks = false)
@@ -135,8 +126,6 @@ namespace DG.Tweening
             return m.Count;
         }
 
-        public static int CompleteAll(bool withCallbacks = false) { return Complete(null, withCallbacks); }
-
         public static int Pause(object targetOrId)
         {
             int n = 0;
@@ -144,16 +133,12 @@ namespace DG.Tweening
             return n;
         }
 
-        public static int PauseAll() { return Pause(null); }
-
         public static int Play(object targetOrId)
         {
             int n = 0;
             foreach (Tween t in Matching(targetOrId)) if (!t.isPlaying && !t.isComplete) { t.DoPlay(); n++; }
             return n;
         }
-
-        public static int PlayAll() { return Play(null); }
 
         public static int Restart(object targetOrId, bool includeDelay = true, float changeDelayTo = -1f)
         {
@@ -174,20 +159,6 @@ namespace DG.Tweening
             List<Tween> m = Matching(targetOrId);
             foreach (Tween t in m) { if (t.isPlaying) t.DoPause(); else t.DoPlay(); }
             return m.Count;
-        }
-
-        public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false)
-        {
-            foreach (Tween t in Matching(targetOrId))
-                if (!t.isComplete && (!alsoCheckIfIsPlaying || t.isPlaying)) return true;
-            return false;
-        }
-
-        public static int TotalPlayingTweens()
-        {
-            int n = 0;
-            foreach (Tween t in tweens) if (t.active && t.isPlaying) n++;
-            return n;
         }
 
         public static List<Tween> TweensByTarget(object target, bool playingOnly = false)
@@ -216,17 +187,6 @@ namespace DG.Tweening
         {
             float v = from;
             return DOTween.To(() => v, x => { v = x; if (onVirtualUpdate != null) onVirtualUpdate(x); }, to, duration).SetEase(Ease.Linear);
-        }
-
-        public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
-        {
-            float v = 0f;
-            return DOTween.To(() => v, x => v = x, 1f, delay).SetEase(Ease.Linear).SetUpdate(UpdateType.Normal, ignoreTimeScale).OnComplete(callback);
-        }
-
-        public static float EasedValue(float from, float to, float lifetimePercentage, Ease easeType)
-        {
-            return from + (to - from) * EaseCurves.Evaluate(easeType, lifetimePercentage);
         }
     }
 }

@@ -62,8 +62,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public Tween GetTween() { return tween; }
-
         public void DOPlay() { if (tween != null) tween.Play(); }
         public void DOPause() { if (tween != null) tween.Pause(); }
         public void DOTogglePause() { if (tween != null) tween.TogglePause(); }

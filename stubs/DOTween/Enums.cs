@@ -18,7 +18,6 @@ namespace DG.Tweening
     public enum UpdateType { Normal, Late, Fixed, Manual }
     public enum PathType { Linear, CatmullRom }
     public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
     public enum ScrambleMode { None, All, Uppercase, Lowercase, Numerals, Custom }
     public enum LogBehaviour { Default, Verbose, ErrorsOnly }
 
@@ -40,7 +39,6 @@ namespace DG.Tweening.Plugins.Options
     public struct FloatOptions { public bool snapping; }
     public struct VectorOptions { public AxisConstraint axisConstraint; public bool snapping; }
     public struct ColorOptions { public bool alphaOnly; }
-    public struct QuaternionOptions { public RotateMode rotateMode; }
     public struct StringOptions { public bool richTextEnabled; public ScrambleMode scrambleMode; public string scrambleChars; }
 
     public struct PathOptions

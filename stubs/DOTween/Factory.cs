@@ -115,40 +115,5 @@ namespace DG.Tweening
             t.plugOptions.alphaOnly = alphaOnly;
             return t;
         }
-
-        /// <summary>Rotation tween through Euler angles; RotateMode.Fast takes the short way round each axis.</summary>
-        internal static TweenerCore<Quaternion, Vector3, QuaternionOptions> MakeRotation(object target, DOGetter<Quaternion> getter, DOSetter<Quaternion> setter, Vector3 end, float duration, RotateMode mode)
-        {
-            TweenerCore<Quaternion, Vector3, QuaternionOptions> t = new TweenerCore<Quaternion, Vector3, QuaternionOptions>();
-            t.target = target;
-            t.getter = getter;
-            t.setter = setter;
-            t.endValue = end;
-            t.duration = duration;
-            t.plugOptions.rotateMode = mode;
-            t.startup = c =>
-            {
-                c.startValue = c.getter().eulerAngles;
-                bool add = c.isRelative || c.plugOptions.rotateMode == RotateMode.WorldAxisAdd || c.plugOptions.rotateMode == RotateMode.LocalAxisAdd;
-                Vector3 change = add ? c.endValue : Vector3Ops.Sub(c.endValue, c.startValue);
-                if (!add && c.plugOptions.rotateMode == RotateMode.Fast)
-                {
-                    change.x = Shortest(change.x); change.y = Shortest(change.y); change.z = Shortest(change.z);
-                }
-                c.changeValue = change;
-                if (c.isSpeedBased) c.duration = c.duration > 0f ? Vector3Ops.Len(change) / c.duration : 0f;
-            };
-            t.apply = (c, e, loop) => c.setter(Quaternion.Euler(Vector3Ops.Add(c.startValue, Vector3Ops.Mul(c.changeValue, loop + e))));
-            DOTween.Register(t);
-            return t;
-        }
-
-        static float Shortest(float a)
-        {
-            a %= 360f;
-            if (a > 180f) a -= 360f;
-            if (a < -180f) a += 360f;
-            return a;
-        }
     }
 }

@@ -25,9 +25,6 @@ namespace DG.Tweening.Plugins.Core.PathCore
             wps = waypoints ?? new Vector3[0];
         }
 
-        /// <summary>Number of points the path runs through, the start position included.</summary>
-        public int PointCount { get { return pts == null ? 0 : pts.Length; } }
-
         internal void Build(Vector3 start, bool closed, bool relative)
         {
             isClosedPath = closed;

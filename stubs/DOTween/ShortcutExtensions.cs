@@ -20,20 +20,12 @@ namespace DG.Tweening
 
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         { return Pos(target, endValue, duration, snapping, AxisConstraint.None, false); }
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
-        { return Pos(target, new Vector3(endValue, 0f, 0f), duration, snapping, AxisConstraint.X, false); }
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         { return Pos(target, new Vector3(0f, endValue, 0f), duration, snapping, AxisConstraint.Y, false); }
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
-        { return Pos(target, new Vector3(0f, 0f, endValue), duration, snapping, AxisConstraint.Z, false); }
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         { return Pos(target, endValue, duration, snapping, AxisConstraint.None, true); }
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
-        { return Pos(target, new Vector3(endValue, 0f, 0f), duration, snapping, AxisConstraint.X, true); }
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         { return Pos(target, new Vector3(0f, endValue, 0f), duration, snapping, AxisConstraint.Y, true); }
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
-        { return Pos(target, new Vector3(0f, 0f, endValue), duration, snapping, AxisConstraint.Z, true); }
 
         static TweenerCore<Vector3, Vector3, VectorOptions> Scale(Transform t, Vector3 end, float duration, AxisConstraint axis)
         { return Factory.MakeVector3(t, () => t.localScale, v => t.localScale = v, end, duration, axis); }
@@ -42,43 +34,14 @@ namespace DG.Tweening
         { return Scale(target, endValue, duration, AxisConstraint.None); }
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, float endValue, float duration)
         { return Scale(target, new Vector3(endValue, endValue, endValue), duration, AxisConstraint.None); }
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleX(this Transform target, float endValue, float duration)
-        { return Scale(target, new Vector3(endValue, 0f, 0f), duration, AxisConstraint.X); }
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleY(this Transform target, float endValue, float duration)
         { return Scale(target, new Vector3(0f, endValue, 0f), duration, AxisConstraint.Y); }
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleZ(this Transform target, float endValue, float duration)
-        { return Scale(target, new Vector3(0f, 0f, endValue), duration, AxisConstraint.Z); }
-
-        public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
-        { return Factory.MakeRotation(target, () => target.rotation, q => target.rotation = q, endValue, duration, mode); }
-        public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
-        { return Factory.MakeRotation(target, () => target.localRotation, q => target.localRotation = q, endValue, duration, mode); }
-
-        /// <summary>Punches the local scale toward scale+punch and back, shaking down to the start value.</summary>
-        public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
-        { return Oscillate(target, () => target.localScale, v => target.localScale = v, duration, vibrato, (k, i) => Punch(punch, k, vibrato, elasticity)); }
-
-        public static Tweener DOPunchPosition(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f, bool snapping = false)
-        { return Oscillate(target, () => target.localPosition, v => target.localPosition = v, duration, vibrato, (k, i) => Punch(punch, k, vibrato, elasticity)); }
 
         public static Tweener DOShakePosition(this Transform target, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true)
         { return target.DOShakePosition(duration, new Vector3(strength, strength, strength), vibrato, randomness, snapping, fadeOut); }
 
         public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true)
         { return Oscillate(target, () => target.localPosition, v => target.localPosition = v, duration, vibrato, (k, i) => Shake(strength, k, i, fadeOut)); }
-
-        public static Tweener DOShakeScale(this Transform target, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
-        {
-            Vector3 s = new Vector3(strength, strength, strength);
-            return Oscillate(target, () => target.localScale, v => target.localScale = v, duration, vibrato, (k, i) => Shake(s, k, i, fadeOut));
-        }
-
-        static Vector3 Punch(Vector3 punch, float k, int vibrato, float elasticity)
-        {
-            float wave = (float)Math.Sin(k * Math.Max(vibrato, 1) * Math.PI);
-            if (wave < 0f) wave *= elasticity;
-            return punch * (wave * (1f - k));
-        }
 
         static Vector3 Shake(Vector3 strength, float k, int step, bool fadeOut)
         {

@@ -230,32 +230,6 @@ namespace DG.Tweening
         public Sequence Append(Tween t) { lastAppendStart = duration; Add(duration, t); return this; }
         public Sequence Join(Tween t) { Add(lastAppendStart, t); return this; }
         public Sequence Insert(float atPosition, Tween t) { Add(atPosition, t); return this; }
-        public Sequence Prepend(Tween t)
-        {
-            if (t == null || !t.active || t.parent != null) return this;
-            Shift(t.Span);
-            Add(0f, t);
-            lastAppendStart = 0f;
-            return this;
-        }
-        public Sequence AppendInterval(float interval) { duration += interval; return this; }
-        public Sequence PrependInterval(float interval) { Shift(interval); return this; }
-        public Sequence AppendCallback(TweenCallback callback) { return InsertCallback(duration, callback); }
-        public Sequence PrependCallback(TweenCallback callback) { return InsertCallback(0f, callback); }
-        public Sequence JoinCallback(TweenCallback callback) { return InsertCallback(lastAppendStart, callback); }
-        public Sequence InsertCallback(float atPosition, TweenCallback callback)
-        {
-            if (callback != null) items.Add(new Item { start = atPosition, order = items.Count, callback = callback });
-            duration = Math.Max(duration, atPosition);
-            return this;
-        }
-
-        void Shift(float by)
-        {
-            foreach (Item it in items) it.start += by;
-            lastAppendStart += by;
-            duration += by;
-        }
 
         internal override void Startup()
         {

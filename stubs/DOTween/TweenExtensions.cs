@@ -88,21 +88,8 @@ namespace DG.Tweening
         public static void Complete(this Tween t, bool withCallbacks) { if (t != null) t.DoComplete(); }
         public static void Kill(this Tween t, bool complete = false) { if (t != null) t.DoKill(complete); }
 
-        public static void Goto(this Tween t, float to, bool andPlay = false)
-        {
-            if (t == null || !t.active) return;
-            t.delayElapsed = t.delay;
-            t.GotoPosition(to);
-            if (!t.active) return;
-            if (andPlay) t.DoPlay(); else t.isPlaying = false;
-        }
-
         public static bool IsActive(this Tween t) { return t != null && t.active; }
-        public static bool IsPlaying(this Tween t) { return t != null && t.active && t.isPlaying; }
-        public static bool IsComplete(this Tween t) { return t != null && t.isComplete; }
-        public static bool IsBackwards(this Tween t) { return t != null && t.isBackwards; }
         public static bool IsInitialized(this Tween t) { return t != null && t.started; }
-        public static float Duration(this Tween t, bool includeLoops = true) { if (t == null) return 0f; return includeLoops ? (t.loops < 0 ? float.PositiveInfinity : t.duration * System.Math.Max(t.loops, 1)) : t.duration; }
         public static float Elapsed(this Tween t, bool includeLoops = true)
         {
             if (t == null) return 0f;
@@ -110,25 +97,7 @@ namespace DG.Tweening
             float p = t.position - t.completedLoops * t.duration;
             return p <= 0f && t.completedLoops > 0 ? t.duration : p;
         }
-        public static float ElapsedPercentage(this Tween t, bool includeLoops = true)
-        {
-            float d = t.Duration(includeLoops);
-            return d <= 0f || float.IsInfinity(d) ? (t != null && t.isComplete ? 1f : 0f) : t.Elapsed(includeLoops) / d;
-        }
         public static float Delay(this Tween t) { return t == null ? 0f : t.delay; }
         public static int Loops(this Tween t) { return t == null ? 0 : t.loops; }
-        public static int CompletedLoops(this Tween t) { return t == null ? 0 : t.completedLoops; }
-
-        /// <summary>A yield instruction that waits until the tween completes or is killed.</summary>
-        public static CustomYieldInstruction WaitForCompletion(this Tween t) { return new TweenWait(t, false); }
-        public static CustomYieldInstruction WaitForKill(this Tween t) { return new TweenWait(t, true); }
-
-        sealed class TweenWait : CustomYieldInstruction
-        {
-            readonly Tween tween;
-            readonly bool untilKill;
-            public TweenWait(Tween tween, bool untilKill) { this.tween = tween; this.untilKill = untilKill; }
-            public override bool keepWaiting { get { return tween != null && tween.active && (untilKill || !tween.isComplete); } }
-        }
     }
 }

@@ -18,7 +18,6 @@ namespace Firebase.RemoteConfig
         public LastFetchStatus LastFetchStatus { get; internal set; } = LastFetchStatus.Pending;
         public FetchFailureReason LastFetchFailureReason { get; internal set; } = FetchFailureReason.Invalid;
         public DateTime FetchTime { get; internal set; }
-        public DateTime ThrottledEndTime { get; internal set; }
     }
 
     public struct ConfigValue
@@ -28,7 +27,6 @@ namespace Firebase.RemoteConfig
         internal ConfigValue(string value, ValueSource source) { text = value; Source = source; }
 
         public string StringValue => text ?? string.Empty;
-        public IEnumerable<byte> ByteArrayValue => Encoding.UTF8.GetBytes(StringValue);
         public bool BooleanValue
         {
             get
@@ -41,7 +39,6 @@ namespace Firebase.RemoteConfig
         }
         public long LongValue => long.TryParse(StringValue.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out long l) ? l
             : double.TryParse(StringValue.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? (long)d : 0L;
-        public double DoubleValue => double.TryParse(StringValue.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : 0.0;
     }
 
     public static class FirebaseRemoteConfig

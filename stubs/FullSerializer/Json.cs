@@ -72,7 +72,6 @@ namespace FullSerializer
         public static string FCBFHEMHICO(DGCOILENJGE data) { return CompressedJson((SerializedData)data); }
 
         public static string CompressedJson(SerializedData data) { return Print(data, false); }
-        public static string PrettyJson(SerializedData data) { return Print(data, true); }
 
         private static string Print(SerializedData data, bool indented)
         {

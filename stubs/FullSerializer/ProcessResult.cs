@@ -25,7 +25,6 @@ namespace FullSerializer
         public bool Failed => _failed;
         public bool MANOKPLLMPI => _failed;
         public bool Succeeded => !_failed;
-        public bool HasWarnings => !_failed && _messages != null && _messages.Count > 0;
         public IEnumerable<string> Messages => _messages ?? (IEnumerable<string>)Array.Empty<string>();
         public string FormattedMessages => _messages == null ? string.Empty : string.Join(",\n", _messages);
 

@@ -109,21 +109,7 @@ namespace FullSerializer
                 return ProcessResult.Success;
             }
 
-            if (type.IsArray)
-            {
-                Type elementType = type.GetElementType();
-                var array = (Array)instance;
-                data = SerializedData.CreateList(array.Length);
-                ProcessResult result = ProcessResult.Success;
-                foreach (object item in array)
-                {
-                    SerializedData itemData;
-                    ProcessResult r = TrySerialize(elementType, item, out itemData);
-                    result.AddMessages(r);
-                    data.AsList.Add(r.Failed ? SerializedData.Null : itemData);
-                }
-                return result;
-            }
+            if (type.IsArray) return WriteItems(type.GetElementType(), (Array)instance, out data);
 
             ConverterBase converter = IsPlainDictionary(type) ? null : ConverterFor(type);
             if (converter != null)
@@ -149,22 +135,24 @@ namespace FullSerializer
                 return result;
             }
 
-            if (instance is IList list)
-            {
-                Type elementType = ElementType(type);
-                data = SerializedData.CreateList(list.Count);
-                ProcessResult result = ProcessResult.Success;
-                foreach (object item in list)
-                {
-                    SerializedData itemData;
-                    ProcessResult r = TrySerialize(elementType, item, out itemData);
-                    result.AddMessages(r);
-                    data.AsList.Add(r.Failed ? SerializedData.Null : itemData);
-                }
-                return result;
-            }
+            if (instance is IList list) return WriteItems(ElementType(type), list, out data);
 
             return WriteFields(storageType, type, instance, out data);
+        }
+
+        /// <summary>An array's or list's items in order; a failed item is written as null.</summary>
+        private static ProcessResult WriteItems(Type elementType, IList items, out SerializedData data)
+        {
+            data = SerializedData.CreateList(items.Count);
+            ProcessResult result = ProcessResult.Success;
+            foreach (object item in items)
+            {
+                SerializedData itemData;
+                ProcessResult r = TrySerialize(elementType, item, out itemData);
+                result.AddMessages(r);
+                data.AsList.Add(r.Failed ? SerializedData.Null : itemData);
+            }
+            return result;
         }
 
         private static ProcessResult WriteFields(Type storageType, Type type, object instance, out SerializedData data)

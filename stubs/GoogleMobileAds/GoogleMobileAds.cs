@@ -7,14 +7,9 @@ namespace GoogleMobileAds.Api
 {
     public class AdRequest
     {
-        public List<string> TestDevices { get; } = new List<string>();
-        public HashSet<string> Keywords { get; } = new HashSet<string>();
-
         public class Builder
         {
             readonly AdRequest request = new AdRequest();
-            public Builder AddTestDevice(string deviceId) { request.TestDevices.Add(deviceId); return this; }
-            public Builder AddKeyword(string keyword) { request.Keywords.Add(keyword); return this; }
             public AdRequest Build() { return request; }
         }
     }

@@ -7,29 +7,6 @@ namespace I2.Loc
 {
     public static class LocalizationManager
     {
-        static string currentLanguage = "English";
-        static string currentLanguageCode = "en";
-
-        public delegate void OnLocalizeCallback();
-        public static event OnLocalizeCallback OnLocalizeEvent;
-
-        public static string CurrentLanguage
-        {
-            get { return currentLanguage; }
-            set
-            {
-                if (string.IsNullOrEmpty(value) || value == currentLanguage) return;
-                currentLanguage = value;
-                if (OnLocalizeEvent != null) OnLocalizeEvent();
-            }
-        }
-
-        public static string CurrentLanguageCode
-        {
-            get { return currentLanguageCode; }
-            set { if (!string.IsNullOrEmpty(value)) currentLanguageCode = value; }
-        }
-
         /// <summary>The translation of a term: the term itself, with its parameter slots where terms.json gives them.</summary>
         public static string GetTranslation(string Term, bool FixForRTL = true, int maxLineLengthForRTL = 0, bool ignoreRTLnumbers = true,
             bool applyParameters = false, GameObject localParametersRoot = null, string overrideLanguage = null)

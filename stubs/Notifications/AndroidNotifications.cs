@@ -51,11 +51,6 @@ namespace Area730.Notifications
             ServiceHub.Log("Notifications", "scheduled #" + notification.Id + " in " + notification.Delay + " \"" + notification.Title + "\": " + notification.Body);
         }
 
-        public static void cancelNotification(int id)
-        {
-            if (Scheduled.Remove(id)) ServiceHub.Log("Notifications", "cancelled #" + id);
-        }
-
         public static void cancelAll()
         {
             ServiceHub.Log("Notifications", "cancelled all (" + Scheduled.Count + ")");

@@ -67,7 +67,6 @@ namespace GooglePlayGames
         static PlayGamesPlatform instance;
         static PlayGamesPlatform() { ServiceHub.OnReset(() => instance = null); }
         public static PlayGamesPlatform Instance => instance ?? (instance = new PlayGamesPlatform());
-        public static bool DebugLogEnabled { get; set; }
 
         readonly PlayGamesLocalUser user = new PlayGamesLocalUser { id = "g000000001", userName = "Stand-in Player" };
         readonly Dictionary<string, string> names = new Dictionary<string, string>();
@@ -91,7 +90,6 @@ namespace GooglePlayGames
 
         public bool IsAuthenticated() { return user.signedIn; }
         public string GetUserId() { return user.signedIn ? user.id : "0"; }
-        public string GetUserDisplayName() { return user.signedIn ? user.userName : string.Empty; }
 
         public void SignOut()
         {
@@ -103,13 +101,6 @@ namespace GooglePlayGames
         {
             if (!boards.TryGetValue(board ?? string.Empty, out var b)) boards[board ?? string.Empty] = b = new Dictionary<string, KeyValuePair<long, DateTime>>();
             if (!b.TryGetValue(userId, out var old) || score > old.Key) b[userId] = new KeyValuePair<long, DateTime>(score, when);
-        }
-
-        /// <summary>Test hook: another player's score on a board (the best one is kept).</summary>
-        public void StandInAddScore(string board, string userId, string userName, long score)
-        {
-            names[userId] = userName;
-            Put(board, userId, score, DateTime.UtcNow);
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)

@@ -40,10 +40,8 @@ namespace UnityEngine.Purchasing
     {
         public ProductDefinition definition { get; }
         public ProductMetadata metadata { get; }
-        public bool availableToPurchase { get; internal set; } = true;
         public string transactionID { get; internal set; }
         public string receipt { get; internal set; }
-        public bool hasReceipt => !string.IsNullOrEmpty(receipt);
         internal Product(ProductDefinition definition, ProductMetadata metadata) { this.definition = definition; this.metadata = metadata; }
     }
 
@@ -117,7 +115,6 @@ namespace UnityEngine.Purchasing
 
         public string productId;
         public ButtonType buttonType = ButtonType.Purchase;
-        public bool consumePurchase = true;
         public OnPurchaseCompletedEvent onPurchaseComplete = new OnPurchaseCompletedEvent();
         public OnPurchaseFailedEvent onPurchaseFailed = new OnPurchaseFailedEvent();
 
@@ -142,7 +139,6 @@ namespace UnityEngine.Purchasing
 
             IAPButtonStoreManager() { }
 
-            public bool HasProductInCatalog(string productID) { return !string.IsNullOrEmpty(productID); }
             public Product GetProduct(string productID) { return StandInStore.GetProduct(productID); }
 
             public void InitiatePurchase(string productID, IAPButton button)

@@ -61,8 +61,6 @@ namespace SimpleJSON
             }
             set { Value = value ? "true" : "false"; }
         }
-        public virtual JSONArray AsArray { get { return this as JSONArray; } }
-        public virtual JSONObject AsObject { get { return this as JSONObject; } }
 
         /// <summary>True for a JSON null and for a key or index that is not there.</summary>
         internal virtual bool IsMissingOrNull { get { return false; } }

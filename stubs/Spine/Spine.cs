@@ -11,22 +11,11 @@ namespace Spine
         public float x, y;
         readonly List<Bone> bones = new List<Bone>();
 
-        public List<Bone> Bones { get { return bones; } }
-        public Bone RootBone { get { return bones.Count > 0 ? bones[0] : null; } }
-
         public Bone FindBone(string boneName)
         {
             if (boneName == null) return null;
             foreach (Bone bone in bones) if (bone.name == boneName) return bone;
             return null;
-        }
-
-        /// <summary>Adds a bone under parent (null for the root) and returns it.</summary>
-        public Bone AddBone(string boneName, Bone parent = null)
-        {
-            Bone bone = new Bone(boneName, this, parent);
-            bones.Add(bone);
-            return bone;
         }
 
         public void UpdateWorldTransform()
@@ -40,7 +29,7 @@ namespace Spine
         public string name;
         public Bone parent;
         public Skeleton skeleton;
-        public float x, y, rotation, scaleX = 1f, scaleY = 1f;
+        public float x, y, rotation, scaleY = 1f;
         public float worldX, worldY, worldRotation;
         internal readonly List<Bone> children = new List<Bone>();
 
@@ -54,10 +43,6 @@ namespace Spine
 
         public Skeleton Skeleton { get { return skeleton; } }
         public Bone Parent { get { return parent; } }
-        public float WorldX { get { return worldX; } }
-        public float WorldY { get { return worldY; } }
-        /// <summary>World rotation of the bone's X axis, in degrees.</summary>
-        public float WorldRotationX { get { return worldRotation; } }
         /// <summary>World rotation of the bone's Y axis, in degrees.</summary>
         public float WorldRotationY { get { return worldRotation + 90f; } }
 

@@ -9,28 +9,22 @@ namespace UnityEngine.Advertisements
     public class ShowOptions
     {
         public Action<ShowResult> resultCallback { get; set; }
-        public string gamerSid { get; set; }
     }
 
     public static class Advertisement
     {
         static string gameId;
-        static Advertisement() { ServiceHub.OnReset(() => { gameId = null; testMode = false; StandInNoFill = false; }); }
+        static Advertisement() { ServiceHub.OnReset(() => { gameId = null; StandInNoFill = false; }); }
         /// <summary>Test hook: no ad to fill any placement (IsReady false, Show fails), as when the network has none.</summary>
         public static bool StandInNoFill;
-        static bool testMode;
 
-        public static bool isSupported => true;
         public static bool isInitialized => gameId != null;
-        public static bool isShowing => false;
-        public static bool testModeEnabled => testMode;
 
         public static void Initialize(string appId) { Initialize(appId, false); }
 
         public static void Initialize(string appId, bool testMode)
         {
             gameId = appId ?? string.Empty;
-            Advertisement.testMode = testMode;
             ServiceHub.Log("UnityAds", "Initialize " + appId);
         }
 

@@ -14,38 +14,21 @@ public class CampaignTests : GameTest
     static GameController Game => Run.gameController;
     static PlayerController Pilot => Game.playerController;
 
-    GameServer.Server server;
-
-    public override void Dispose()
-    {
-        server?.Stop();
-        base.Dispose();
-    }
-
     /// <summary>The server stand-in, whose ad configuration lists the rewarded-video networks.</summary>
-    void Online()
-    {
-        server = new GameServer.Server();
-        System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.Start(0));
-    }
+    void Online() => StartServer();
 
     /// <summary>From the program's start to the Menu, then the stage the map's Play stores, then MainPlay until the plane has flown in.</summary>
     static void Play(int level, int diff = 0)
     {
-        Engine.LoadScene("Splash");
-        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Menu", 1800));
+        ToMenu(1800);
         Engine.Exceptions.Clear();                                                     // the start's own faults (issue 14) are checked there
-        PlayerProgress.PlayerMaxLevel = level;
+        PlayerProgress.PlayerMaxLevel = level;                                         // a saved game at this stage: its stage list as the start reads it
+        typeof(PlayerProgress).GetField("levelScores", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        Assert.Equal(level, PlayerProgress.Levels.Count);
         PlayerProgress.SelectedLevel = level;
         PlayerProgress.SelectedLevelDifficulty = diff;
         Engine.LoadScene("MainPlay");
         Assert.True(Engine.RunUntil(() => Pilot.player != null, 300));
-    }
-
-    static void Click(Component root, string path)
-    {
-        root.transform.Find(path).GetComponent<Button>().OnPointerClick(null);
-        Engine.RunFrame();
     }
 
     /// <summary>A finger drag by (dx, dy) world units, as the player's touch moves the plane.</summary>
@@ -89,6 +72,8 @@ public class CampaignTests : GameTest
         Assert.Equal(stage.waves.Length, Game.SpawnerCompleteCount);
         Assert.True(Game.KilledCount > 0 && Game.Score > 0);
         Assert.Equal("STAGE 1: EASY", win.stageText.text);
+        Assert.Equal(1f, win.newHighscoreIndicator.transform.localScale.x, 3);         // the badge's DOScale from 2 ran out; its OnComplete lit the star
+        Assert.Equal(1f, win.newHighscoreIndicator.GetComponent<Image>().color.a);
         Assert.Equal(Game.KilledCount + "/" + total, win.killText.text);
         Assert.Equal(1, PlayerProgress.PlayerMaxLevel);                                // stage 2 unlocked
         Assert.Equal(1, PlayerPrefs.GetInt("level_star_0"));
@@ -107,7 +92,7 @@ public class CampaignTests : GameTest
     public void DeathOffersRescueThenLose()
     {
         Online();
-        Play(0);
+        Play(3);                                                                       // stage 4 easy: its waves outgun a plane that never moves
         Die();
         Assert.True(Engine.RunUntil(() => Run.rescuePanel.gameObject.activeSelf, 300));
         Assert.Equal(0f, Time.timeScale);
@@ -115,16 +100,15 @@ public class CampaignTests : GameTest
         Assert.True(Engine.RunUntil(() => Pilot.player.gameObject.activeInHierarchy && !Game.IsStopped, 300));
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(1f, Pilot.RemainPercentPlayerHP());
-        Engine.RunSeconds(2.5f);
-        Die();
+        Assert.True(Engine.RunUntil(() => Pilot.RemainPercentPlayerHP() <= 0f, 1800)); // the waves shoot it down
         Assert.True(Engine.RunUntil(() => Run.rescuePanel.gameObject.activeSelf, 300));
         Assert.True(Engine.RunUntil(() => Run.losePanel.gameObject.activeSelf, 900)); // the offer runs out: the lose popup
         var lose = Run.losePanel.GetComponent<LosePopup>();
-        Assert.Equal("STAGE 1: EASY", lose.stageText.text);
+        Assert.Equal("STAGE 4: EASY", lose.stageText.text);
         Assert.Equal("0 %", lose.healthText.text);
         Assert.Equal(1, PlayerProgress.LoseContinuous);
-        Assert.Equal(0, PlayerProgress.PlayerMaxLevel);
-        Assert.Equal(0, PlayerPrefs.GetInt("level_star_0"));
+        Assert.Equal(3, PlayerProgress.PlayerMaxLevel);
+        Assert.Equal(0, PlayerPrefs.GetInt("level_star_3"));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -246,6 +230,26 @@ public class CampaignTests : GameTest
         copy.Hit(copy.maxHealthPoint);
         WaitForWin();
         Assert.Equal(kills + 2, Game.KilledCount);                                     // both halves count as kills
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WavesEnterFromTheirSideAndRoll()
+    {
+        Play(1);                                                                       // stage 2: wave 1 on CrossLR (from the left), wave 2 on CrossRL
+        foreach (var (x, pose) in new[] { (-3.5f, 0.1f), (3.5f, -0.1f) })
+        {
+            EnemyAirplane enemy = null;
+            Assert.True(Engine.RunUntil(() => (enemy = Object.FindObjectsOfType<EnemyAirplane>().FirstOrDefault(e => e.transform.position.x * x > 0 && !e.GetComponent<Collider2D>().enabled)) != null, 1200));
+            Assert.InRange(enemy.transform.position.x / x, 1f, 5f / 3.5f);             // flying in from (+-5, 3) on its side, not to be hit yet
+            Assert.InRange(enemy.transform.position.y, 3f, 4f);
+            Assert.True(Engine.RunUntil(() => enemy.GetComponent<Collider2D>().enabled, 150)); // 2 s later at the path's start
+            Assert.Equal(x, enemy.transform.position.x, 1);
+            Assert.True(enemy.manualTurn);                                             // the path's roll holds the bank
+            Engine.RunSeconds(0.5f);
+            Assert.Equal(pose, enemy.animator.GetFloat("pose"));
+            Assert.True(Engine.RunUntil(() => Object.FindObjectsOfType<Bullet>().Any(b => b.targetTag == "Player"), 200)); // and it fires
+        }
         Assert.Empty(Engine.Exceptions);
     }
 

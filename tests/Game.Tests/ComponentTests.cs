@@ -99,8 +99,7 @@ public class ComponentTests : GameTest
     [Fact]
     public void WingmanSteersTowardTheEnemy()
     {
-        Engine.LoadScene("Splash");
-        Assert.True(Engine.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Menu", 1800));
+        ToMenu(1800);
         Engine.Exceptions.Clear();
         PlayerProgress.AppliedPreItemSupport = 1;   // the support pre-item: PlayerController brings a wingman
         Engine.LoadScene("MainPlay");
@@ -542,7 +541,7 @@ public class ComponentTests : GameTest
         var title = Make("Name", Vector3.zero, null, typeof(Text)).GetComponent<Text>();
         var demo = Make("Demo", Vector3.zero, go => { var d = go.GetComponent<DemoEnemy>(); d.nameText = title; d.planes = planes.Select(p => p.GetComponent<Airplane>()).ToArray(); }, typeof(DemoEnemy))
             .GetComponent<DemoEnemy>();
-        Engine.RunFrames(2);
+        Engine.RunSeconds(0.2f);   // past the gun's first delay
         void Shown(int i)
         {
             Assert.Equal(new[] { i }, Enumerable.Range(0, 3).Where(k => planes[k].activeSelf));
@@ -596,8 +595,7 @@ public class ComponentTests : GameTest
     public void ChaseMeterFillsBoostsDrainItAndFullEndsTheRun()
     {
         // The chase mode, in the host's table as Escape (no game code loads it).
-        Engine.LoadScene("Splash");
-        Assert.True(Engine.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Menu", 1800));
+        ToMenu(1800);
         Engine.Exceptions.Clear();
         Engine.LoadScene("Escape");
         var run = Object.FindObjectOfType<EscapeSceneController>();

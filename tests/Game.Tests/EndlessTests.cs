@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
-using UnityEngine.UI;
 using StandInServices;
 using Xunit;
 
@@ -12,18 +11,12 @@ public class EndlessTests : GameTest
     static EndlessPrepareSceneController Team => Object.FindObjectOfType<EndlessPrepareSceneController>();
     static EndlessSceneController Run => Object.FindObjectOfType<EndlessSceneController>();
     static PlayerController Pilot => Run.gameController.playerController;
-    GameServer.Server server;
-
-    public override void Dispose() { server?.Stop(); base.Dispose(); }
-
-    static void Click(GameObject go) { go.GetComponent<Button>().OnPointerClick(null); Engine.RunFrame(); }
     static int Money(CurrencyType t) => PlayerProgress.GetCurrency(t);
 
     /// <summary>From the program's start to the Menu, then the endless button to the team screen.</summary>
     static void OpenTeam()
     {
-        Engine.LoadScene("Splash");
-        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Menu", 1800));
+        ToMenu(1800);
         Engine.Exceptions.Clear();   // the start's own faults are not this area's
         PlayerProgress.SetPlaneState(1, 0, UnlockState.AvailabilityStatus.Available, false);   // a second plane bought
         PlayerProgress.RecordLevelResult(100, 3, 0);   // stage 1 won with 3 stars: the endless gate opens
@@ -87,8 +80,7 @@ public class EndlessTests : GameTest
     [Fact]
     public void RunGoesOnWaveAfterWaveSwapsPlanesAndEndsWithTheBestSaved()
     {
-        server = new GameServer.Server();
-        System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.Start(0));
+        StartServer();
         OpenTeam();
         PlayerProgress.EndlessScore = 100;
         Team.supportToggle.isOn = true;   // start from the best score, for 5 diamonds

@@ -5,21 +5,35 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
+using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public abstract class GameTest : IDisposable
 {
     protected readonly string DataDir;
+    protected GameServer.Server server;
+    static int s_clickFrames;
 
-    protected GameTest()
+    /// <param name="clickFrames">The frames <see cref="Click(GameObject)"/> runs after a tap.</param>
+    protected GameTest(int clickFrames = 1)
     {
+        s_clickFrames = clickFrames;
         DataDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(DataDir);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
         Environment.SetEnvironmentVariable("GAME_SERVER", null);
+        Relaunch();
+    }
+
+    /// <summary>A new launch on the same saved data: fresh engine and game statics, same GAME_DATA_DIR.</summary>
+    protected static void Relaunch()
+    {
         Engine.Reset();
         ResetGameStatics();
         GameScenes.Register();
@@ -27,8 +41,72 @@ public abstract class GameTest : IDisposable
 
     public virtual void Dispose()
     {
+        server?.Stop();
         Engine.Reset();
         try { Directory.Delete(DataDir, true); } catch (IOException) { }
+    }
+
+    /// <summary>The game server stand-in (on its data folder, or the shipped data) as GAME_SERVER.</summary>
+    protected void StartServer(string dataDir = null)
+    {
+        server = new GameServer.Server(dataDir);
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.Start(0));
+    }
+
+    /// <summary>The program's start: Splash as the program loads it, run until it has gone on to Menu.</summary>
+    protected static void ToMenu(int maxFrames = 3000)
+    {
+        Engine.LoadScene("Splash");
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Menu", maxFrames), "Splash did not go on to Menu");
+    }
+
+    /// <summary>The program's start up to the Menu scene's controller, two frames on.</summary>
+    protected static MenuSceneController StartMenu()
+    {
+        Engine.LoadScene("Splash");
+        // Splash waits on the (offline) ad and level requests, which fail on the wall clock: up to 30 s of it.
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!Engine.RunUntil(() => Object.FindObjectOfType<MenuSceneController>() != null, 600) && clock.Elapsed.TotalSeconds < 30) System.Threading.Thread.Sleep(50);
+        Assert.True(Object.FindObjectOfType<MenuSceneController>() != null, "Splash never reached Menu");
+        Engine.RunFrames(2);
+        return Object.FindObjectOfType<MenuSceneController>();
+    }
+
+    protected static double Now => StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+    const double Day = 24 * 3600 * 1000.0;
+
+    /// <summary>A returning player (Splash wipes a first launch's prefs) who last logged in <paramref name="daysAgo"/> days ago (0: no new day).</summary>
+    protected static void LastLoginDaysAgo(double daysAgo, int loginDay = 1, int received = 0)
+    {
+        PlayerProgress.LastVisitTime = Now - daysAgo * Day;
+        PlayerProgress.LastLogin = Now - daysAgo * Day;
+        PlayerProgress.LoginDay = loginDay;
+        PlayerProgress.ReceivedLoginReward = received;
+    }
+
+    /// <summary>A tap on the button (the object, or its child at path), then the frames the test class runs after one.</summary>
+    protected static void Click(GameObject go) { go.GetComponent<Button>().OnPointerClick(null); Engine.RunFrames(s_clickFrames); }
+    protected static void Click(Component c, string path = null) => Click(path == null ? c.gameObject : c.transform.Find(path).gameObject);
+
+    protected static void Escape() { InputFeed.PressKey(KeyCode.Escape); Engine.RunFrames(2); }
+    protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+
+    /// <summary>The texts of the info popup on screen (title, description, button), or null.</summary>
+    protected static string[] InfoPopupTexts()
+    {
+        var p = Object.FindObjectOfType<InfoPopup>();
+        if (p == null) return null;
+        return p.GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
+    }
+
+    /// <summary>Exceptions on the job's path (the ad layer's offline image download is issue 23's, not the menu's).</summary>
+    protected static System.Collections.Generic.IEnumerable<Exception> Faults() => Engine.Exceptions.Where(e => !(e.StackTrace ?? "").Contains(" ZALDATO."));
+
+    /// <summary>No exception on the job's path (the ad layer's offline cross-promotion image load, issue 23, is not part of it).</summary>
+    protected static void NoExceptions()
+    {
+        var mine = Engine.Exceptions.Where(e => e.StackTrace == null || !e.StackTrace.Contains("ZALDATO.ZALDATOInitAds.GetMoreAppImage")).ToList();
+        Assert.True(mine.Count == 0, string.Join("\n", mine.Select(e => e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0])));
     }
 
     /// <summary>Static fields of the game's classes (singletons, caches, flags) go back to their first values.</summary>

@@ -11,35 +11,7 @@ using Xunit;
 
 public class GiftTests : GameTest
 {
-    static double Now => StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
-    const double Day = 24 * 3600 * 1000.0;
-
-    /// <summary>A returning player (Splash wipes a first launch's prefs) who last logged in <paramref name="daysAgo"/> days ago (0: no new day).</summary>
-    internal static void LastLoginDaysAgo(double daysAgo, int loginDay = 1, int received = 0)
-    {
-        PlayerProgress.LastVisitTime = Now - daysAgo * Day;
-        PlayerProgress.LastLogin = Now - daysAgo * Day;
-        PlayerProgress.LoginDay = loginDay;
-        PlayerProgress.ReceivedLoginReward = received;
-    }
-
-    /// <summary>The program's start: Splash, then Menu.</summary>
-    internal static void StartMenu()
-    {
-        Engine.LoadScene("Splash");
-        Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<MenuSceneController>() != null, 1200), "Splash never reached Menu");
-        Engine.RunFrames(2);
-    }
-
-    /// <summary>No exception on the job's path (the ad layer's offline cross-promotion image load, issue 23, is not part of it).</summary>
-    internal static void NoExceptions()
-    {
-        var mine = Engine.Exceptions.Where(e => e.StackTrace == null || !e.StackTrace.Contains("ZALDATO.ZALDATOInitAds.GetMoreAppImage")).ToList();
-        Assert.True(mine.Count == 0, string.Join("\n", mine.Select(e => e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0])));
-    }
-
     static int Gold => PlayerProgress.GetCurrency(CurrencyType.Gold);
-    static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
     static void Click(Button b) { Assert.True(b.interactable && b.gameObject.activeInHierarchy); b.OnPointerClick(null); Engine.RunFrames(2); }
 
     [Fact]
@@ -88,8 +60,7 @@ public class GiftTests : GameTest
     [Fact]
     public void ClockTakesTheServerTimeAndCountsOnlineTime()
     {
-        var server = new GameServer.Server();
-        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.Start(0));
+        StartServer();
         try
         {
             LastLoginDaysAgo(0);

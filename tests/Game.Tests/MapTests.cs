@@ -17,8 +17,7 @@ public class MapTests : GameTest
     static MapSceneController OpenMap(bool firstRun = false, Action atMenu = null)
     {
         if (!firstRun) PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
-        Engine.LoadScene("Splash");
-        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Menu", 3000));
+        ToMenu();
         Engine.RunFrames(3);
         atMenu?.Invoke();   // after the new day's reset (win count, daily offers)
         Click(GameObject.Find("campaignButton"));
@@ -27,8 +26,6 @@ public class MapTests : GameTest
         return Object.FindObjectOfType<MapSceneController>();
     }
 
-    static void Click(GameObject go) { go.GetComponent<Button>().OnPointerClick(null); Engine.RunFrame(); }
-    static void Click(Component c, string child = null) => Click(child == null ? c.gameObject : c.transform.Find(child).gameObject);
     static Level Node(MapSceneController map, int i) => map.levelPositions[i].GetComponentInChildren<Level>();
     static T Popup<T>() where T : Component => Object.FindObjectsOfType<T>().LastOrDefault();
     static string Text(Component popup, string child) => popup.transform.Find(child).GetComponent<Text>().text;
@@ -239,8 +236,7 @@ public class MapTests : GameTest
     [Fact]
     public void WinGiftChestGivesTheVideoGift()
     {
-        var server = new GameServer.Server();   // the ad list (and so the rewarded video) comes from the game's server
-        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.Start(0));
+        StartServer();   // the ad list (and so the rewarded video) comes from the game's server
         OpenMap(atMenu: () => PlayerProgress.PlayerWinCount = Data.videoGiftWinRequired);
         var chest = Object.FindObjectOfType<WinGiftController>();
         Assert.NotNull(chest);

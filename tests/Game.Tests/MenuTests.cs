@@ -4,36 +4,11 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
-using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : GameTest
 {
-    internal static MenuSceneController StartMenu()
-    {
-        Engine.LoadScene("Splash");
-        // Splash waits on the (offline) ad and level requests, which fail on the wall clock: up to 30 s of it.
-        var clock = System.Diagnostics.Stopwatch.StartNew();
-        while (!Engine.RunUntil(() => Object.FindObjectOfType<MenuSceneController>() != null, 600) && clock.Elapsed.TotalSeconds < 30) System.Threading.Thread.Sleep(50);
-        Assert.True(Object.FindObjectOfType<MenuSceneController>() != null, "Splash never reached Menu");
-        Engine.RunFrames(2);
-        return Object.FindObjectOfType<MenuSceneController>();
-    }
-
-    internal static void Click(GameObject go) { go.GetComponent<Button>().OnPointerClick(null); Engine.RunFrames(2); }
-    internal static void Click(Transform parent, string child) => Click(parent.Find(child).gameObject);
-    /// <summary>Exceptions on the job's path (the ad layer's offline image download is issue 23's, not the menu's).</summary>
-    internal static System.Collections.Generic.IEnumerable<System.Exception> Faults() => Engine.Exceptions.Where(e => !(e.StackTrace ?? "").Contains(" ZALDATO."));
-
-    internal static void Escape() { InputFeed.PressKey(KeyCode.Escape); Engine.RunFrames(2); }
-
-    /// <summary>The texts of the info popup on screen (title, description, button), or null.</summary>
-    internal static string[] InfoPopupTexts()
-    {
-        var p = Object.FindObjectOfType<InfoPopup>();
-        if (p == null) return null;
-        return p.GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
-    }
+    public MenuTests() : base(clickFrames: 2) { }
 
     [Fact]
     public void StartUpShowsStarterPackOncePerSessionAndThePlanePreview()

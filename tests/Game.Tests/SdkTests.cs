@@ -20,10 +20,7 @@ using Object = UnityEngine.Object;
 
 public class SdkTests : GameTest
 {
-    GameServer.Server server;
     readonly List<string> events = new List<string>();
-
-    public override void Dispose() { server?.Stop(); base.Dispose(); }
 
     static ZALDATOScripts Ads => ZALDATOScripts.THIS;
     static GameObject Panel => Ads.gCanvasMoreGame;
@@ -42,8 +39,7 @@ public class SdkTests : GameTest
             .Replace("\"houseInterstitialPercent\": 20", "\"houseInterstitialPercent\": " + house);
         for (int i = 0; i + 1 < edits.Length; i += 2) config = config.Replace(edits[i], edits[i + 1]);
         File.WriteAllText(Path.Combine(data, "appconfig.json"), config);
-        server = new GameServer.Server(data);
-        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.Start(0));
+        StartServer(data);
         var scene = SceneTable.Add("Ads", "ZALDATO.ZALDATOInitAds", "ZALDATO.ZALDATOScripts", "Session")
             .Set("ZALDATOInitAds.GameID", "0")
             .Then(() =>

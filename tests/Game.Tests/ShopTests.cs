@@ -6,10 +6,10 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
-using static MenuTests;
 
 public class ShopTests : GameTest
 {
+    public ShopTests() : base(clickFrames: 2) { }
     static void SetBalance(CurrencyType type, int value) => PlayerProgress.AddCurrency(type, value - PlayerProgress.GetCurrency(type), 1);
 
     /// <summary>Opens the plane shop as its menu button does and taps the plane at index.</summary>

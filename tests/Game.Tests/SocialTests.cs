@@ -10,14 +10,13 @@ using Object = UnityEngine.Object;
 
 public class SocialTests : GameTest
 {
-    static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
     static int Diamond => PlayerProgress.GetCurrency(CurrencyType.Diamond);
     static GameItem[] Rows(InviteFBPanel p) => p.container.GetComponentsInChildren<GameItem>();
 
     static InviteFBPanel LoggedInPanel()
     {
-        GiftTests.LastLoginDaysAgo(0);
-        GiftTests.StartMenu();
+        LastLoginDaysAgo(0);
+        StartMenu();
         var panel = Find<InviteFBPanel>();
         Assert.True(panel.loginPanel.activeSelf);
         panel.TryLoginFB();
@@ -60,7 +59,7 @@ public class SocialTests : GameTest
         Assert.Equal(diamond + 220, Diamond);
         Assert.False(panel.collectButton.interactable);
         Assert.True(panel.giftImages[1].Unavailable);
-        GiftTests.NoExceptions();
+        NoExceptions();
     }
 
     [Fact]
@@ -98,14 +97,14 @@ public class SocialTests : GameTest
     {
         // GameTest's TypeInitializer.Invoke does not re-run a static constructor, so the stage-score cache of an earlier test is dropped here
         typeof(PlayerProgress).GetField("levelScores", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-        GiftTests.LastLoginDaysAgo(0);
+        LastLoginDaysAgo(0);
         if (highscore > 0)
         {
             PlayerProgress.PlayerMaxLevel = 1;
             Assert.NotNull(PlayerProgress.Levels);
             PlayerProgress.RecordLevelResult(highscore, 3, 0);   // a won stage, as the win popup records it
         }
-        GiftTests.StartMenu();
+        StartMenu();
         Assert.Contains(ServiceHub.Lines, l => l.StartsWith("[PlayGames] signed in"));
         var screen = Find<RankSceneController>();
         screen.OnView();
@@ -123,14 +122,14 @@ public class SocialTests : GameTest
         Assert.Equal(playerRank.ToString(), me.rankIndex.text);
         Assert.Equal(new Color(1, 1, 1), me.nameText.color);
         Assert.Contains(ServiceHub.Lines, l => l == "[PlayGames] score " + highscore + " reported on YOUR_CAMPAIGN_LEADERBOARD_ID");
-        GiftTests.NoExceptions();
+        NoExceptions();
     }
 
     [Fact]
     public void FacebookLeaderBoardListsTheScoresWithRankRows()
     {
-        GiftTests.LastLoginDaysAgo(0);
-        GiftTests.StartMenu();
+        LastLoginDaysAgo(0);
+        StartMenu();
         Assert.True(FB.IsInitialized);                 // FBController at the start
         ZALDATO.ZALDATOScripts.THIS.FbLogin();
         Engine.LoadScene("Menu");
@@ -142,6 +141,6 @@ public class SocialTests : GameTest
         Assert.Equal(new[] { "Ada Friend", "Ben Friend", "Cleo Friend" }, rows.Select(r => r.GetChild(1).GetComponent<Text>().text));
         Assert.Equal("1200", rows[0].GetChild(2).GetComponent<Text>().text);
         Assert.False(rows[0].GetChild(3).gameObject.activeSelf);
-        GiftTests.NoExceptions();
+        NoExceptions();
     }
 }

@@ -13,31 +13,6 @@ using ZALDATO;
 
 public class StartTests : GameTest
 {
-    GameServer.Server server;
-
-    public override void Dispose() { server?.Stop(); base.Dispose(); }
-
-    void StartServer(string dataDir = null)
-    {
-        server = new GameServer.Server(dataDir);
-        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.Start(0));
-    }
-
-    /// <summary>Loads Splash as the program does and runs until Menu is up.</summary>
-    static void StartGame()
-    {
-        Engine.LoadScene("Splash");
-        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Menu", 3000), "Splash did not go on to Menu");
-    }
-
-    /// <summary>A new launch on the same saved data: fresh engine and game statics, same GAME_DATA_DIR.</summary>
-    static void Relaunch()
-    {
-        Engine.Reset();
-        ResetGameStatics();
-        GameScenes.Register();
-    }
-
     /// <summary>Exceptions of the start's own code (the Menu scene's own jobs are tested elsewhere).</summary>
     static string[] StartErrors() => Engine.Exceptions.Select(e => e.ToString())
         .Where(s => new[] { "SplashSceneController", "StageManager", "StageData", "ZALDATOScripts", "InitAdsRoutine", "LoadAdList", "ConfigAds" }.Any(s.Contains)).ToArray();
@@ -46,7 +21,7 @@ public class StartTests : GameTest
     public void SplashRunsTheAdBootstrapAndGoesOnToMenu()
     {
         StartServer();
-        StartGame();
+        ToMenu();
         Assert.NotNull(ZALDATOScripts.THIS);
         Assert.Equal("0", ZALDATOData.gameID);
         Assert.Equal(new[] { 1, 2, 3 }, ZALDATOData.lstAdNetworkOrder);               // the server's ad config
@@ -64,11 +39,11 @@ public class StartTests : GameTest
     public void ImageCacheOfAnEarlierRunRestoresIconsAndMoreGamesByTheirType()
     {
         StartServer();
-        StartGame();
+        ToMenu();
         Assert.True(Engine.RunUntil(() => ZALDATOData.dicSpr.Count == 4, 600));
         Relaunch();
         Device.Reachability = NetworkReachability.NotReachable;       // offline: the lists come from the cache alone
-        StartGame();
+        ToMenu();
         Engine.RunFrames(5);
         Assert.Equal(new[] { 101, 102 }, ZALDATOData.lstIcon.Select(i => i.id));
         Assert.Equal(new[] { 201, 202 }, ZALDATOData.lstMoreGame.Select(i => i.id));
@@ -81,7 +56,7 @@ public class StartTests : GameTest
     public void StartReachesMenuWithoutTheServer(bool offline)
     {
         if (offline) Device.Reachability = NetworkReachability.NotReachable;
-        StartGame();
+        ToMenu();
         if (offline) Assert.Equal(File.ReadAllText(Path.Combine(Resources.StandInRoot, "appconfig.json")), ZALDATOData.appConfig);
         Assert.Empty(PlayerProgress.CampaignVersions);                 // nothing was updated
         Assert.Empty(StartErrors());
@@ -91,7 +66,7 @@ public class StartTests : GameTest
     public void FirstLaunchSetsUpANewPlayerAndASecondLaunchKeepsHisData()
     {
         PlayerPrefs.SetInt("leftover", 5);                               // stale prefs of no recorded player
-        StartGame();
+        ToMenu();
         Assert.False(PlayerPrefs.HasKey("leftover"));
         Assert.Equal(3750, PlayerProgress.GetCurrency(CurrencyType.Gold));
         Assert.Equal(UnlockState.AvailabilityStatus.Available, PlayerProgress.Planes[0].Availability);
@@ -100,7 +75,7 @@ public class StartTests : GameTest
 
         Relaunch();
         PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, -750), 1);
-        StartGame();
+        ToMenu();
         Assert.Equal(3000, PlayerProgress.GetCurrency(CurrencyType.Gold));    // no second starting gold
         Assert.Equal(stamped, PlayerProgress.LastVisitTime);
         Assert.Equal(17, PlayerPrefs.GetInt("check_Step_tutorial"));            // the tutorial counts as done
@@ -109,14 +84,14 @@ public class StartTests : GameTest
     [Fact]
     public void RetentionMilestonesPassedAreLoggedOnceEach()
     {
-        StartGame();                                                              // a player ...
+        ToMenu();                                                              // a player ...
         Relaunch();
         PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow.AddDays(-8));  // ... first seen 8 days ago
-        StartGame();
+        ToMenu();
         Assert.Equal(new[] { "event retention_1", "event retention_7" }, FirebaseAnalytics.StandInEvents.Where(e => e.Contains("retention")));
         Assert.Equal(new[] { "retention_1", "retention_7" }, FBStandIn.Events.Where(e => e.Contains("retention")));
         Relaunch();
-        StartGame();
+        ToMenu();
         Assert.DoesNotContain(FirebaseAnalytics.StandInEvents, e => e.Contains("retention"));
         Assert.Equal(2, PlayerProgress.Retention);
     }
@@ -126,7 +101,7 @@ public class StartTests : GameTest
     public void LevelUpdateWritesTheStageFilesAndReplacesTheLevels()
     {
         StartServer();
-        StartGame();
+        ToMenu();
         Assert.Contains(server.Log, l => l.StartsWith("GET /api/v2/apps/0/configs/update-level?ids=1001,2001 "));
         Assert.True(File.Exists(Path.Combine(GameConstants.SaveFilePath, "1.axc")));
         Assert.True(File.Exists(Path.Combine(GameConstants.BackupFilePath, "1.axc")));
@@ -139,7 +114,7 @@ public class StartTests : GameTest
 
         Relaunch();                                                               // nothing changed: no request, the saved file is read
         StartServer();
-        StartGame();
+        ToMenu();
         Assert.DoesNotContain(server.Log, l => l.Contains("update-level"));
         Assert.Equal(25, DataManager.Instance.gameLevels[0].diffs[0].enemies[0].hp);
     }

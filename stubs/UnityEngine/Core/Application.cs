@@ -12,8 +12,6 @@ namespace UnityEngine
         IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, BlackBerryPlayer = 22,
     }
 
-    public enum SystemLanguage { English = 10, Unknown = 42 }
-
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -21,20 +19,11 @@ namespace UnityEngine
         internal static void RaiseLog(string condition, string stack, LogType type) => logMessageReceived?.Invoke(condition, stack, type);
 
         public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => true;
         public static bool isPlaying => true;
-        public static bool isFocused => true;
         public static string identifier => Environment.GetEnvironmentVariable("GAME_APP_ID") ?? "com.standin.game";
-        public static string bundleIdentifier => identifier;
         public static string version => "1.0.0";   // the game reads three parts (ZALDATOScripts.ParseVersionNumber)
         public static string productName => "Game";
-        public static string companyName => "StandIn";
-        public static string unityVersion => "2019.4.0f1";
-        public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static NetworkReachability internetReachability => Device.Reachability;
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         static string s_dataEnv, s_dataDir;
         public static string persistentDataPath
@@ -51,9 +40,6 @@ namespace UnityEngine
                 return s_dataDir;
             }
         }
-        public static string temporaryCachePath { get { var d = Path.Combine(persistentDataPath, "cache"); Directory.CreateDirectory(d); return d; } }
-        public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
-        public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
 
         public static void OpenURL(string url)
         {
@@ -78,8 +64,6 @@ namespace UnityEngine
         public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
         [Obsolete("Use SceneManager.LoadScene")]
         public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
-        public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;
-        public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
     }
 
     public static class SystemInfo
@@ -94,11 +78,6 @@ namespace UnityEngine
             }
         }
         public static string deviceModel => "StandIn Android Device";
-        public static string deviceName => "StandIn";
-        public static string operatingSystem => "Android OS 10 / API-29";
-        public static int systemMemorySize => 4096;
-        public static int graphicsMemorySize => 1024;
-        public static int processorCount => Environment.ProcessorCount;
     }
 }
 

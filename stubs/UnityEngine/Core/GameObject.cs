@@ -36,7 +36,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => m_activeSelf;
         public bool activeInHierarchy => m_activeSelf && (m_transform.m_parent == null || m_transform.m_parent.m_gameObject.activeInHierarchy);
-        public bool isStatic { get; set; }
         public int layer { get; set; }
         string m_tag = "Untagged";
         public string tag { get => m_tag; set => m_tag = value ?? "Untagged"; }
@@ -174,7 +173,6 @@ namespace UnityEngine
             }
             return World.LiveGameObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag) => World.LiveGameObjects().FirstOrDefault(g => g.m_tag == tag && g.activeInHierarchy);
         public static GameObject[] FindGameObjectsWithTag(string tag) => World.LiveGameObjects().Where(g => g.m_tag == tag && g.activeInHierarchy).ToArray();
 

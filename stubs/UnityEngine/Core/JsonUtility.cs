@@ -44,13 +44,6 @@ namespace UnityEngine
             Json.ReadObject(doc.RootElement, obj, new Json.Context());
             return obj;
         }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
-            using var doc = JsonDocument.Parse(json, Json.Options);
-            Json.ReadObject(doc.RootElement, objectToOverwrite, new Json.Context());
-        }
     }
 }
 

@@ -148,9 +148,6 @@ namespace UnityEngine
             return r;
         }
 
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
-        public static void UnloadAsset(Object assetToUnload) { }
-
         /// <summary>The Resources path of a data file whose name (without folder and extension) is <paramref name="name"/>, or null.</summary>
         public static string StandInFindDataFile(string name)
         {

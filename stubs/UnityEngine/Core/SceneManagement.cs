@@ -20,8 +20,6 @@ namespace UnityEngine.SceneManagement
         public bool isLoaded { get { int h = m_handle; return SceneManager.s_loaded.Any(s => s.m_handle == h); } }
         public int handle => m_handle;
         public bool IsValid() => m_handle != 0 || m_entry != null;
-        public int rootCount => World.RootsOfScene(m_handle).Count();
-        public GameObject[] GetRootGameObjects() => World.RootsOfScene(m_handle).ToArray();
         public bool Equals(Scene o) => m_handle == o.m_handle;
         public override bool Equals(object o) => o is Scene s && Equals(s);
         public override int GetHashCode() => m_handle;
@@ -47,11 +45,7 @@ namespace UnityEngine.SceneManagement
         internal static Scene SceneOf(int handle) => handle == World.DontDestroyScene ? new Scene { m_handle = handle, m_entry = new SceneTable.Entry("DontDestroyOnLoad", -1) }
             : s_loaded.FirstOrDefault(s => s.m_handle == handle) is var s && s.m_handle == handle ? s : new Scene { m_handle = handle };
 
-        public static int sceneCount => Math.Max(1, s_loaded.Count);
-        public static int sceneCountInBuildSettings => SceneTable.Scenes.Count;
         public static Scene GetActiveScene() => s_active;
-        public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; s_active = scene; return true; }
-        public static Scene GetSceneAt(int index) => s_loaded.Count == 0 ? s_active : s_loaded[index];
         public static Scene GetSceneByName(string name) => s_loaded.FirstOrDefault(s => s.name == name);
         public static Scene GetSceneByBuildIndex(int buildIndex) => s_loaded.FirstOrDefault(s => s.buildIndex == buildIndex);
 
@@ -140,7 +134,7 @@ namespace UnityEngine.SceneManagement
             }
             var scene = new Scene { m_handle = s_nextHandle++, m_entry = e };
             s_loaded.Add(scene);
-            if (mode == LoadSceneMode.Single) { s_active = scene; Time.s_timeSinceLevelLoadStart = Time.s_time; }
+            if (mode == LoadSceneMode.Single) { s_active = scene; }
             Console.Out.WriteLine("[scene] " + e.Name + " loaded");
             using (World.InScene(scene.m_handle))
                 SceneTable.Build(e);

@@ -3,19 +3,15 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static float s_time, s_unscaledTime, s_deltaTime, s_unscaledDeltaTime, s_fixedTime, s_timeSinceLevelLoadStart, s_realtime;
+        internal static float s_time, s_deltaTime, s_unscaledDeltaTime, s_fixedTime, s_realtime;
         internal static bool s_inFixed;
         internal static int s_frameCount;
         static float s_timeScale = 1f;
 
         public static float time => s_inFixed ? s_fixedTime : s_time;
         public static float deltaTime => s_inFixed ? fixedDeltaTime : s_deltaTime;
-        public static float smoothDeltaTime => deltaTime;
-        public static float unscaledTime => s_unscaledTime;
         public static float unscaledDeltaTime => s_unscaledDeltaTime;
-        public static float fixedTime => s_fixedTime;
         public static float fixedDeltaTime { get; set; } = 1f / 60f;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
         public static float maximumDeltaTime { get; set; } = 1f / 3f;
         public static float timeScale
         {
@@ -24,11 +20,10 @@ namespace UnityEngine
         }
         public static int frameCount => s_frameCount;
         public static float realtimeSinceStartup => s_realtime;
-        public static float timeSinceLevelLoad => s_time - s_timeSinceLevelLoadStart;
 
         internal static void Reset()
         {
-            s_time = s_unscaledTime = s_deltaTime = s_unscaledDeltaTime = s_fixedTime = s_timeSinceLevelLoadStart = s_realtime = 0f;
+            s_time = s_deltaTime = s_unscaledDeltaTime = s_fixedTime = s_realtime = 0f;
             s_inFixed = false; s_frameCount = 0; s_timeScale = 1f; fixedDeltaTime = 1f / 60f; maximumDeltaTime = 1f / 3f;
         }
     }

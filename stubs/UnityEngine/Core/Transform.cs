@@ -54,9 +54,6 @@ namespace UnityEngine
         public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => rotation * Vector3.Scale(lossyScale, v);
-        public Vector3 InverseTransformVector(Vector3 v) { var s = lossyScale; return Vector3.Scale(new Vector3(Inv(s.x), Inv(s.y), Inv(s.z)), Quaternion.Inverse(rotation) * v); }
 
         public void Translate(Vector3 translation) => Translate(translation, Space.Self);
         public void Translate(Vector3 translation, Space relativeTo) => position += relativeTo == Space.World ? translation : TransformDirection(translation);
@@ -89,7 +86,6 @@ namespace UnityEngine
             var d = worldPosition - position;
             if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp);
         }
-        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
 
         // ---- hierarchy ----
         public Transform parent { get => m_parent; set => SetParent(value, true); }
@@ -143,17 +139,13 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) => Find(n);
-        public int GetSiblingIndex() => m_parent == null ? World.RootIndex(m_gameObject) : m_parent.m_children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (m_parent == null) return;
             m_parent.m_children.Remove(this);
             m_parent.m_children.Insert(Math.Max(0, Math.Min(index, m_parent.m_children.Count)), this);
         }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void DetachChildren() { foreach (var c in m_children.ToArray()) c.SetParent(null, true); }
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
         public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
     }
@@ -180,19 +172,12 @@ namespace UnityEngine
             }
         }
 
-        public Vector2 anchorMin { get => m_anchorMin; set { var a = anchoredPosition; m_anchorMin = value; anchoredPosition = a; } }
-        public Vector2 anchorMax { get => m_anchorMax; set { var a = anchoredPosition; m_anchorMax = value; anchoredPosition = a; } }
         public Vector2 pivot { get => m_pivot; set => m_pivot = value; }
         public Vector2 sizeDelta { get => m_sizeDelta; set => m_sizeDelta = value; }
         public Vector2 anchoredPosition
         {
             get { var r = AnchorReference; return new Vector2(m_localPosition.x - r.x, m_localPosition.y - r.y); }
             set { var r = AnchorReference; localPosition = new Vector3(value.x + r.x, value.y + r.y, m_localPosition.z); }
-        }
-        public Vector3 anchoredPosition3D
-        {
-            get { var a = anchoredPosition; return new Vector3(a.x, a.y, m_localPosition.z); }
-            set { anchoredPosition = new Vector2(value.x, value.y); m_localPosition.z = value.z; }
         }
         public Rect rect
         {
@@ -218,37 +203,6 @@ namespace UnityEngine
             m_sizeDelta = new Vector2(max.x - min.x, max.y - min.y);
             anchoredPosition = new Vector2(min.x + m_sizeDelta.x * m_pivot.x, min.y + m_sizeDelta.y * m_pivot.y);
         }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            var ps = ParentSize;
-            if (axis == Axis.Horizontal) m_sizeDelta.x = size - (m_anchorMax.x - m_anchorMin.x) * ps.x;
-            else m_sizeDelta.y = size - (m_anchorMax.y - m_anchorMin.y) * ps.y;
-        }
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            bool h = edge == Edge.Left || edge == Edge.Right, far = edge == Edge.Right || edge == Edge.Top;
-            var aMin = m_anchorMin; var aMax = m_anchorMax; var sd = m_sizeDelta; var ap = anchoredPosition;
-            if (h) { aMin.x = aMax.x = far ? 1 : 0; sd.x = size; } else { aMin.y = aMax.y = far ? 1 : 0; sd.y = size; }
-            m_anchorMin = aMin; m_anchorMax = aMax; m_sizeDelta = sd;
-            float pos = far ? -inset - size * (1 - (h ? m_pivot.x : m_pivot.y)) : inset + size * (h ? m_pivot.x : m_pivot.y);
-            if (h) ap.x = pos; else ap.y = pos;
-            anchoredPosition = ap;
-        }
-        public void GetLocalCorners(Vector3[] corners)
-        {
-            var r = rect;
-            corners[0] = new Vector3(r.xMin, r.yMin, 0); corners[1] = new Vector3(r.xMin, r.yMax, 0);
-            corners[2] = new Vector3(r.xMax, r.yMax, 0); corners[3] = new Vector3(r.xMax, r.yMin, 0);
-        }
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            GetLocalCorners(corners);
-            for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
-        }
-        public void ForceUpdateRectTransforms() { }
-
-        public enum Axis { Horizontal = 0, Vertical = 1 }
-        public enum Edge { Left = 0, Right = 1, Top = 2, Bottom = 3 }
     }
 
     public class UnityException : Exception

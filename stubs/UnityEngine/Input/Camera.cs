@@ -5,8 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public class Camera : Behaviour
     {
         public Camera() { StandIn.Registry<Camera>.Add(this); StandIn.Rendering.Hook(); }
@@ -16,16 +14,11 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public int cullingMask { get; set; } = -1;
         public float depth { get; set; }
         public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         float? m_aspect;
         public float aspect { get => m_aspect ?? (float)pixelWidth / Math.Max(1, pixelHeight); set => m_aspect = value; }
-        public void ResetAspect() { m_aspect = null; }
         public int pixelWidth => Mathf.RoundToInt(Screen.width * rect.width);
         public int pixelHeight => Mathf.RoundToInt(Screen.height * rect.height);
         public Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, pixelWidth, pixelHeight);
@@ -46,7 +39,6 @@ namespace UnityEngine
         }
         public static Camera current => main;
         public static Camera[] allCameras => StandIn.Registry<Camera>.Live().Where(c => c.enabled).OrderBy(c => c.depth).ToArray();
-        public static int allCamerasCount => allCameras.Length;
 
         public void Render() { }
 
@@ -86,37 +78,18 @@ namespace UnityEngine
             return new Ray(Pos, far - Pos);
         }
         public Ray ScreenPointToRay(Vector3 s) => ViewportPointToRay(ScreenToViewportPoint(s));
-        public Matrix4x4 worldToCameraMatrix => Matrix4x4.Scale(new Vector3(1, 1, -1)) * Matrix4x4.TRS(Pos, Rot, Vector3.one).inverse;
-        public Matrix4x4 cameraToWorldMatrix => worldToCameraMatrix.inverse;
     }
 
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
 
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
-    public struct Resolution
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-        public int refreshRate { get; set; }
-        public override string ToString() => $"{width} x {height} @ {refreshRate}Hz";
-    }
-
     // Stand-in for Unity's Screen: a 720 x 1280 portrait phone screen; settings keep what the game sets.
     public static class Screen
     {
         public static int width => 720;
         public static int height => 1280;
-        public static float dpi => 320f;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool fullScreen { get; set; } = true;
-        public static bool autorotateToPortrait { get; set; } = true;
-        public static bool autorotateToPortraitUpsideDown { get; set; } = true;
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
-        public static Rect safeArea => new Rect(0, 0, width, height);
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
-        public static Resolution[] resolutions => new[] { currentResolution };
     }
 }

@@ -18,9 +18,7 @@ namespace UnityEngine
         public static bool GetKeyDown(string name) => GetKeyDown(KeyFromName(name));
         public static bool GetKeyUp(string name) => GetKeyUp(KeyFromName(name));
 
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
 
         // Virtual buttons of Unity's default input settings.
         static KeyCode[] ButtonKeys(string name)
@@ -37,8 +35,6 @@ namespace UnityEngine
             }
         }
         public static bool GetButton(string name) { foreach (var k in ButtonKeys(name)) if (GetKey(k)) return true; return false; }
-        public static bool GetButtonDown(string name) { foreach (var k in ButtonKeys(name)) if (GetKeyDown(k)) return true; return false; }
-        public static bool GetButtonUp(string name) { foreach (var k in ButtonKeys(name)) if (GetKeyUp(k)) return true; return false; }
 
         // Keyboard axes come from the arrow/WASD keys; "Mouse X"/"Mouse Y" from the pointer's move this frame (InputFeed.Drag).
         public static float GetAxisRaw(string name)
@@ -54,19 +50,10 @@ namespace UnityEngine
         public static float GetAxis(string name) => GetAxisRaw(name);
 
         public static Vector3 mousePosition { get { InputFeedHook(); return s_mouse; } }
-        public static Vector2 mouseScrollDelta => Vector2.zero;
-        public static bool mousePresent => true;
         public static int touchCount { get { InputFeedHook(); return s_touches.Count; } }
         public static Touch GetTouch(int index) { InputFeedHook(); if (index < 0 || index >= s_touches.Count) throw new ArgumentException("Index out of bounds."); return s_touches[index]; }
         public static Touch[] touches { get { InputFeedHook(); return s_touches.ToArray(); } }
-        public static bool touchSupported => true;
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool simulateMouseWithTouches { get; set; } = true;
-        public static bool anyKey { get { InputFeedHook(); return s_held.Count > 0 || s_down.Count > 0; } }
-        public static bool anyKeyDown { get { InputFeedHook(); return s_down.Count > 0; } }
         public static Vector3 acceleration => new Vector3(0f, 0f, -1f);
-        public static string inputString => "";
-        public static bool backButtonLeavesApp { get; set; }
 
         static void InputFeedHook() => StandIn.InputFeed.Hook();
 

@@ -28,7 +28,6 @@ namespace UnityEngine
         public GradientMode mode { get; set; }
         public GradientColorKey[] colorKeys { get => (GradientColorKey[])m_Color.Clone(); set => m_Color = Sorted(value ?? new GradientColorKey[0]); }
         public GradientAlphaKey[] alphaKeys { get => (GradientAlphaKey[])m_Alpha.Clone(); set => m_Alpha = Sorted(value ?? new GradientAlphaKey[0]); }
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { this.colorKeys = colorKeys; this.alphaKeys = alphaKeys; }
         static GradientColorKey[] Sorted(GradientColorKey[] k) { var c = (GradientColorKey[])k.Clone(); Array.Sort(c, (a, b) => a.time.CompareTo(b.time)); return c; }
         static GradientAlphaKey[] Sorted(GradientAlphaKey[] k) { var c = (GradientAlphaKey[])k.Clone(); Array.Sort(c, (a, b) => a.time.CompareTo(b.time)); return c; }
 
@@ -102,8 +101,6 @@ namespace UnityEngine
             keys = list.ToArray();
             return Array.FindIndex(m_Keys, k => k.time == key.time);
         }
-        public int MoveKey(int index, Keyframe key) { RemoveKey(index); return AddKey(key); }
-        public void RemoveKey(int index) { var list = new System.Collections.Generic.List<Keyframe>(m_Keys); list.RemoveAt(index); m_Keys = list.ToArray(); }
 
         public float Evaluate(float time)
         {
@@ -142,6 +139,5 @@ namespace UnityEngine
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tan), new Keyframe(timeEnd, valueEnd, tan, 0f));
         }
         public static AnimationCurve Constant(float timeStart, float timeEnd, float value) => new AnimationCurve(new Keyframe(timeStart, value), new Keyframe(timeEnd, value));
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) => new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
     }
 }

@@ -18,7 +18,6 @@ namespace UnityEngine.Networking
         public byte[] body = new byte[0];
         public string networkError;   // null when a response arrived
         public string reason = "";
-        public Dictionary<string, string> headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     }
 
     /// <summary>One request in flight. Its outcome is taken over on the game's thread by Poll.</summary>
@@ -143,7 +142,6 @@ namespace UnityEngine.Networking
                         o.status = (long)resp.StatusCode;
                         o.reason = resp.ReasonPhrase ?? "";
                         o.body = await resp.Content.ReadAsByteArrayAsync(cts.Token).ConfigureAwait(false);
-                        foreach (var h in resp.Headers.Concat(resp.Content.Headers)) o.headers[h.Key] = string.Join(", ", h.Value);
                     }
                 }
             }

@@ -51,10 +51,8 @@ namespace UnityEngine.Networking
     public class UnityWebRequest : IDisposable
     {
         public const string kHttpVerbGET = "GET";
-        public const string kHttpVerbPOST = "POST";
 
         private readonly Dictionary<string, string> m_Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        private Dictionary<string, string> m_ResponseHeaders;
         private HttpJob m_Job;
         private UnityWebRequestAsyncOperation m_Op;
         private bool m_Done;
@@ -78,10 +76,6 @@ namespace UnityEngine.Networking
         /// <summary>Seconds; 0 means the stand-in's default of 60.</summary>
         public int timeout { get; set; }
 
-        public void SetRequestHeader(string name, string value) { m_Headers[name] = value; }
-        public string GetRequestHeader(string name) { string v; return m_Headers.TryGetValue(name, out v) ? v : null; }
-        public string GetResponseHeader(string name) { string v; return Poll() && m_ResponseHeaders != null && m_ResponseHeaders.TryGetValue(name, out v) ? v : null; }
-
         /// <summary>Starts the request (once) and returns the operation to wait on.</summary>
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -102,7 +96,6 @@ namespace UnityEngine.Networking
             m_NetworkError = o.networkError;
             m_Reason = o.reason;
             responseCode = o.status;
-            m_ResponseHeaders = o.headers;
             if (downloadHandler != null) { downloadHandler.m_Data = o.body; downloadHandler.isDone = true; }
             m_Op.Finish();
         }
@@ -111,12 +104,10 @@ namespace UnityEngine.Networking
 
         public bool isDone { get { return Poll(); } }
         public long responseCode { get; private set; }
-        public float downloadProgress { get { return Poll() ? 1f : 0f; } }
         /// <summary>A transport failure (no connection, bad address, timeout); HTTP statuses are not errors here.</summary>
         public bool isNetworkError { get { return Poll() && m_NetworkError != null; } }
         /// <summary>The old name of isNetworkError.</summary>
         public bool isError { get { return isNetworkError; } }
-        public bool isHttpError { get { return Poll() && m_NetworkError == null && responseCode >= 400; } }
         public string error
         {
             get
@@ -127,7 +118,6 @@ namespace UnityEngine.Networking
             }
         }
 
-        public void Abort() { }
         public void Dispose() { }
     }
 }

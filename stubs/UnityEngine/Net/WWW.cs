@@ -14,7 +14,6 @@ namespace UnityEngine
         private bool m_Done;
         private byte[] m_Bytes = new byte[0];
         private string m_Error;
-        private Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
 
         /// <summary>GET.</summary>
         public WWW(string url) : this(url, null, null) { }
@@ -33,7 +32,6 @@ namespace UnityEngine
         {
             m_Done = true;
             m_Bytes = o.body ?? new byte[0];
-            m_ResponseHeaders = new Dictionary<string, string>(o.headers, StringComparer.OrdinalIgnoreCase);
             if (o.networkError != null) m_Error = o.networkError;
             else if (o.status >= 400) m_Error = o.status + " " + o.reason;
         }
@@ -54,7 +52,6 @@ namespace UnityEngine
                 return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
             }
         }
-        public Dictionary<string, string> responseHeaders { get { return isDone ? m_ResponseHeaders : new Dictionary<string, string>(); } }
 
         /// <summary>A new texture each time: the image's size, or Unity's 8x8 placeholder when the data is no image.</summary>
         public Texture2D texture
@@ -66,8 +63,6 @@ namespace UnityEngine
                 return t;
             }
         }
-
-        public void LoadImageIntoTexture(Texture2D tex) { if (isDone && tex != null) tex.LoadImage(m_Bytes); }
 
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? "").Replace("%20", "+"); }
 

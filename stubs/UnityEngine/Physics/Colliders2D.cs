@@ -13,14 +13,11 @@ namespace UnityEngine
         protected Collider2D() { Registry<Collider2D>.Add(this); }
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
-        public bool usedByEffector { get; set; }
-        public float density { get; set; } = 1f;
         public PhysicsMaterial2D sharedMaterial { get; set; }
         public Rigidbody2D attachedRigidbody => gameObject != null ? gameObject.GetComponentInParent<Rigidbody2D>() : null;
         public Bounds bounds { get { var s = PhysicsWorld.Shape(this); return new Bounds(new Vector3((s.min.x + s.max.x) / 2f, (s.min.y + s.max.y) / 2f, transform.position.z), new Vector3(s.max.x - s.min.x, s.max.y - s.min.y, 0f)); } }
         public bool OverlapPoint(Vector2 point) => PhysicsWorld.Overlaps(PhysicsWorld.Shape(this), Shape2D.Circle(point, 0f));
         public bool IsTouching(Collider2D other) => other != null && PhysicsWorld.IsTouching(this, other);
-        public bool IsTouchingLayers(int layerMask = Physics2D.AllLayers) { foreach (var c in PhysicsWorld.TouchingOf(this)) if ((layerMask & (1 << c.gameObject.layer)) != 0) return true; return false; }
         public Vector2 ClosestPoint(Vector2 position) => (Vector2)bounds.ClosestPoint(position);
         // World shape of this collider: a closed polygon, an open chain, or a circle (one point with a radius).
         internal abstract Shape2D WorldShape();
@@ -30,7 +27,6 @@ namespace UnityEngine
     {
         public Vector2 size { get; set; } = Vector2.one;
         public float edgeRadius { get; set; }
-        public bool autoTiling { get; set; }
         internal override Shape2D WorldShape()
         {
             Vector2 h = size * 0.5f, o = offset;
@@ -53,8 +49,6 @@ namespace UnityEngine
     {
         Vector2[] m_points = { new Vector2(-0.5f, 0f), new Vector2(0.5f, 0f) };
         public Vector2[] points { get => (Vector2[])m_points.Clone(); set => m_points = value != null && value.Length >= 2 ? (Vector2[])value.Clone() : m_points; }
-        public int pointCount => m_points.Length;
-        public int edgeCount => m_points.Length - 1;
         public float edgeRadius { get; set; }
         public void Reset() { m_points = new[] { new Vector2(-0.5f, 0f), new Vector2(0.5f, 0f) }; }
         internal override Shape2D WorldShape()
@@ -69,10 +63,6 @@ namespace UnityEngine
     {
         List<Vector2[]> m_paths = new List<Vector2[]> { new[] { new Vector2(-0.5f, -0.5f), new Vector2(0.5f, -0.5f), new Vector2(0.5f, 0.5f), new Vector2(-0.5f, 0.5f) } };
         public Vector2[] points { get => (Vector2[])m_paths[0].Clone(); set { m_paths = new List<Vector2[]> { (Vector2[])(value ?? new Vector2[0]).Clone() }; } }
-        public int pathCount { get => m_paths.Count; set { var l = new List<Vector2[]>(m_paths); while (l.Count < value) l.Add(new Vector2[0]); if (l.Count > value) l.RemoveRange(value, l.Count - value); m_paths = l; } }
-        public Vector2[] GetPath(int index) => (Vector2[])m_paths[index].Clone();
-        public void SetPath(int index, Vector2[] pts) { var l = new List<Vector2[]>(m_paths); while (l.Count <= index) l.Add(new Vector2[0]); l[index] = (Vector2[])pts.Clone(); m_paths = l; }
-        public int GetTotalPointCount() { int n = 0; foreach (var p in m_paths) n += p.Length; return n; }
         internal override Shape2D WorldShape()
         {
             // All paths as one outline (the first path for containment), good enough for overlap by shape.
@@ -85,8 +75,6 @@ namespace UnityEngine
 
     public class PhysicsMaterial2D : Object
     {
-        public float friction { get; set; } = 0.4f;
-        public float bounciness { get; set; }
     }
 
     public class Rigidbody2D : Component
@@ -102,7 +90,6 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         public bool simulated { get; set; } = true;
         public bool freezeRotation { get; set; }
-        public bool useFullKinematicContacts { get; set; }
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
         public float rotation { get => transform.eulerAngles.z; set { var e = transform.eulerAngles; transform.rotation = Quaternion.Euler(e.x, e.y, value); } }
         public void MovePosition(Vector2 p) { position = p; }
@@ -114,7 +101,6 @@ namespace UnityEngine
             float m = mass > 0 ? mass : 1f;
             velocity += mode == ForceMode2D.Impulse ? force / m : force / m * Time.fixedDeltaTime;
         }
-        public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force) { if (bodyType == RigidbodyType2D.Dynamic) angularVelocity += mode == ForceMode2D.Impulse ? torque / mass : torque / mass * Time.fixedDeltaTime; }
         public bool IsSleeping() => false;
         public void Sleep() { velocity = Vector2.zero; angularVelocity = 0; }
         public void WakeUp() { }
@@ -141,12 +127,6 @@ namespace UnityEngine
         public int value { get => m_Mask; set => m_Mask = value; }
         public static implicit operator int(LayerMask mask) => mask.m_Mask;
         public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
-
-        internal static readonly string[] s_names = new string[32];
-        static LayerMask() { s_names[0] = "Default"; s_names[1] = "TransparentFX"; s_names[2] = "Ignore Raycast"; s_names[4] = "Water"; s_names[5] = "UI"; }
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_names[layer] ?? "" : "";
-        public static int NameToLayer(string layerName) { for (int i = 0; i < 32; i++) if (s_names[i] == layerName) return i; return -1; }
-        public static int GetMask(params string[] layerNames) { int m = 0; foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
     }
 
     public struct RaycastHit2D
@@ -160,17 +140,5 @@ namespace UnityEngine
         public Transform transform => collider != null ? collider.transform : null;
         public Rigidbody2D rigidbody => collider != null ? collider.attachedRigidbody : null;
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
-    }
-
-    public struct ContactFilter2D
-    {
-        public bool useTriggers, useLayerMask, useDepth;
-        public LayerMask layerMask;
-        public float minDepth, maxDepth;
-        public ContactFilter2D NoFilter() { useTriggers = true; useLayerMask = false; useDepth = false; return this; }
-        public void SetLayerMask(LayerMask mask) { layerMask = mask; useLayerMask = true; }
-        internal bool Accepts(Collider2D c) =>
-            (useTriggers || !c.isTrigger) && (!useLayerMask || (layerMask.value & (1 << c.gameObject.layer)) != 0)
-            && (!useDepth || (c.transform.position.z >= minDepth && c.transform.position.z <= maxDepth));
     }
 }

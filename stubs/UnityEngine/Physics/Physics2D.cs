@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 4;
         public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
         public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
         public static bool queriesHitTriggers { get; set; } = true;
         // The project's Physics2D setting (assets absent): off, so a ray cast from inside its shooter (LaserBullet) finds what lies ahead.
@@ -20,13 +19,11 @@ namespace UnityEngine
 
         // The project's layers and 2D collision matrix (settings absent). BulletSpawner sets the bullet layers 13-16 itself;
         // the prefabs use 8 Player, 9 Enemy, 10 Item, 11 ItemHole (the player's item collector), 12 Sensor (NearSensor).
-        static readonly string[] s_layerNames = { "Player", "Enemy", "Item", "ItemHole", "Sensor", "EnemyBulletHitable", "PlayerBulletHitable", "EnemyBullet", "PlayerBullet" };
         static readonly int[][] s_collide = { new[] { 8, 9 }, new[] { 8, 13 }, new[] { 8, 15 }, new[] { 9, 14 }, new[] { 9, 16 }, new[] { 10, 11 }, new[] { 12, 8 },
             new[] { 13, 14 }, new[] { 13, 16 }, new[] { 14, 15 } };
         static Physics2D() { ProjectLayers(); }
         internal static void ProjectLayers()
         {
-            for (int i = 0; i < s_layerNames.Length; i++) LayerMask.s_names[8 + i] = s_layerNames[i];
             for (int a = 8; a <= 16; a++) for (int b = 8; b <= 16; b++) IgnoreLayerCollision(a, b, true);
             foreach (var p in s_collide) IgnoreLayerCollision(p[0], p[1], false);
         }
@@ -37,8 +34,6 @@ namespace UnityEngine
             else { s_ignore[layer1] &= ~(1 << layer2); s_ignore[layer2] &= ~(1 << layer1); }
         }
         public static bool GetIgnoreLayerCollision(int layer1, int layer2) => (s_ignore[layer1] & (1 << layer2)) != 0;
-        public static void IgnoreCollision(Collider2D a, Collider2D b, bool ignore = true) { var k = PhysicsWorld.Key(a, b); if (ignore) PhysicsWorld.s_ignorePairs.Add(k); else PhysicsWorld.s_ignorePairs.Remove(k); }
-        public static bool GetIgnoreCollision(Collider2D a, Collider2D b) => PhysicsWorld.s_ignorePairs.Contains(PhysicsWorld.Key(a, b));
 
         static bool Accept(Collider2D c, int layerMask, float minDepth, float maxDepth)
         {
@@ -73,34 +68,16 @@ namespace UnityEngine
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }
-        public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, (end - start).magnitude, layerMask);
 
         static Collider2D[] Overlapping(Shape2D s, int layerMask, float minDepth, float maxDepth) =>
             PhysicsWorld.ActiveColliders2D().Where(c => Accept(c, layerMask, minDepth, maxDepth) && PhysicsWorld.Overlaps(PhysicsWorld.Shape(c), s)).ToArray();
-        static Shape2D Box(Vector2 point, Vector2 size, float angle)
-        {
-            Quaternion q = Quaternion.Euler(0, 0, angle); Vector2 h = size * 0.5f;
-            return Shape2D.Poly(new Vector2[] { point + (Vector2)(q * new Vector3(-h.x, -h.y)), point + (Vector2)(q * new Vector3(h.x, -h.y)), point + (Vector2)(q * new Vector3(h.x, h.y)), point + (Vector2)(q * new Vector3(-h.x, h.y)) }, true, 0f);
-        }
         public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers, float minDepth = Mathf.NegativeInfinity, float maxDepth = Mathf.Infinity) => Overlapping(Shape2D.Circle(point, 0f), layerMask, minDepth, maxDepth).FirstOrDefault();
-        public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers, float minDepth = Mathf.NegativeInfinity, float maxDepth = Mathf.Infinity) => Overlapping(Shape2D.Circle(point, 0f), layerMask, minDepth, maxDepth);
-        public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask = DefaultRaycastLayers, float minDepth = Mathf.NegativeInfinity, float maxDepth = Mathf.Infinity) => Overlapping(Shape2D.Circle(point, radius), layerMask, minDepth, maxDepth).FirstOrDefault();
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = DefaultRaycastLayers, float minDepth = Mathf.NegativeInfinity, float maxDepth = Mathf.Infinity) => Overlapping(Shape2D.Circle(point, radius), layerMask, minDepth, maxDepth);
-        public static Collider2D OverlapBox(Vector2 point, Vector2 size, float angle, int layerMask = DefaultRaycastLayers, float minDepth = Mathf.NegativeInfinity, float maxDepth = Mathf.Infinity) => Overlapping(Box(point, size, angle), layerMask, minDepth, maxDepth).FirstOrDefault();
-        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask = DefaultRaycastLayers, float minDepth = Mathf.NegativeInfinity, float maxDepth = Mathf.Infinity) => Overlapping(Box(point, size, angle), layerMask, minDepth, maxDepth);
-        public static Collider2D OverlapArea(Vector2 a, Vector2 b, int layerMask = DefaultRaycastLayers) => OverlapBox((a + b) / 2f, new Vector2(Math.Abs(b.x - a.x), Math.Abs(b.y - a.y)), 0f, layerMask);
         public static bool IsTouching(Collider2D a, Collider2D b) => PhysicsWorld.IsTouching(a, b);
     }
 }
 
 namespace UnityEngine.StandIn
 {
-    /// Project layer names (Unity's tag manager) for LayerMask.NameToLayer, set by the host if a scene needs them.
-    public static class Layers
-    {
-        public static void SetName(int layer, string name) { LayerMask.s_names[layer] = name; }
-    }
-
     // Live instances of a stand-in component type (registered by their constructors), so per-step scans skip the rest of the world.
     internal static class Registry<T> where T : Component
     {
@@ -139,7 +116,6 @@ namespace UnityEngine.StandIn
     /// The 2D (and 3D) contact loop run on each Engine.FixedStep, and the shape maths behind the queries.
     public static partial class PhysicsWorld
     {
-        internal static readonly HashSet<long> s_ignorePairs = new HashSet<long>();
         static Dictionary<long, (Collider2D a, Collider2D b)> s_contacts = new Dictionary<long, (Collider2D, Collider2D)>();
 
         // Idempotent, so it survives an Engine.Reset that drops subscribers.
@@ -151,7 +127,7 @@ namespace UnityEngine.StandIn
 
         static void OnReset()
         {
-            s_contacts.Clear(); s_contacts3D.Clear(); s_ignorePairs.Clear();
+            s_contacts.Clear(); s_contacts3D.Clear();
             Registry<Collider2D>.Clear(); Registry<Rigidbody2D>.Clear(); Registry<Collider>.Clear(); Registry<Rigidbody>.Clear(); Registry<Camera>.Clear();
             Array.Clear(Physics2D.s_ignore, 0, 32);
             Physics2D.ProjectLayers();
@@ -168,10 +144,6 @@ namespace UnityEngine.StandIn
         internal static Shape2D Shape(Collider2D c) => c.WorldShape();
 
         internal static bool IsTouching(Collider2D a, Collider2D b) => Live(a) && Live(b) && Overlaps(Shape(a), Shape(b));
-        internal static IEnumerable<Collider2D> TouchingOf(Collider2D c)
-        {
-            foreach (var p in s_contacts.Values) { if (p.a == c && p.b != null) yield return p.b; else if (p.b == c && p.a != null) yield return p.a; }
-        }
 
         static void Step()
         {
@@ -196,7 +168,6 @@ namespace UnityEngine.StandIn
                     if (sa.max.y < sb.min.y || sb.max.y < sa.min.y) continue;
                     if (Physics2D.GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
                     long k = Key(a, b);
-                    if (s_ignorePairs.Contains(k)) continue;
                     var ra = a.attachedRigidbody; if (ra != null && ra == b.attachedRigidbody) continue;
                     if (!Overlaps(sa, sb)) continue;
                     now[k] = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);

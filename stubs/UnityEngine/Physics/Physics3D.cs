@@ -75,13 +75,6 @@ namespace UnityEngine
                 default: velocity += force; break;
             }
         }
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
-        {
-            Vector3 d = position - explosionPosition; float dist = d.magnitude;
-            if (explosionRadius > 0f && dist > explosionRadius) return;
-            float f = explosionRadius > 0f ? explosionForce * (1f - dist / explosionRadius) : explosionForce;
-            AddForce((dist > 0f ? d / dist : Vector3.up) * f, mode);
-        }
         public bool IsSleeping() => false;
         public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
         public void WakeUp() { }
@@ -108,7 +101,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 4;
         public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitTriggers { get; set; } = true;
 
@@ -135,8 +127,6 @@ namespace UnityEngine
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) =>
-            PhysicsWorld.ActiveColliders3D().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && PhysicsWorld.Overlaps3D(c, position, radius)).ToArray();
     }
 }
 

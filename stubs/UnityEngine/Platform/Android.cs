@@ -27,8 +27,6 @@ namespace UnityEngine
         public T GetStatic<T>(string fieldName) { AndroidLog.Write(m_Name + "." + fieldName, null); return AndroidLog.Default<T>(m_Name + "." + fieldName); }
         public void Set<T>(string fieldName, T val) { AndroidLog.Write(m_Name + "." + fieldName + " =", new object[] { val }); }
         public void SetStatic<T>(string fieldName, T val) { AndroidLog.Write(m_Name + "." + fieldName + " =", new object[] { val }); }
-        public IntPtr GetRawObject() { return IntPtr.Zero; }
-        public IntPtr GetRawClass() { return IntPtr.Zero; }
         public void Dispose() { }
         public override string ToString() { return m_Name; }
     }

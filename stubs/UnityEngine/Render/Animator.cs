@@ -24,16 +24,6 @@ namespace UnityEngine
         public State[] states = new State[0];
         /// <summary>Behaviours told of every state's enter/update/exit, as if attached to the state machine.</summary>
         public StateMachineBehaviour[] behaviours = new StateMachineBehaviour[0];
-
-        public AnimationClip[] animationClips
-        {
-            get
-            {
-                var list = new List<AnimationClip>();
-                foreach (State s in states) list.Add(new AnimationClip { name = string.IsNullOrEmpty(s.clip) ? s.name : s.clip, length = s.length });
-                return list.ToArray();
-            }
-        }
     }
 
     public class AnimationClip : Object
@@ -71,7 +61,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         private readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        private readonly Dictionary<string, int> m_Ints = new Dictionary<string, int>();
         private readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
         private readonly HashSet<string> m_Triggers = new HashSet<string>();
         private RuntimeAnimatorController m_Controller;
@@ -86,7 +75,6 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         /// <summary>UnscaledTime: advances in real time, also while Time.timeScale is 0 (UI panels on a paused game).</summary>
         public AnimatorUpdateMode updateMode { get; set; }
-        public bool applyRootMotion { get; set; }
         /// <summary>Initialised when it has a controller and is active and enabled.</summary>
         public bool isInitialized { get { return m_Controller != null && isActiveAndEnabled; } }
 
@@ -97,12 +85,9 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
         public float GetFloat(string name) { float v; return m_Floats.TryGetValue(name, out v) ? v : 0f; }
-        public void SetInteger(string name, int value) { m_Ints[name] = value; }
-        public int GetInteger(string name) { int v; return m_Ints.TryGetValue(name, out v) ? v : 0; }
         public void SetBool(string name, bool value) { m_Bools[name] = value; }
         public bool GetBool(string name) { bool v; return m_Bools.TryGetValue(name, out v) && v; }
         public void SetTrigger(string name) { m_Triggers.Add(name); if (isInitialized) Step(0f); }
-        public void ResetTrigger(string name) { m_Triggers.Remove(name); }
 
         public void Play(string stateName) { Play(stateName, -1, 0f); }
         public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
@@ -115,7 +100,7 @@ namespace UnityEngine
         /// <summary>Back to the default state with the parameters cleared.</summary>
         public void Rebind()
         {
-            m_Floats.Clear(); m_Ints.Clear(); m_Bools.Clear(); m_Triggers.Clear();
+            m_Floats.Clear(); m_Bools.Clear(); m_Triggers.Clear();
             m_State = null;
         }
 

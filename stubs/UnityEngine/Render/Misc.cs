@@ -27,11 +27,6 @@ namespace UnityEngine
         private float[,] m_Heights = new float[33, 33];
 
         public Vector3 size { get; set; } = new Vector3(100f, 60f, 100f);
-        public int heightmapResolution
-        {
-            get { return m_Resolution; }
-            set { m_Resolution = Mathf.Max(1, value); m_Heights = new float[m_Resolution, m_Resolution]; }
-        }
         public int heightmapWidth { get { return m_Resolution; } }
         public int heightmapHeight { get { return m_Resolution; } }
         /// <summary>World size of one heightmap cell; y is the terrain's height.</summary>

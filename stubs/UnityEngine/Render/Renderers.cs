@@ -36,7 +36,6 @@ namespace UnityEngine
     {
         private readonly List<Vector3> m_Positions = new List<Vector3>();
         public float widthMultiplier { get; set; } = 1f;
-        public bool useWorldSpace { get; set; } = true;
 
         public int positionCount
         {
@@ -52,7 +51,6 @@ namespace UnityEngine
         public int numPositions { get { return positionCount; } set { positionCount = value; } }
 
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-        public Vector3 GetPosition(int index) { return m_Positions[index]; }
         /// <summary>Sets the first positionCount points from the array, as Unity does.</summary>
         public void SetPositions(Vector3[] positions)
         {
@@ -63,7 +61,6 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5f;
-        public bool emitting { get; set; } = true;
         private readonly List<Vector3> m_Points = new List<Vector3>();
         public int positionCount { get { return m_Points.Count; } }
         public void AddPosition(Vector3 position) { m_Points.Add(position); }

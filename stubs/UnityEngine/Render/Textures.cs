@@ -90,7 +90,6 @@ namespace UnityEngine
             foreach (var kv in source.m_Floats) m_Floats[kv.Key] = kv.Value;
         }
 
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
         public Texture GetTexture(string name) { Texture t; return m_Textures.TryGetValue(name, out t) ? t : null; }
         public void SetTextureOffset(string name, Vector2 value) { m_Offsets[name] = value; }

@@ -26,10 +26,6 @@ namespace UnityEngine.EventSystems
         private static EventSystem s_Current;
         public static EventSystem current { get { return s_Current != null ? s_Current : null; } set { s_Current = value; } }
 
-        private GameObject m_Selected;
-        public GameObject currentSelectedGameObject { get { return m_Selected; } }
-        public void SetSelectedGameObject(GameObject selected) { m_Selected = selected; }
-
         private void OnEnable() { s_Current = this; }
         private void OnDisable() { if (ReferenceEquals(s_Current, this)) s_Current = null; }
     }

@@ -30,6 +30,5 @@ namespace UnityEngine.UI
         }
 
         public Vector2 velocity { get; set; }
-        public void StopMovement() { velocity = Vector2.zero; }
     }
 }

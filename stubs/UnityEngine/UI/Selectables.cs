@@ -152,9 +152,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public void AddOptions(List<string> texts) { foreach (string t in texts) m_Options.Add(new OptionData(t)); RefreshShownValue(); }
-        public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
-
         /// <summary>The caption shows the chosen option's text.</summary>
         public void RefreshShownValue()
         {

@@ -38,7 +38,6 @@ namespace UnityEngine.StandIn
         {
             Time.s_frameCount++;
             Time.s_unscaledDeltaTime = FrameTime;
-            Time.s_unscaledTime += FrameTime;
             Time.s_realtime += FrameTime;
             Time.s_deltaTime = Math.Min(FrameTime, Time.maximumDeltaTime) * Time.timeScale;
             Time.s_time += Time.s_deltaTime;

@@ -192,7 +192,6 @@ namespace UnityEngine.StandIn
         public static IEnumerable<GameObject> LiveGameObjects() => s_gameObjects.Where(g => !g.m_destroyed && g.m_scene != AssetScene).ToArray();
         public static IEnumerable<GameObject> LiveRoots() => LiveGameObjects().Where(g => g.transform.m_parent == null);
         public static IEnumerable<GameObject> RootsOfScene(int scene) => LiveRoots().Where(g => g.m_scene == scene);
-        public static int RootIndex(GameObject go) => RootsOfScene(go.m_scene).ToList().IndexOf(go);
 
         public static IEnumerable<Object> FindObjects(Type type, bool includeInactive)
         {
