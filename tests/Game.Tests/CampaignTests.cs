@@ -317,6 +317,8 @@ public class CampaignTests : GameTest
         Firebase.RemoteConfig.FirebaseRemoteConfig.StandInSetRemoteValues(new Dictionary<string, object> { { "adStageIndex", 0 } });
         Online();
         Play(0);
+        Assert.True(RunUntilOnClock(() => RemoteConfigManager.Instance.AdStageIndex == 0));   // the fetch is activated on the thread pool
+        ZALDATO.ZALDATOData.houseInterstitialPercent = 0;                                        // a network's interstitial, which closes itself
         PlayerProgress.NoAds = noAds;
         int before = StandInServices.ServiceHub.Lines.Count(l => l.Contains("interstitial shown"));
         Die();

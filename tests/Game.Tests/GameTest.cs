@@ -35,6 +35,7 @@ public abstract class GameTest : IDisposable
     protected static void Relaunch()
     {
         Engine.Reset();
+        UnityEngine.Random.InitState(1);   // the same draws every run (house ads by percent, drops, ...)
         ResetGameStatics();
         GameScenes.Register();
     }
@@ -70,6 +71,14 @@ public abstract class GameTest : IDisposable
         Assert.True(Object.FindObjectOfType<MenuSceneController>() != null, "Splash never reached Menu");
         Engine.RunFrames(2);
         return Object.FindObjectOfType<MenuSceneController>();
+    }
+
+    /// <summary>Frames until the condition holds, with the wall clock (up to 10 s) for what the game hands to the thread pool (a fetch's ContinueWith).</summary>
+    protected static bool RunUntilOnClock(Func<bool> condition)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!Engine.RunUntil(condition, 60)) { if (clock.Elapsed.TotalSeconds > 10) return false; System.Threading.Thread.Sleep(10); }
+        return true;
     }
 
     protected static double Now => StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);

@@ -40,7 +40,7 @@ public class SdkTests : GameTest
         for (int i = 0; i + 1 < edits.Length; i += 2) config = config.Replace(edits[i], edits[i + 1]);
         File.WriteAllText(Path.Combine(data, "appconfig.json"), config);
         StartServer(data);
-        var scene = SceneTable.Add("Ads", "ZALDATO.ZALDATOInitAds", "ZALDATO.ZALDATOScripts", "Session")
+        var scene = SceneTable.Add("Ads", "ZALDATO.ZALDATOInitAds", "ZALDATO.ZALDATOScripts")
             .Set("ZALDATOInitAds.GameID", "0")
             .Then(() =>
             {
