@@ -181,9 +181,9 @@ namespace ZALDATO
 
         private IEnumerator PostAdClick()
         {
-            // The local click action fires before the network post, whether or not the post later
-            // succeeds.
-            ZALDATOScripts.actionClick(adsType, "" + id);
+            // The local click action, where one is set, fires before the network post, whether or
+            // not the post later succeeds.
+            ZALDATOScripts.actionClick?.Invoke(adsType, "" + id);
 
             Dictionary<string, string> headers = new Dictionary<string, string>();
             headers.Add("pn", ZALDATOData.GamePackage);

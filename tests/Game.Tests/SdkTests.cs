@@ -187,6 +187,8 @@ public class SdkTests : GameTest
         Assert.Contains("{\"NetworkIds\":[101,102,101]}", server.Bodies("impression"));
         more[1].ClickAdAndOpenUri();
         Assert.Equal("https://play.google.com/store/apps/details?id=com.example.puzzle", Device.OpenedUrls.Last());
+        Assert.True(Engine.RunUntil(() => server.Clicks == 1, 600));                         // the click posted
+        Assert.Contains("{\"NetworkIds\":[102]}", server.Bodies("click"));
         var report = typeof(ZALDATOScripts).GetMethod("ReportAppInstall", BindingFlags.NonPublic | BindingFlags.Instance);
         Ads.StartCoroutine((IEnumerator)report.Invoke(Ads, new object[] { new ProfileRecord { TextFive = "standin-model" } }));
         Engine.RunUntil(() => server.Installs == 1, 60);
