@@ -1,4 +1,4 @@
-// Stand-in for DOTween's ShortcutExtensions on Transform (move, scale, rotate, path, punch, shake) and the DOKill/DOPause/... controls on components.
+// Stand-in for DOTween's ShortcutExtensions on Transform (move, scale, rotate, path, shake) and the DOKill/DOPause/... controls on components.
 using System;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Core.PathCore;

@@ -202,7 +202,7 @@ namespace DG.Tweening
 
     public sealed class Sequence : Tween
     {
-        sealed class Item { public float start; public int order; public Tween tween; public TweenCallback callback; }
+        sealed class Item { public float start; public int order; public Tween tween; }
 
         readonly List<Item> items = new List<Item>();
         float lastAppendStart;
@@ -263,11 +263,6 @@ namespace DG.Tweening
             for (int k = 0; k < n && active; k++)
             {
                 Item it = items[forward ? k : n - 1 - k];
-                if (it.callback != null)
-                {
-                    if (forward && lastTime < it.start && t >= it.start) it.callback();
-                    continue;
-                }
                 Tween tw = it.tween;
                 float local = t - it.start - tw.delay;
                 if (local < 0f)

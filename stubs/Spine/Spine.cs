@@ -1,4 +1,4 @@
-// Stand-in for the Spine runtime (Spine, Spine.Unity): plain holders for a skeleton's colour and bones; no skeleton data is loaded, so FindBone finds only bones added to it.
+// Stand-in for the Spine runtime (Spine, Spine.Unity): plain holders for a skeleton's colour and bones; no skeleton data is loaded, so the skeleton has no bones and FindBone finds none.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

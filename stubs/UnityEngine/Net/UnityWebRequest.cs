@@ -52,7 +52,6 @@ namespace UnityEngine.Networking
     {
         public const string kHttpVerbGET = "GET";
 
-        private readonly Dictionary<string, string> m_Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private HttpJob m_Job;
         private UnityWebRequestAsyncOperation m_Op;
         private bool m_Done;
@@ -82,8 +81,8 @@ namespace UnityEngine.Networking
             if (m_Op != null) return m_Op;
             m_Op = new UnityWebRequestAsyncOperation { webRequest = this };
             byte[] body = uploadHandler != null ? uploadHandler.data : null;
-            var headers = new Dictionary<string, string>(m_Headers, StringComparer.OrdinalIgnoreCase);
-            if (body != null && uploadHandler.contentType != null && !headers.ContainsKey("Content-Type")) headers["Content-Type"] = uploadHandler.contentType;
+            var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            if (body != null && uploadHandler.contentType != null) headers["Content-Type"] = uploadHandler.contentType;
             m_Job = Http.Start(method ?? kHttpVerbGET, url, body, headers, timeout, Take);
             return m_Op;
         }
