@@ -36,7 +36,7 @@ public static class Program
         return 0;
     }
 
-    static bool Run(string line)
+    public static bool Run(string line)
     {
         var parts = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         string cmd = parts[0].ToLowerInvariant(), rest = parts.Length > 1 ? parts[1].Trim() : "";
@@ -73,7 +73,7 @@ public static class Program
                 foreach (var kv in PlayerPrefs.StandInEntries()) Console.WriteLine(kv.Key + " = " + Convert.ToString(kv.Value, CultureInfo.InvariantCulture));
                 break;
             case "quit": return false;
-            default: Console.WriteLine("unknown command: " + cmd + " (frames N, wait S, click NAME, call Type.Method args, toggle NAME on|off, key K, touch X Y, drag X Y, release, load SCENE, show, prefs, quit)"); break;
+            default: Console.WriteLine("unknown command: " + cmd + " (frames N, wait S, click NAME[#N], call Type.Method args, toggle NAME[#N] on|off, key K, touch X Y, drag X Y, release, load SCENE, show, prefs, quit)"); break;
         }
         return true;
     }
@@ -82,10 +82,19 @@ public static class Program
 
     static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 
-    /// <summary>The active component of type T on the object with that name, or whose path ends with that path.</summary>
-    static T Find<T>(string nameOrPath) where T : Component =>
-        Object.FindObjectsOfType<T>().FirstOrDefault(c => (c as Behaviour == null || ((Behaviour)(object)c).isActiveAndEnabled)
-            && (c.name == nameOrPath || PathOf(c.transform) == nameOrPath || PathOf(c.transform).EndsWith("/" + nameOrPath)));
+    static IEnumerable<Transform> Walk(Transform t) => new[] { t }.Concat(t.Cast<Transform>().SelectMany(Walk));
+
+    /// <summary>The active component of type T on the object with that name, or whose path ends with that path;
+    /// <c>NAME#N</c> is the Nth such match in hierarchy order, counted from 1.</summary>
+    static T Find<T>(string nameOrPath) where T : Component
+    {
+        int hash = nameOrPath.LastIndexOf('#'), n = 1;
+        if (hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out n)) nameOrPath = nameOrPath.Substring(0, hash);
+        else n = 1;
+        var roots = Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null).Select(g => g.transform);
+        return roots.SelectMany(Walk).SelectMany(t => t.GetComponents<T>()).Where(c => (c as Behaviour == null || ((Behaviour)(object)c).isActiveAndEnabled)
+            && (c.name == nameOrPath || PathOf(c.transform) == nameOrPath || PathOf(c.transform).EndsWith("/" + nameOrPath))).Skip(n - 1).FirstOrDefault();
+    }
 
     static void Call(string[] words)
     {

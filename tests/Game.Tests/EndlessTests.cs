@@ -78,6 +78,22 @@ public class EndlessTests : GameTest
     }
 
     [Fact]
+    public void HostClickTakesTheNthPlaneItemToPickAndToSwap()
+    {
+        OpenTeam();
+        Click(Team.members[1].gameObject);
+        Program.Run("click PlaneItem(Clone)#2");   // the team screen's second plane goes to slot 2
+        Assert.True(Team.members[1].itemImage.gameObject.activeSelf);
+        Click(Team.playButton.gameObject);
+        Assert.True(Engine.RunUntil(() => Run != null && Pilot.player != null, 600));
+        Engine.RunSeconds(3);   // the plane has flown in and the run started
+        Assert.Equal("Player1(Clone)", Pilot.player.gameObject.name);
+        Program.Run("click PlaneItem(Clone)#2");   // the swap bar's second plane takes over
+        Assert.Equal("Player2(Clone)", Pilot.player.gameObject.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void RunGoesOnWaveAfterWaveSwapsPlanesAndEndsWithTheBestSaved()
     {
         StartServer();
