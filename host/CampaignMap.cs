@@ -33,19 +33,15 @@ static class CampaignMap
                 area.SetActive(false);
                 map.unlockAreaDict[id] = area;
             }
-            // The level panel sits on the level canvas, which opens on a stage.
-            map.levelPanel.transform.SetParent(map.levelCanvas.transform, false);
-            map.levelCanvas.gameObject.SetActive(false);
-            Button(Child(map.levelCanvas.transform, "closeButton"), map.levelCanvas.Hide);
-            var panel = map.levelPanel;
-            for (int d = 0; d < 3; d++) { int diff = d; Button(new[] { panel.easyButton, panel.normalButton, panel.hardButton }[d].gameObject, () => panel.SelectDiff(diff)); }
-            panel.playButton.onClick.AddListener(panel.Play);
-            // Each booster slot: its stock, a buy button (the booster shop) and the stock/select buttons that toggle it on and off.
-            Booster(map, panel.ammoPreItem, "Ammo"); Booster(map, panel.healthPreItem, "Health");
-            Booster(map, panel.skillPreItem, "Skill"); Booster(map, panel.supportPreItem, "Support");
+            // The level panel sits on the level canvas, which opens on a stage; a slot's buy button opens the booster shop, closed at start.
+            var shop = map.preItemShopPanel.gameObject;
+            shop.SetActive(false);
+            Button(Child(shop.transform, "closeButton"), () => shop.SetActive(false));
+            LevelPanelButtons(map.levelPanel, map.levelCanvas, item => { map.OpenPreItemShop(item); shop.SetActive(true); });
             var menu = Object.FindObjectOfType<MenuSceneController>();
             if (menu != null)
             {
+                menu.popups.Insert(0, shop);   // the back key closes the booster shop first
                 // The map canvas opens from the campaign button (or QuickGoToScreen(Map)); its view refreshes the map each time.
                 menu.mapCanvas.gameObject.SetActive(false);
                 menu.mapCanvas.gameObject.AddComponent<MapView>().sceneController = map;
@@ -80,19 +76,5 @@ static class CampaignMap
         if (tut != null)
             foreach (var f in typeof(TutController).GetFields())
                 if (f.GetValue(tut) is GameObject g && g != tut.obj_Tut_Eff && g.GetComponent<Canvas>() == null) g.AddComponent<Canvas>();
-    }
-
-    static void Booster(MapSceneController map, GameItem slot, string name)
-    {
-        var c = slot.gameObject.AddComponent<PreItemController>();
-        c.item = Resources.Load<PreItem>("PreItems/" + name);
-        c.itemImage = slot.itemImage;
-        c.buyButton = Child(slot.transform, "buyButton").AddComponent<Button>();
-        c.stockButton = Child(slot.transform, "stockButton").AddComponent<Button>();
-        c.selectButton = Child(slot.transform, "selectButton").AddComponent<Button>();
-        Child(c.stockButton.transform, "Text").AddComponent<Text>();
-        c.buyButton.onClick.AddListener(() => map.OpenPreItemShop(c.item));
-        c.stockButton.onClick.AddListener(() => { map.levelPanel.TogglePreItem(c.item); c.UpdateButton(true); });
-        c.selectButton.onClick.AddListener(() => { map.levelPanel.TogglePreItem(c.item); c.UpdateButton(false); });
     }
 }

@@ -56,9 +56,13 @@ static class MenuScreens
         Iap(packs, "no_ads", items.BuyNoAdPack, items.BuyFail);
         Iap(packs, "plane3_pack", items.BuyPlane3Pack, items.BuyFail);
         Iap(packs, "plane4_pack", items.BuyPlane4Pack, items.BuyFail);
-        // The booster shop's packs: 1, 5 and 10 of the booster.
+        // The booster shop's packs: 1, 5 and 10 of the booster, each bought by its buy button.
         var boosters = Object.FindObjectOfType<PreItemShopPanel>();
-        for (int i = 0; boosters != null && i < boosters.packs.Length; i++) boosters.packs[i].quantity = new[] { 1, 5, 10 }[i % 3];
+        for (int i = 0; boosters != null && i < boosters.packs.Length; i++)
+        {
+            boosters.packs[i].quantity = new[] { 1, 5, 10 }[i % 3];
+            boosters.packs[i].buyButton.onClick.AddListener(boosters.packs[i].BuyItem);
+        }
         // Settings and About: scene popups, closed at start, opened by their buttons; the back key closes them (the controller's popup list).
         var settings = Object.FindObjectOfType<SettingsPopup>();
         var about = Object.FindObjectOfType<AboutPopup>();

@@ -53,6 +53,35 @@ static class SceneWiring
         return ui;
     }
 
+    /// <summary>A level panel on its canvas (closed): the difficulty, play and close buttons, and the booster slots, whose buy buttons call buy (if any).</summary>
+    public static void LevelPanelButtons(LevelPanel panel, UIController canvas, UnityEngine.Events.UnityAction<PreItem> buy)
+    {
+        panel.transform.SetParent(canvas.transform, false);
+        canvas.gameObject.SetActive(false);
+        Button(Child(canvas.transform, "closeButton"), canvas.Hide);
+        for (int d = 0; d < 3; d++) { int diff = d; Button(new[] { panel.easyButton, panel.normalButton, panel.hardButton }[d].gameObject, () => panel.SelectDiff(diff)); }
+        panel.playButton.onClick.AddListener(panel.Play);
+        // Each stocked booster's slot: its stock, a buy button and the stock/select buttons that toggle it on and off.
+        Booster(panel, panel.ammoPreItem, "Ammo", buy); Booster(panel, panel.healthPreItem, "Health", buy); Booster(panel, panel.skillPreItem, "Skill", buy);
+        // The support booster has no stock: its slot toggles it, paid at play.
+        var support = Resources.Load<PreItem>("PreItems/Support");
+        Button(panel.supportPreItem.gameObject, () => panel.TogglePreItem(support));
+    }
+
+    static void Booster(LevelPanel panel, GameItem slot, string name, UnityEngine.Events.UnityAction<PreItem> buy)
+    {
+        var c = slot.gameObject.AddComponent<PreItemController>();
+        c.item = Resources.Load<PreItem>("PreItems/" + name);
+        c.itemImage = slot.itemImage;
+        c.buyButton = Child(slot.transform, "buyButton").AddComponent<Button>();
+        c.stockButton = Child(slot.transform, "stockButton").AddComponent<Button>();
+        c.selectButton = Child(slot.transform, "selectButton").AddComponent<Button>();
+        Child(c.stockButton.transform, "Text").AddComponent<Text>();
+        if (buy != null) c.buyButton.onClick.AddListener(() => buy(c.item));
+        c.stockButton.onClick.AddListener(() => { panel.TogglePreItem(c.item); c.UpdateButton(true); });
+        c.selectButton.onClick.AddListener(() => { panel.TogglePreItem(c.item); c.UpdateButton(false); });
+    }
+
     public static GameObject Child(Transform parent, string name)
     {
         var go = new GameObject(name);

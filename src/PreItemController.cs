@@ -77,7 +77,7 @@ public class PreItemController : MonoBehaviour
                 break;
         }
 
-        stockButton.GetComponentInChildren<Text>().text = val.ToString();
+        stockButton.GetComponentInChildren<Text>(true).text = val.ToString();
         UpdateButton(false);
     }
 

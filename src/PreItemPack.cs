@@ -7,6 +7,7 @@ public class PreItemPack : MonoBehaviour
     public int quantity;
     public Image image;
     public MyButton buyButton;
+    public SceneController sceneController;
     private PreItem currentItem;
 
     public void UpdateView (PreItem item )
@@ -23,5 +24,26 @@ public class PreItemPack : MonoBehaviour
 
     public void BuyItem ()
     {
+        GameCurrency price = new GameCurrency (currentItem.price.type, currentItem.price.value * quantity);
+        CurrencyGate.EnsureCurrencyAvailable (price.type, price.value, sceneController, (bool isEnough) =>
+        {
+            if (isEnough)
+            {
+                PlayerProgress.AddCurrency (price, -1);
+                LazySingleton<AnalyticsEventLogger>.Instance.LogSpendCreditsEvent ("buy_pre_item", price.type.ToString (), price.value);
+                switch (currentItem.type)
+                {
+                    case UpgradeCategory.Damange:
+                        PlayerProgress.PlayerPreItemAmmo += quantity;
+                        break;
+                    case UpgradeCategory.Health:
+                        PlayerProgress.PlayerPreItemHealth += quantity;
+                        break;
+                    case UpgradeCategory.Skill:
+                        PlayerProgress.PlayerPreItemSkill += quantity;
+                        break;
+                }
+            }
+        });
     }
 }

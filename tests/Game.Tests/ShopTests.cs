@@ -245,14 +245,37 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void BoosterShopPanelShowsTheBoosterPacks()
+    public void BoosterShopOpensFromASlotAndBuysPacksWithGold()
     {
         StartMenu();
-        var item = Resources.Load<PreItem>("PreItems/Ammo");
-        Object.FindObjectOfType<MapSceneController>().OpenPreItemShop(item);
-        var panel = Object.FindObjectsOfType<PreItemShopPanel>(true)[0];
-        Assert.Equal(item.GetItemDescription14(), panel.description.text);
-        Assert.Equal(panel.packs.Select(p => StageValidator.ToWholeNumberString(item.price.value * p.quantity)), panel.packs.Select(p => p.buyButton.mainText.text));
+        SetBalance(CurrencyType.Gold, 1000);
+        Click(GameObject.Find("campaignButton"));
+        var map = Object.FindObjectOfType<MapSceneController>();
+        Click(map.levelPositions[0].GetComponentInChildren<Level>());
+        var slot = map.levelPanel.skillPreItem.GetComponent<PreItemController>();
+        var panel = map.preItemShopPanel;
+        Assert.False(panel.gameObject.activeSelf);
+        Click(slot.buyButton);
+        Assert.True(panel.gameObject.activeSelf);
+        Assert.Equal(slot.item.GetItemDescription14(), panel.description.text);
+        Assert.Equal(panel.packs.Select(p => StageValidator.ToWholeNumberString(slot.item.price.value * p.quantity)), panel.packs.Select(p => p.buyButton.mainText.text));
+        Click(panel.packs[0].buyButton);                                     // 1 for 150
+        Assert.Equal("1", slot.stockButton.GetComponentInChildren<Text>().text);
+        Click(panel.packs[1].buyButton);                                     // 5 for 750
+        Assert.Equal(1000 - 6 * slot.item.price.value, PlayerProgress.GetCurrency(CurrencyType.Gold));
+        Assert.Equal(6, PlayerProgress.PlayerPreItemSkill);
+        Click(panel.packs[2].buyButton);                                     // 10 for 1500: refused, nothing charged
+        Assert.Equal(1000 - 6 * slot.item.price.value, PlayerProgress.GetCurrency(CurrencyType.Gold));
+        Assert.Equal("6", slot.stockButton.GetComponentInChildren<Text>().text);
+        Assert.NotNull(Object.FindObjectOfType<DailyInAppPopup>());
+        Escape();                                                            // the daily offer closes, then the shop
+        Escape();
+        Assert.False(panel.gameObject.activeSelf);
+        Assert.True(map.levelCanvas.gameObject.activeSelf);
+        // the level panel again, with the health slot's stock button hidden
+        Click(map.levelCanvas, "closeButton");
+        Engine.RunFrames(30);
+        Click(map.levelPositions[0].GetComponentInChildren<Level>());
         Assert.Empty(Faults());
     }
 
