@@ -18,8 +18,7 @@ static class CampaignRun
         var run = Object.FindObjectOfType<CampaignSceneController>();
         run.praiseText.gameObject.AddComponent<Text>();                   // the praise label (shown over the play, its text set per combo)
         StartLayout(run, run.loseText, run.winText, run.obj_PanelShadow, run.tutorial, run.levelCanvas.gameObject);
-        run.levelPanel.transform.SetParent(run.levelCanvas.transform, false);
-        run.levelPanel.playButton.onClick.AddListener(run.levelPanel.Play);
+        LevelPanelButtons(run.levelPanel, run.levelCanvas, null);       // Replay and Next open it; no booster shop in this scene
 
         // The result popups: WinPopup and LosePopup are the scene's own panels, each with its UIController.
         var win = Object.FindObjectOfType<WinPopup>();

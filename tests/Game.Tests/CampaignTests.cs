@@ -340,12 +340,16 @@ public class CampaignTests : GameTest
         Assert.Equal("STAGE 2", Run.levelPanel.level.text);
         Run.SelectLevel(3);                                                            // beyond the unlocked stages: refused
         Assert.Contains(Object.FindObjectsOfType<InfoPopup>(), p => p.gameObject.activeInHierarchy);
+        Click(Run.levelCanvas, "closeButton");
+        Assert.False(Run.levelCanvas.gameObject.activeSelf);
         Click(win, "replayButton");
         Assert.Equal("STAGE 1", Run.levelPanel.level.text);
+        Click(Run.levelPanel.normalButton);
         var first = Run;
         Click(Run.levelPanel, "playButton");                                           // energy paid, MainPlay again
         Assert.True(Engine.RunUntil(() => Run != first && Pilot.player != null, 600));
         Assert.Equal(0, PlayerProgress.SelectedLevel);
+        Assert.Equal(1, PlayerProgress.SelectedLevelDifficulty);
         Assert.Equal(energy - 1, PlayerProgress.GetCurrency(CurrencyType.Energy));
         Assert.Empty(Engine.Exceptions);
     }
