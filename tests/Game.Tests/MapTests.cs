@@ -248,7 +248,7 @@ public class MapTests : GameTest
         Click(Popup<InfoPopup>(), "CustomButton");   // watch the video
         Assert.True(Engine.RunUntil(() => Popup<GiftPopup>() != null, 600));
         var gift = Data.winGifts[Math.Min(1, Data.winGifts.Length - 1)].gifts[0].gift;
-        Popup<GiftPopup>().ReceiveGift();
+        Click(Popup<GiftPopup>(), "ClaimButton");
         Assert.Equal(gift.type == CurrencyType.Diamond ? diamonds + gift.value : diamonds, PlayerProgress.GetCurrency(CurrencyType.Diamond));
         Assert.Equal(gift.type == CurrencyType.Gold ? gold + gift.value : gold, PlayerProgress.GetCurrency(CurrencyType.Gold));
         server.Stop();

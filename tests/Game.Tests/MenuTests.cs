@@ -186,7 +186,7 @@ public class MenuTests : GameTest
         Click(menu.transform, "endlessButton");
         Assert.Equal("mode_locked", InfoPopupTexts()[0]);
         Assert.False(menu.endlessPrepareCanvas.gameObject.activeSelf);
-        Escape();
+        Click(Object.FindObjectOfType<InfoPopup>(), "CloseButton");
 
         PlayerProgress.RecordLevelResult(100, 3, 0);
         DataManager.Instance.endlessStarRequired = 3;

@@ -217,13 +217,13 @@ public class ShopTests : GameTest
         Assert.Contains(StandInServices.ServiceHub.Lines, l => l.Contains("gold_pack_1"));
         var gift = Object.FindObjectOfType<GiftPopup>();
         Assert.Contains("double_value", gift.GetComponentsInChildren<Text>().Select(t => t.text));
-        gift.ReceiveGift();
+        Click(gift, "ClaimButton");
         Assert.Equal(gold + 20000, PlayerProgress.GetCurrency(CurrencyType.Gold));
 
         StandInStore.PayNext("gold_pack_2");
         Click(menu.allItemShopCanvas.transform, "gold_pack_2");
         Assert.Equal(gold + 80000, PlayerProgress.GetCurrency(CurrencyType.Gold));
-        Assert.Single(Object.FindObjectsOfType<GiftPopup>());   // no second bonus
+        Assert.Null(Object.FindObjectOfType<GiftPopup>());   // the claimed one closed, and no second bonus
         Assert.Empty(Faults());
     }
 

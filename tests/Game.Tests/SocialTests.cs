@@ -46,9 +46,7 @@ public class SocialTests : GameTest
         panel.InviteFBFriends();
         Engine.RunFrames(2);
         Assert.Equal(25, Assert.Single(FBStandIn.Requests).To.Count);
-        var popup = Find<GiftPopup>();
-        Assert.NotNull(popup);
-        popup.ReceiveGift();
+        Click(Find<GiftPopup>(), "ClaimButton");
         Assert.Equal(diamond + 200, Diamond);
         Assert.Equal(25, PlayerProgress.InviteFriends.Length);
 

@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.Events (engine is absent): UnityEvent and UnityAction with runtime listeners only.
+// Stand-in for Unity's UnityEngine.Events (engine is absent): UnityEvent and UnityAction with runtime listeners, and the persistent
+// listeners a prefab file holds on a UnityEvent.
 using System;
 
 namespace UnityEngine.Events
@@ -25,12 +26,38 @@ namespace UnityEngine.Events
         public void RemoveAllListeners() { m_Calls = null; }
     }
 
+    /// <summary>A listener that a prefab file holds: a method without arguments of the component of type m_TargetAssemblyTypeName on
+    /// m_Target's object (m_Target itself where no type is named). Instantiate copies it with m_Target pointing into the copy.</summary>
+    [Serializable]
+    public class PersistentCall
+    {
+        [SerializeField] private Object m_Target;
+        [SerializeField] private string m_TargetAssemblyTypeName;
+        [SerializeField] private string m_MethodName;
+
+        internal void Invoke()
+        {
+            var type = StandIn.Serial.FindType(m_TargetAssemblyTypeName);
+            var go = m_Target is Component c ? c.gameObject : m_Target as GameObject;
+            var target = type != null && go != null ? go.GetComponent(type) : m_Target;
+            if (target == null) return;
+            ((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, m_MethodName))();
+        }
+    }
+
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
+        [SerializeField] private PersistentCall[] m_PersistentCalls = new PersistentCall[0];
+
         public void AddListener(UnityAction call) { AddDelegate(call); }
         public void RemoveListener(UnityAction call) { RemoveDelegate(call); }
-        public void Invoke() { foreach (var d in Snapshot()) ((UnityAction)d)(); }
+        /// <summary>The persistent listeners first, then the runtime ones, as in Unity.</summary>
+        public void Invoke()
+        {
+            foreach (var p in m_PersistentCalls) p.Invoke();
+            foreach (var d in Snapshot()) ((UnityAction)d)();
+        }
     }
 
     [Serializable]

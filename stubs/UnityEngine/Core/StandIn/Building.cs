@@ -17,6 +17,7 @@ namespace UnityEngine.StandIn
         /// {"prefab":true, "name":"X", "active":true, "tag":"Enemy", "layer":0, "position":[x,y,z], "rotation":[x,y,z] (Euler), "scale":[x,y,z],
         ///  "components":[{"$type":"EnemyAirplane", "maxHealth":10, "bulletPrefab":"Prefabs/Bullet", "gun":"#Gun"}], "children":[{...same, without "prefab"...}]}
         /// Component fields follow JsonUtility rules; an asset field holds its Resources path; "#a/b" names an object inside this prefab ("#" = its root).
+        /// A UnityEvent holds its persistent listeners, e.g. a Button's "m_OnClick":{"m_PersistentCalls":[{"m_Target":"#","m_TargetAssemblyTypeName":"GiftPopup","m_MethodName":"ReceiveGift"}]}.
         /// Fields left out are filled as a scene's are (see Filler).</summary>
         public static GameObject Build(JsonElement root, string fallbackName)
         {
