@@ -1,7 +1,9 @@
 // The Menu scene's gift, quest, achievement, invite and ranking screens as the scene holds them (in place of the scene file): their roots,
-// the row prefabs they instantiate, and the scene values no code or data gives.
+// the row prefabs they instantiate, their Menu buttons, and the scene values no code or data gives.
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.StandIn;
+using static SceneWiring;
 
 static class GiftsSocial
 {
@@ -14,11 +16,51 @@ static class GiftsSocial
             .Set("InviteFBPanel.itemPrefab", "Prefabs/UI/FriendItem")
             .Set("InviteFBPanel.giftImages", 3)                      // one milestone tile per DataManager.inviteGifts entry
             .Set("FBLeaderBoard.gInstance", "Prefabs/UI/FBRankRow")
-            .Then(() =>
-            {
-                // The rank screen's loading spinner is off until a load starts.
-                var rank = Object.FindObjectOfType<RankSceneController>();
-                if (rank != null) rank.loading.SetActive(false);
-            });
+            .Then(Wire);
+    }
+
+    static void Wire()
+    {
+        var menu = Object.FindObjectOfType<MenuSceneController>();
+        // The rank screen sits on the rank canvas (QuickGoToScreen(Rank) from the rank button); its view loads when the canvas shows.
+        var rank = Object.FindObjectOfType<RankSceneController>();
+        if (rank != null)
+        {
+            rank.loading.SetActive(false);                              // the loading spinner is off until a load starts
+            rank.transform.SetParent(menu.rankCanvas.transform, false);
+            menu.rankCanvas.OnShow.AddListener(rank.OnView);
+            menu.rankCanvas.OnHide.AddListener(rank.OnUnview);
+            Button(Child(menu.transform, "rankButton"), () => menu.QuickGoToScreen(ScreenType.Rank, true));
+        }
+        // The daily gift: the walkthrough's btn_DaiGif is the Menu's daily-gift button; collect claims today's gift, btn_CloseDailyGift closes.
+        var gifts = Object.FindObjectOfType<DailyGiftPanel>();
+        var tut = Object.FindObjectOfType<TutController>();
+        if (gifts != null && tut != null)
+        {
+            tut.btn_DaiGif.transform.SetParent(menu.transform, false);
+            tut.btn_CloseDailyGift.transform.SetParent(gifts.transform, false);
+            Screen(menu, gifts, tut.btn_DaiGif, gifts.OnView, null, tut.btn_CloseDailyGift);
+            gifts.collectButton.onClick.AddListener(gifts.ReceiveReward);
+        }
+        var online = Object.FindObjectOfType<OnlineGiftPanel>();
+        if (online != null) Screen(menu, online, Child(menu.transform, "onlineGiftButton"), online.OnView, online.OnUnview);
+        var quests = Object.FindObjectOfType<DailyQuestSceneController>();
+        if (quests != null) Screen(menu, quests, Child(menu.transform, "dailyQuestButton"), quests.UpdateView, quests.OnUnview);
+        var achievements = Object.FindObjectOfType<AchievementsSceneController>();
+        if (achievements != null) Screen(menu, achievements, Child(menu.transform, "achievementsButton"), achievements.UpdateView, achievements.OnUnview);
+    }
+
+    /// <summary>A Menu screen on its own object, closed at start: its button shows it (building its view), its close button and the back key
+    /// (the Menu's popup list) hide it.</summary>
+    static void Screen(MenuSceneController menu, Component screen, GameObject openButton, UnityAction onView, UnityAction onUnview, GameObject closeButton = null)
+    {
+        var ui = screen.gameObject.AddComponent<UIController>();
+        ui.showOnAwake = false;
+        screen.gameObject.SetActive(false);
+        ui.OnShow.AddListener(onView);
+        if (onUnview != null) ui.OnHide.AddListener(onUnview);
+        menu.popups.Insert(0, screen.gameObject);                       // over the canvases, it closes before them
+        Button(openButton, ui.Show);
+        Button(closeButton ?? Child(screen.transform, "closeButton"), ui.Hide);
     }
 }

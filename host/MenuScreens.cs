@@ -27,6 +27,13 @@ static class MenuScreens
         Button(Child(menu.transform, "shopButton"), () => menu.QuickGoToScreen(ScreenType.GoldShop, true));
         Button(Child(menu.transform, "endlessButton"), menu.ChooseEndlessMode);
         Button(Child(menu.transform, "rateButton"), menu.Rate);
+        // The top bar's balances open the item shop on their tab through the scene buttons' hook, QuickGoToScreen(int).
+        var top = Object.FindObjectOfType<TopPanel>();
+        if (top != null)
+        {
+            Button(top.goldButton.gameObject, () => menu.QuickGoToScreen((int)ScreenType.GoldShop));
+            Button(top.diamondButton.gameObject, () => menu.QuickGoToScreen((int)ScreenType.DiamondShop));
+        }
         Iap(menu.starterPackCanvas.transform, "starter_pack", menu.BuyStarterPack, menu.BuyFail);
         items.transform.SetParent(menu.allItemShopCanvas.transform, false);   // each screen's controller sits on its canvas
         if (shop != null)

@@ -13,27 +13,29 @@ public class GiftTests : GameTest
 {
     static int Gold => PlayerProgress.GetCurrency(CurrencyType.Gold);
     static void Click(Button b) { Assert.True(b.interactable && b.gameObject.activeInHierarchy); b.OnPointerClick(null); Engine.RunFrames(2); }
+    /// <summary>Taps the Menu's button for a screen; the screen, open.</summary>
+    static T Open<T>(string button) where T : Object { Click(GameObject.Find(button).GetComponent<Button>()); return Find<T>(); }
 
     [Fact]
     public void DailyGiftPanelClaimsTodaysGiftOnceAndTheBadgeFollows()
     {
         StartMenu();   // first launch: day 1
-        var panel = Find<DailyGiftPanel>();
+        Assert.Null(Find<DailyGiftPanel>());
         var badge = Find<DailyGiftController>().indicatorObject;
+        Assert.True(badge.activeSelf);
+        var panel = Open<DailyGiftPanel>("btn_DaiGif");
         var tiles = panel.itemList.GetComponentsInChildren<DailyGiftItem>();
         Assert.Equal(new[] { "100", "200", "5", "500", "10", "5", "20" }, tiles.Select(t => t.mainText.text));
-        Assert.True(badge.activeSelf);
-        panel.OnView();
-        Assert.True(panel.collectButton.interactable);
         int gold = Gold;
 
-        panel.ReceiveReward();
-        panel.ReceiveReward();
+        Click(panel.collectButton);
         Assert.Equal(gold + 100, Gold);
         Assert.Equal(1, PlayerProgress.ReceivedLoginReward);
         Assert.True(tiles[0].Selected);
-        Assert.False(panel.collectButton.interactable);
+        Assert.False(panel.collectButton.interactable);   // today's gift is paid: the button refuses
         Assert.False(badge.activeSelf);
+        Click(Find<TutController>().btn_CloseDailyGift.GetComponent<Button>());
+        Assert.False(panel.gameObject.activeSelf);
         NoExceptions();
     }
 
@@ -83,10 +85,8 @@ public class GiftTests : GameTest
     {
         LastLoginDaysAgo(0);
         StartMenu();
-        var panel = Find<OnlineGiftPanel>();
         var badge = Find<OnlineGiftController>().indicatorObject;
-        panel.OnView();
-        Engine.RunFrames(2);
+        var panel = Open<OnlineGiftPanel>("onlineGiftButton");
         var rows = panel.itemContainer.GetComponentsInChildren<OnlineGiftItem>();
         Assert.Equal(3, rows.Length);
         Assert.False(rows[0].getButton.interactable);
@@ -104,6 +104,8 @@ public class GiftTests : GameTest
         Assert.Equal(1, PlayerProgress.PlayerReceivedOnlineReward[0]);
         Assert.False(badge.activeSelf);
         Assert.True(panel.itemContainer.GetComponentsInChildren<OnlineGiftItem>()[0].doneButton.activeSelf);
+        Click(panel.transform.Find("closeButton").GetComponent<Button>());
+        Assert.False(panel.gameObject.activeSelf);
         NoExceptions();
     }
 
@@ -114,12 +116,10 @@ public class GiftTests : GameTest
         PlayerProgress.TodayQuests = new[] { 0, 1, 2, 3, 4 };
         PlayerProgress.AddIntValue(DailyTaskType.DailyKilledEnemy.ToString(), 50);
         PlayerProgress.AddIntValue(DailyTaskType.DailyCollectedGold.ToString(), 120);
-        StartMenu();
-        var screen = Find<DailyQuestSceneController>();
+        StartMenu();   // a same-day launch
         var badge = Find<DailyQuestCheck>().indicator;
         Assert.True(badge.activeSelf);
-        screen.UpdateView();
-        Engine.RunFrames(2);
+        var screen = Open<DailyQuestSceneController>("dailyQuestButton");
         var rows = screen.itemContainer.GetComponentsInChildren<DailyQuestItem>();
         Assert.Equal(5, rows.Length);
         Assert.Equal(new[] { 0, 1, 2, 3, 4 }, PlayerProgress.TodayQuests);
@@ -158,11 +158,9 @@ public class GiftTests : GameTest
         LastLoginDaysAgo(0);
         PlayerProgress.SetIntValue(AchievementType.KilledTotal.ToString(), 120);
         StartMenu();
-        var screen = Find<AchievementsSceneController>();
         var badge = Find<AchievementsCheck>().indicator;
         Assert.True(badge.activeSelf);
-        screen.UpdateView();
-        Engine.RunFrames(2);
+        var screen = Open<AchievementsSceneController>("achievementsButton");
         var first = screen.itemContainer.GetComponentsInChildren<AchievementItem>()[0];
         Assert.Equal("HUNTER 1", first.titleText.text);
         int gold = Gold;
@@ -183,10 +181,8 @@ public class GiftTests : GameTest
         LastLoginDaysAgo(0);
         PlayerProgress.SetIntValue(AchievementType.MaxUpgrade.ToString(), 5);
         StartMenu();
-        var screen = Find<AchievementsSceneController>();
         int gold = Gold, diamond = PlayerProgress.GetCurrency(CurrencyType.Diamond);
-        screen.UpdateView();
-        Engine.RunFrames(2);
+        var screen = Open<AchievementsSceneController>("achievementsButton");
         for (int i = 0; i < 2; i++)
             Click(screen.itemContainer.GetComponentsInChildren<AchievementItem>().First(r => r.titleText.text.StartsWith("ENGINEER")).getButton);
 

@@ -217,7 +217,7 @@ public class MapTests : GameTest
         Assert.Equal(41, tut.btn_DaiGif.GetComponent<Canvas>().sortingOrder);
         tut.Btn_Campaign();                     // out of turn: nothing
         Assert.Equal(1, TutController.check_Step_tutorial);
-        tut.Btn_DailyGift(); Engine.RunSeconds(0.6f);
+        Click(tut.btn_DaiGif); tut.Btn_DailyGift(); Engine.RunSeconds(0.6f);   // the daily-gift button opens the panel
         tut.Btn_Collect_DailyGift();
         tut.Btn_CloseDailyGift();
         Click(GameObject.Find("campaignButton"));

@@ -106,10 +106,15 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void TopPanelFollowsBalances()
+    public void TopPanelFollowsBalancesAndOpensTheirShopTabs()
     {
-        StartMenu();
+        var menu = StartMenu();
         var top = Object.FindObjectOfType<TopPanel>();
+        Click(top.diamondButton.gameObject);
+        Assert.True(menu.allItemShopCanvas.gameObject.activeSelf);
+        Assert.True(menu.allItemShopController.tabButtons[1].Selected);
+        Click(top.goldButton.gameObject);
+        Assert.True(menu.allItemShopController.tabButtons[0].Selected);
         Assert.Equal("20/20", top.energyText.text);
         PlayerProgress.AddCurrency(CurrencyType.Gold, 20000 - PlayerProgress.GetCurrency(CurrencyType.Gold), 1);
         PlayerProgress.AddCurrency(CurrencyType.Diamond, 5 - PlayerProgress.GetCurrency(CurrencyType.Diamond), 1);

@@ -102,11 +102,11 @@ public class SocialTests : GameTest
             Assert.NotNull(PlayerProgress.Levels);
             PlayerProgress.RecordLevelResult(highscore, 3, 0);   // a won stage, as the win popup records it
         }
-        StartMenu();
+        var menu = StartMenu();
         Assert.Contains(ServiceHub.Lines, l => l.StartsWith("[PlayGames] signed in"));
-        var screen = Find<RankSceneController>();
-        screen.OnView();
+        Click(menu.transform, "rankButton");
         Engine.RunFrames(2);
+        var screen = Find<RankSceneController>();
 
         Assert.False(screen.loading.activeSelf);
         var children = Enumerable.Range(0, screen.container.childCount).Select(i => screen.container.GetChild(i)).ToList();
