@@ -217,7 +217,7 @@ public class MapTests : GameTest
         Assert.Equal(41, tut.btn_DaiGif.GetComponent<Canvas>().sortingOrder);
         tut.Btn_Campaign();                     // out of turn: nothing
         Assert.Equal(1, TutController.check_Step_tutorial);
-        tut.Btn_DailyGift(); Engine.RunSeconds(0.6f);
+        Click(tut.btn_DaiGif); tut.Btn_DailyGift(); Engine.RunSeconds(0.6f);   // the daily-gift button opens the panel
         tut.Btn_Collect_DailyGift();
         tut.Btn_CloseDailyGift();
         Click(GameObject.Find("campaignButton"));
@@ -248,7 +248,7 @@ public class MapTests : GameTest
         Click(Popup<InfoPopup>(), "CustomButton");   // watch the video
         Assert.True(Engine.RunUntil(() => Popup<GiftPopup>() != null, 600));
         var gift = Data.winGifts[Math.Min(1, Data.winGifts.Length - 1)].gifts[0].gift;
-        Popup<GiftPopup>().ReceiveGift();
+        Click(Popup<GiftPopup>(), "ClaimButton");
         Assert.Equal(gift.type == CurrencyType.Diamond ? diamonds + gift.value : diamonds, PlayerProgress.GetCurrency(CurrencyType.Diamond));
         Assert.Equal(gift.type == CurrencyType.Gold ? gold + gift.value : gold, PlayerProgress.GetCurrency(CurrencyType.Gold));
         server.Stop();

@@ -46,9 +46,7 @@ public class SocialTests : GameTest
         panel.InviteFBFriends();
         Engine.RunFrames(2);
         Assert.Equal(25, Assert.Single(FBStandIn.Requests).To.Count);
-        var popup = Find<GiftPopup>();
-        Assert.NotNull(popup);
-        popup.ReceiveGift();
+        Click(Find<GiftPopup>(), "ClaimButton");
         Assert.Equal(diamond + 200, Diamond);
         Assert.Equal(25, PlayerProgress.InviteFriends.Length);
 
@@ -104,11 +102,11 @@ public class SocialTests : GameTest
             Assert.NotNull(PlayerProgress.Levels);
             PlayerProgress.RecordLevelResult(highscore, 3, 0);   // a won stage, as the win popup records it
         }
-        StartMenu();
+        var menu = StartMenu();
         Assert.Contains(ServiceHub.Lines, l => l.StartsWith("[PlayGames] signed in"));
-        var screen = Find<RankSceneController>();
-        screen.OnView();
+        Click(menu.transform, "rankButton");
         Engine.RunFrames(2);
+        var screen = Find<RankSceneController>();
 
         Assert.False(screen.loading.activeSelf);
         var children = Enumerable.Range(0, screen.container.childCount).Select(i => screen.container.GetChild(i)).ToList();
