@@ -48,6 +48,28 @@ static class GiftsSocial
         if (quests != null) Screen(menu, quests, Child(menu.transform, "dailyQuestButton"), quests.UpdateView, quests.OnUnview);
         var achievements = Object.FindObjectOfType<AchievementsSceneController>();
         if (achievements != null) Screen(menu, achievements, Child(menu.transform, "achievementsButton"), achievements.UpdateView, achievements.OnUnview);
+        // The invite panel (its OnEnable builds the view): the Menu's invite button opens it; its buttons log in, invite, collect and toggle every row.
+        var invite = Object.FindObjectOfType<InviteFBPanel>();
+        if (invite != null)
+        {
+            Screen(menu, invite, menu.inviteFacebookButton, null, null);
+            Button(Child(invite.loginPanel.transform, "loginButton"), invite.TryLoginFB);
+            invite.inviteButton.onClick.AddListener(invite.InviteFBFriends);
+            invite.collectButton.onClick.AddListener(invite.ReceiveInviteReward);
+            Button(invite.selectAllToggle.gameObject, invite.ToggleAll);
+        }
+        // The Facebook leaderboard screen: its list (the board, whose Start builds the rows) shows once its login button has logged in.
+        var board = Object.FindObjectOfType<ZALDATO.FBLeaderBoard>();
+        if (board != null)
+        {
+            var screen = new GameObject("FBLeaderBoardScreen").transform;
+            board.transform.SetParent(screen, false);
+            board.gameObject.SetActive(false);
+            Screen(menu, screen, Child(menu.transform, "fbLeaderBoardButton"), null, null);
+            var login = Child(screen, "loginButton");
+            Button(login, () => ZALDATO.ZALDATOScripts.THIS.FbLogin());
+            Button(login, () => board.gameObject.SetActive(true));
+        }
     }
 
     /// <summary>A Menu screen on its own object, closed at start: its button shows it (building its view), its close button and the back key
@@ -57,7 +79,7 @@ static class GiftsSocial
         var ui = screen.gameObject.AddComponent<UIController>();
         ui.showOnAwake = false;
         screen.gameObject.SetActive(false);
-        ui.OnShow.AddListener(onView);
+        if (onView != null) ui.OnShow.AddListener(onView);
         if (onUnview != null) ui.OnHide.AddListener(onUnview);
         menu.popups.Insert(0, screen.gameObject);                       // over the canvases, it closes before them
         Button(openButton, ui.Show);

@@ -15,7 +15,7 @@ public class MenuTests : GameTest
     {
         var menu = StartMenu();
         Assert.True(menu.starterPackButton.activeSelf);
-        Assert.False(menu.inviteFacebookButton.activeSelf);          // Remote Config inviteFacebook defaults to false
+        Assert.True(menu.inviteFacebookButton.activeSelf);           // Remote Config inviteFacebook (the stand-in's values file)
         Assert.True(menu.starterPackCanvas.gameObject.activeSelf);   // the session's first popup
         Assert.NotNull(menu.playerPlane.GetComponentInChildren<Player>());
         Assert.Empty(Faults());

@@ -16,11 +16,12 @@ public class SocialTests : GameTest
     static InviteFBPanel LoggedInPanel()
     {
         LastLoginDaysAgo(0);
-        StartMenu();
+        var menu = StartMenu();
+        Assert.Null(Find<InviteFBPanel>());                         // closed at start
+        Click(menu.inviteFacebookButton);
         var panel = Find<InviteFBPanel>();
         Assert.True(panel.loginPanel.activeSelf);
-        panel.TryLoginFB();
-        Engine.RunFrames(2);
+        Click(panel.loginPanel.transform, "loginButton");
         return panel;
     }
 
@@ -38,25 +39,25 @@ public class SocialTests : GameTest
         Assert.True(panel.maxInvite.activeSelf);
         Assert.Equal("200", panel.dailyReward.mainText.text);     // 20 (the daily cap) x 10 diamonds
 
-        panel.ToggleAll();
+        Click(panel.selectAllToggle);
         Assert.All(rows, r => Assert.False(r.Selected));
         Assert.False(panel.inviteButton.interactable);
-        panel.ToggleAll();
+        Click(panel.selectAllToggle);
         int diamond = Diamond, gold = PlayerProgress.GetCurrency(CurrencyType.Gold);
-        panel.InviteFBFriends();
-        Engine.RunFrames(2);
+        Click(panel.inviteButton);
         Assert.Equal(25, Assert.Single(FBStandIn.Requests).To.Count);
         Click(Find<GiftPopup>(), "ClaimButton");
         Assert.Equal(diamond + 200, Diamond);
         Assert.Equal(25, PlayerProgress.InviteFriends.Length);
 
         Assert.True(panel.collectButton.interactable);              // 25 invited: the 5 and 15 milestones
-        panel.ReceiveInviteReward();
-        panel.ReceiveInviteReward();
+        for (int i = 0; i < 3; i++) Click(panel.collectButton);     // the third press finds nothing left to collect
         Assert.Equal(gold + 500, PlayerProgress.GetCurrency(CurrencyType.Gold));
         Assert.Equal(diamond + 220, Diamond);
         Assert.False(panel.collectButton.interactable);
         Assert.True(panel.giftImages[1].Unavailable);
+        Escape();
+        Assert.False(panel.gameObject.activeSelf);
         NoExceptions();
     }
 
@@ -64,10 +65,9 @@ public class SocialTests : GameTest
     public void TheNextPageContinuesFromTheKeptCursorsAndPaysNothingPastTheDailyCap()
     {
         var panel = LoggedInPanel();
-        panel.InviteFBFriends();
-        Engine.RunFrames(2);
-        Object.Destroy(Find<GiftPopup>().gameObject);
-        Engine.RunFrames(2);
+        Click(panel.inviteButton);
+        Click(Find<GiftPopup>(), "ClaimButton");
+        Assert.True(Engine.RunUntil(() => Find<GiftPopup>() == null, 120));
         int diamond = Diamond;
 
         // After a send the panel refreshes: the rest of the invitable friends, topped up from the friends list.
@@ -75,8 +75,7 @@ public class SocialTests : GameTest
         Assert.Equal("c28", PlayerProgress.InviteNextInvitableFriends);
         Assert.Equal("c3", PlayerProgress.InviteNextFriends);
         Assert.Equal("0", panel.dailyReward.mainText.text);
-        panel.InviteFBFriends();
-        Engine.RunFrames(2);
+        Click(panel.inviteButton);
         Assert.Null(Find<GiftPopup>());                   // today's 20 are paid: no reward for these six
         Assert.NotNull(Find<InfoPopup>());
         Assert.Equal(diamond, Diamond);
@@ -127,10 +126,11 @@ public class SocialTests : GameTest
     public void FacebookLeaderBoardListsTheScoresWithRankRows()
     {
         LastLoginDaysAgo(0);
-        StartMenu();
+        var menu = StartMenu();
         Assert.True(FB.IsInitialized);                 // FBController at the start
-        ZALDATO.ZALDATOScripts.THIS.FbLogin();
-        Engine.LoadScene("Menu");
+        Click(menu.transform, "fbLeaderBoardButton");
+        Assert.Null(Find<ZALDATO.FBLeaderBoard>());    // the list waits for the login
+        Click(GameObject.Find("FBLeaderBoardScreen").transform, "loginButton");
         var board = Find<ZALDATO.FBLeaderBoard>();
         System.Collections.Generic.List<Transform> Friends() =>
             Enumerable.Range(0, board.transform.childCount).Select(i => board.transform.GetChild(i)).Where(t => t.name.EndsWith("Friend")).ToList();
