@@ -188,7 +188,7 @@ public class DemoEx : MonoBehaviour {
     }
     /// <summary>
     /// Same dropdown layout as CallDropDownAction, with these differences: case 1 calls DestroyAds,
-    /// case 2 calls ShowInterstitial, case 9 calls FBLogin.CallLogAppEvent, case 10 calls ShowVideoReward,
+    /// case 2 calls ShowInterstitial, case 9 calls FBLogin.LogLevelEvent, case 10 calls ShowVideoReward,
     /// and both 12 and 13 deactivate gBanner.
     /// </summary>
     public void RunForceUpdateMenuAction()
@@ -247,7 +247,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-                FBLogin.CallLogAppEvent ();
+                FBLogin.LogLevelEvent();
                 break;
 		}
 		case 10:
@@ -350,7 +350,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-                FBLogin.CallLogAppEvent ();
+                FBLogin.LogLevelEvent();
                 break;
 		}
 		case 10:
@@ -454,7 +454,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-                FBLogin.CallLogAppEvent ();
+                FBLogin.LogLevelEvent();
                 break;
 		}
 		case 10:
@@ -493,7 +493,7 @@ public class DemoEx : MonoBehaviour {
     }
     /// <summary>
     /// Same layout, with these differences: case 1 calls DestroyAds, case 9 calls
-    /// FBLogin.CallLogAppEvent, case 11 calls ShowMenuPanel, and both 12 and 13 activate gBanner.
+    /// FBLogin.LogAnalyticsEvent, case 11 calls ShowMenuPanel, and both 12 and 13 activate gBanner.
     /// </summary>
     public void RunInterstitialMenuAction()
     {
@@ -551,7 +551,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-                FBLogin.CallLogAppEvent ();
+                FBLogin.LogAnalyticsEvent();
                 break;
 		}
 		case 10:
@@ -746,7 +746,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-                FBLogin.CallLogAppEvent ();
+                FBLogin.LogAnalyticsEvent();
                 break;
 		}
 		case 10:
@@ -785,7 +785,7 @@ public class DemoEx : MonoBehaviour {
     }
     /// <summary>
     /// Same layout, with these differences: case 3 calls ShowVideoReward, case 9 calls
-    /// FBLogin.CallLogAppEvent, case 11 calls ShowMoreGame, and case 14 calls HideMenuPanel.
+    /// FBLogin.LogCustomEvent, case 11 calls ShowMoreGame, and case 14 calls HideMenuPanel.
     /// </summary>
     public void RunWordMazeMenuAction()
     {
@@ -843,7 +843,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-			FBLogin.CallLogAppEvent ();
+			FBLogin.LogCustomEvent ();
 			break;
 		}
 		case 10:
@@ -939,7 +939,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-			FBLogin.CallLogAppEvent ();
+			FBLogin.LogAnalyticsEvent ();
 			break;
 		}
 		case 10:
@@ -977,7 +977,7 @@ public class DemoEx : MonoBehaviour {
     }
     /// <summary>
     /// Same layout, with these differences: case 1 calls DestroyAds, case 9 calls
-    /// FBLogin.CallLogAppEvent, and case 11 calls ShowMoreGame.
+    /// FBLogin.LogLevelEvent, and case 11 calls ShowMoreGame.
     /// </summary>
     public void RunAccountMenuAction()
     {
@@ -1035,7 +1035,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-			FBLogin.CallLogAppEvent ();
+			FBLogin.LogLevelEvent ();
 			break;
 		}
 		case 10:
@@ -1131,7 +1131,7 @@ public class DemoEx : MonoBehaviour {
 		}
 		case 9:
 		{
-			FBLogin.CallLogAppEvent ();
+			FBLogin.LogAnalyticsEvent ();
 			break;
 		}
 		case 10:
