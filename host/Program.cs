@@ -57,6 +57,11 @@ public static class Program
                 if (tg == null) Console.WriteLine("no active toggle " + name);
                 else { tg.isOn = words[words.Length - 1].ToLowerInvariant() == "on"; Engine.RunFrame(); }
                 break;
+            case "select":
+                var dd = Find<Dropdown>(rest.Substring(0, rest.LastIndexOf(' ')).Trim());
+                if (dd == null) Console.WriteLine("no active drop-down " + rest);
+                else { dd.value = int.Parse(words[words.Length - 1]); Engine.RunFrame(); }
+                break;
             case "call": Call(words); Engine.RunFrame(); break;
             case "key": InputFeed.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); Engine.RunFrame(); break;
             case "touch": InputFeed.Touch(F(words[0]), F(words[1])); Engine.RunFrame(); break;
@@ -73,7 +78,7 @@ public static class Program
                 foreach (var kv in PlayerPrefs.StandInEntries()) Console.WriteLine(kv.Key + " = " + Convert.ToString(kv.Value, CultureInfo.InvariantCulture));
                 break;
             case "quit": return false;
-            default: Console.WriteLine("unknown command: " + cmd + " (frames N, wait S, click NAME, call Type.Method args, toggle NAME on|off, key K, touch X Y, drag X Y, release, load SCENE, show, prefs, quit)"); break;
+            default: Console.WriteLine("unknown command: " + cmd + " (frames N, wait S, click NAME, call Type.Method args, toggle NAME on|off, select NAME N, key K, touch X Y, drag X Y, release, load SCENE, show, prefs, quit)"); break;
         }
         return true;
     }
@@ -144,6 +149,7 @@ public static class Program
                 case Text tx: notes.Add("\"" + tx.text?.Replace("\n", " | ") + "\""); break;
                 case Button bt: notes.Add(bt.interactable ? "[button]" : "[button, not interactable]"); break;
                 case Toggle to: notes.Add(to.isOn ? "[toggle on]" : "[toggle off]"); break;
+                case Dropdown dd: notes.Add("[drop-down, item " + dd.value + " of " + dd.options.Count + "]"); break;
                 default: if (c is MonoBehaviour && !Serial.IsStandIn(c.GetType())) notes.Add(c.GetType().Name); break;
             }
         }
