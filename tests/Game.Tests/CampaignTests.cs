@@ -310,14 +310,14 @@ public class CampaignTests : GameTest
     }
 
     [Theory]
-    [InlineData(false, true)]    // from the remote ad stage on, an interstitial comes between the run and the result
-    [InlineData(true, false)]    // no-ads bought: straight to the result
-    public void InterstitialBeforeTheResult(bool noAds, bool shown)
+    [InlineData(1, false, true)]    // from the remote ad stage (stage 2) on, an interstitial comes between the run and the result
+    [InlineData(0, false, false)]   // stage 1: straight to the result
+    [InlineData(1, true, false)]    // no-ads bought: straight to the result
+    public void InterstitialBeforeTheResult(int level, bool noAds, bool shown)
     {
-        Firebase.RemoteConfig.FirebaseRemoteConfig.StandInSetRemoteValues(new Dictionary<string, object> { { "adStageIndex", 0 } });
         Online();
-        Play(0);
-        Assert.True(RunUntilOnClock(() => RemoteConfigManager.Instance.AdStageIndex == 0));   // the fetch is activated on the thread pool
+        Play(level);
+        Assert.True(RunUntilOnClock(() => RemoteConfigManager.Instance.AdStageIndex == 1));   // the fetch is activated on the thread pool
         ZALDATO.ZALDATOData.houseInterstitialPercent = 0;                                        // a network's interstitial, which closes itself
         PlayerProgress.NoAds = noAds;
         int before = StandInServices.ServiceHub.Lines.Count(l => l.Contains("interstitial shown"));
