@@ -33,12 +33,15 @@ public static class GameScenes
             .Then(MenuScreens.Wire);
         SceneTable.Get("Menu").WithCampaignMap();
         SceneTable.Get("Menu").WithGiftsAndSocial();
+        SceneTable.Get("Menu").WithCrossPromotion();
         SceneTable.Add("MainPlay", "CampaignSceneController", "GameController", "PlayerController", "WinPopup", "LosePopup").WithCamera().WithCampaignRun();
         SceneTable.Get("Menu").WithEndlessPrepare().Then(() => EndlessRun.WirePrepare(Object.FindObjectOfType<MenuSceneController>().endlessPrepareCanvas));
         SceneTable.Add("Endless", "EndlessSceneController", "GameController", "PlayerController", "EndlessEndPopup", "EndlessPrepareSceneController")
             .WithCamera().WithEndlessRun();
         SceneTable.Add("TryOut", "TryOutSceneController", "GameController", "PlayerController").WithCamera().WithTryOut();
         SceneTable.Add("Escape", "EscapeSceneController", "GameController", "PlayerController").WithCamera().WithEscapeRun();
+        // The ad SDK's demo screen (reached by load): it uses the SDK objects the start made.
+        SceneTable.Add("Ads", "DemoEx", "ZALDATO.AdmobAds", "ZALDATO.ZALDATOUnityAds", "AdManager").WithCamera().WithAdDemo();
     }
 
     /// <summary>Each scene has the main camera (orthographic), tagged MainCamera.</summary>

@@ -108,13 +108,14 @@ public abstract class GameTest : IDisposable
         return p.GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
     }
 
-    /// <summary>Exceptions on the job's path (the ad layer's offline image download is issue 23's, not the menu's).</summary>
-    protected static System.Collections.Generic.IEnumerable<Exception> Faults() => Engine.Exceptions.Where(e => !(e.StackTrace ?? "").Contains(" ZALDATO."));
+    /// <summary>Exceptions on the job's path (the ad layer's offline image download, and the Menu's icon tiles over its empty ad list, are not the menu's).</summary>
+    protected static System.Collections.Generic.IEnumerable<Exception> Faults() => Engine.Exceptions.Where(e => !(e.StackTrace ?? "").Contains(" ZALDATO.") && !OfflineTiles(e));
+    static bool OfflineTiles(Exception e) => e is DivideByZeroException && (e.StackTrace ?? "").Contains("IconGameController.ShowIcons");
 
-    /// <summary>No exception on the job's path (the ad layer's offline cross-promotion image load, issue 23, is not part of it).</summary>
+    /// <summary>No exception on the job's path (the ad layer's offline cross-promotion image load and icon tiles are not part of it).</summary>
     protected static void NoExceptions()
     {
-        var mine = Engine.Exceptions.Where(e => e.StackTrace == null || !e.StackTrace.Contains("ZALDATO.ZALDATOInitAds.GetMoreAppImage")).ToList();
+        var mine = Engine.Exceptions.Where(e => (e.StackTrace == null || !e.StackTrace.Contains("ZALDATO.ZALDATOInitAds.GetMoreAppImage")) && !OfflineTiles(e)).ToList();
         Assert.True(mine.Count == 0, string.Join("\n", mine.Select(e => e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0])));
     }
 

@@ -1,5 +1,5 @@
-// The SDK layer at work (issue 23): ads, cross-promotion, remote config, analytics, screens and crash reports. A test's own scene holds the
-// SDK objects, as a scene file would; the ad configuration comes from the game server stand-in.
+// The SDK layer at work (issue 23): ads, cross-promotion, remote config, analytics, screens and crash reports. The SDK objects come from the
+// program's start, the ads are chosen on the SDK's demo screen (the host's "Ads" scene); the ad configuration comes from the game server stand-in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,11 +26,17 @@ public class SdkTests : GameTest
     static GameObject Panel => Ads.gCanvasMoreGame;
     static IEnumerable<string> Shown() => ServiceHub.Lines.Where(l => l.Contains(" shown"));
 
-    /// <summary>Starts the server with its ad config edited ("key": value pairs replaced), loads a scene with the ad objects and waits
-    /// until the ads the config names are loaded; the ad events are recorded in <see cref="events"/>.</summary>
-    void Boot(string order = "[1, 2, 3]", string house = "0", params string[] edits) => Boot(false, order, house, edits);
+    /// <summary><see cref="StartWith"/>, then the SDK's demo screen.</summary>
+    void Boot(string order = "[1, 2, 3]", string house = "0", params string[] edits)
+    {
+        StartWith(order, house, edits);
+        Engine.LoadScene("Ads");
+        Engine.RunFrames(3);
+    }
 
-    void Boot(bool demo, string order, string house, params string[] edits)
+    /// <summary>Starts the server with its ad config edited ("key": value pairs replaced), then the program's start to the Menu, until the ads
+    /// the config names are loaded; the ad events are recorded in <see cref="events"/>.</summary>
+    void StartWith(string order = "[1, 2, 3]", string house = "0", params string[] edits)
     {
         string data = Path.Combine(DataDir, "server");
         Directory.CreateDirectory(Path.Combine(data, "levels"));
@@ -40,18 +46,8 @@ public class SdkTests : GameTest
         for (int i = 0; i + 1 < edits.Length; i += 2) config = config.Replace(edits[i], edits[i + 1]);
         File.WriteAllText(Path.Combine(data, "appconfig.json"), config);
         StartServer(data);
-        var scene = SceneTable.Add("Ads", "ZALDATO.ZALDATOInitAds", "ZALDATO.ZALDATOScripts")
-            .Set("ZALDATOInitAds.GameID", "0")
-            .Then(() =>
-            {
-                foreach (var p in new[] { GameObject.Find("ZALDATOScripts/gCanvasMoreGame"), GameObject.Find("DemoEx/gCanvasMoreGame") })
-                    for (int i = 0; p != null && i < 7; i++) new GameObject("Panel" + i).transform.SetParent(p.transform, false);
-            });
-        if (demo) scene.Roots.AddRange(new[] { "DemoEx", "ZALDATO.AdmobAds", "ZALDATO.ZALDATOUnityAds", "AdManager" });
-        if (demo) scene.Set("ZALDATOUnityAds.adsKey", "standin_unity_demo");
-        Engine.LoadScene("Ads");
+        ToMenu();
         Assert.True(Engine.RunUntil(() => ZALDATOData.isAdsLoaded && ZALDATOData.dicSpr.Count == ZALDATOData.lstItems.Count && ZALDATOData.lstItems.Count > 0, 600));
-        Engine.RunFrames(3);
         Ads.InterstitialClosed += t => events.Add("closed " + t);
         Ads.AdFailed += (t, m) => events.Add("failed " + t);
         Ads.RewardGranted += () => events.Add("reward");
@@ -60,6 +56,9 @@ public class SdkTests : GameTest
     }
 
     void Run(Action show) { ServiceHub.Lines.Clear(); show(); Engine.RunFrames(3); }
+
+    /// <summary>Item N of the demo screen's drop-down chosen (each item a case of DemoEx.CallDropDownAction).</summary>
+    void Pick(int item) => Run(() => Find<DemoEx>().dropDownMenu.value = item);
 
     [Theory]
     [InlineData("[1, 2, 3]", false, "[AdMob] interstitial shown", "closed INTERSTITIAL")]
@@ -71,7 +70,7 @@ public class SdkTests : GameTest
     {
         Boot(order, "0", admobEmpty ? new[] { "\"ca-app-pub-0000000000000000/1111111111\"", "\"\"", "\"standin_fb_interstitial\"", "\"\"" } : new string[0]);
         if (outcome.StartsWith("failed")) Advertisement.StandInNoFill = true;
-        Run(Ads.ShowInterstitial);
+        Pick(2);
         Assert.Equal(shown == null ? new string[0] : new[] { shown }, Shown().Select(l => l.Substring(0, Math.Min(l.Length, shown?.Length ?? 0))));
         Assert.Equal(new[] { outcome }, events);
     }
@@ -80,7 +79,7 @@ public class SdkTests : GameTest
     public void HouseInterstitialByItsPercentShowsTheHousePanel()
     {
         Boot(house: "100");
-        Run(Ads.ShowInterstitial);
+        Pick(2);
         Assert.True(Panel.activeSelf && Panel.transform.GetChild(1).gameObject.activeSelf);
         Assert.Empty(Shown());
     }
@@ -95,7 +94,7 @@ public class SdkTests : GameTest
         var edits = new List<string>();
         if (empty.Contains("admob")) edits.AddRange(new[] { "\"ca-app-pub-3940256099942544/5224354917\"", "\"\"" });
         if (empty.Contains("fb")) edits.AddRange(new[] { "\"standin_fb_rewarded\"", "\"\"", "\"standin_fb_interstitial\"", "\"\"" });
-        Boot(order, "0", edits.ToArray());
+        StartWith(order, "0", edits.ToArray());                                         // (the demo screen's own AdMob demo loads a video)
         if (empty.Contains("fb")) Advertisement.StandInNoFill = true;
         Run(Ads.ShowVideoReward);
         Assert.Equal(shown == null ? new string[0] : new[] { shown }, Shown().Select(l => l.Substring(0, Math.Min(l.Length, shown?.Length ?? 0))));
@@ -106,9 +105,9 @@ public class SdkTests : GameTest
     public void BannersShowHideAndAreDestroyedHidden()
     {
         Boot();
-        Run(Ads.ShowBanner);
+        Pick(7);                                                                   // a banner (item 0, the same, is the one chosen at start)
         Assert.Contains("[AdMob] banner shown ca-app-pub-0000000000000000/0000000000 at Bottom", ServiceHub.Lines);
-        Run(Ads.HideBanner);
+        Pick(1);
         Assert.Contains(ServiceHub.Lines, l => l.StartsWith("[AdMob] banner hidden"));
         Ads.ShowBanner();
         Run(Ads.DestroyAds);
@@ -170,22 +169,18 @@ public class SdkTests : GameTest
     [Fact]
     public void CrossPromotionTilesComeFromTheAdListWithImpressionClickAndInstallReports()
     {
-        Boot();
-        SceneTable.Add("Promo", "MoreGameController", "IconGameController").Set("MoreGameController.icons", 3).Set("IconGameController.icons", 2)
-            .Then(() =>
-            {
-                foreach (var c in new MonoBehaviour[] { Object.FindObjectOfType<MoreGameController>(), Object.FindObjectOfType<IconGameController>() })
-                    foreach (Transform t in c.transform) { t.gameObject.SetActive(false); t.gameObject.AddComponent<Image>(); t.gameObject.AddComponent<ZALDATO.GameItem>().adsType = AdConfig.AdFormat.ICON; }
-            });
-        Engine.LoadScene("Promo");
+        StartWith();                                                                     // the Menu's tiles
         Engine.RunFrames(30);
-        var more = Object.FindObjectOfType<MoreGameController>().icons.Select(i => i.GetComponent<ZALDATO.GameItem>()).ToArray();
-        Assert.Equal(new[] { 101, 102, 101 }, more.Select(g => g.id));                      // cyclic over the list
-        var icons = Object.FindObjectOfType<IconGameController>().icons.Select(i => i.GetComponent<ZALDATO.GameItem>()).ToArray();
+        var icons = Find<IconGameController>().icons.Select(i => i.GetComponent<ZALDATO.GameItem>()).ToArray();
         Assert.Equal(new[] { 101, 102 }, icons.Select(g => g.id).OrderBy(i => i));          // shuffled, each once
+        Assert.True(icons.All(g => g.gameObject.activeInHierarchy));
         Assert.Same(ZALDATOData.dicSpr[icons[0].id], icons[0].GetComponent<Image>().sprite); // its cached image
+        Click(Find<MenuSceneController>(), "moreGameButton");                                // the more-games panel
+        Engine.RunFrames(30);
+        var more = Find<MoreGameController>().icons.Select(i => i.GetComponent<ZALDATO.GameItem>()).ToArray();
+        Assert.Equal(new[] { 101, 102, 101 }, more.Select(g => g.id));                      // cyclic over the list
         Assert.Contains("{\"NetworkIds\":[101,102,101]}", server.Bodies("impression"));
-        more[1].ClickAdAndOpenUri();
+        Click(more[1]);
         Assert.Equal("https://play.google.com/store/apps/details?id=com.example.puzzle", Device.OpenedUrls.Last());
         Assert.True(Engine.RunUntil(() => server.Clicks == 1, 600));                         // the click posted
         Assert.Contains("{\"NetworkIds\":[102]}", server.Bodies("click"));
@@ -272,21 +267,15 @@ public class SdkTests : GameTest
     [Fact]
     public void SdkTestScreensRunTheirButtons()
     {
-        Boot(true, "[1, 2, 3]", "0");
-        var demo = Object.FindObjectOfType<DemoEx>();
-        demo.dropDownMenu.options = Enumerable.Range(0, 15).Select(i => new Dropdown.OptionData { text = "" + i }).ToList();   // the screen's menu
-        demo.dropDownMenu.value = 3;                                                   // rewarded video
-        Run(demo.CallDropDownAction);
+        Boot();
+        Pick(3);                                                                        // the rewarded video of the order
         Assert.Equal(new[] { "reward" }, events);
-        demo.dropDownMenu.value = 11;                                                  // more games on the screen's own canvas
-        demo.CallDropDownAction();
-        Assert.True(demo.gCanvasMoreGame.activeSelf);
-        var admob = Object.FindObjectOfType<AdmobAds>();
-        Run(admob.CallShowVideo);
+        var admob = Find<AdmobAds>();
+        Run(() => Click(admob, "videoButton"));
         Assert.Equal("User rewarded with: 1 ---- Reward", admob.txtDisplay.text);
-        Run(admob.ShowInterestitial);
+        Run(() => Click(admob, "interstitialButton"));
         Assert.Contains("[AdMob] interstitial shown", ServiceHub.Lines.First());
-        Run(Object.FindObjectOfType<ZALDATOUnityAds>().ShowVideo);
+        Run(() => Click(Find<ZALDATOUnityAds>(), "videoButton"));
         Assert.Contains("[UnityAds] shown rewardedVideo", ServiceHub.Lines);
         Assert.True(Object.FindObjectOfType<AdManager>().IsAdLoaded());
     }
