@@ -1,6 +1,8 @@
 // The campaign map as the Menu scene lays it out (in place of the scene file): node and gift spots, unlock areas, the map view on the map
 // canvas, the level panel's buttons, and the objects the menu tutorial raises.
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using static SceneWiring;
@@ -50,13 +52,15 @@ static class CampaignMap
         }
         // The menu tutorial points at the scene's own buttons and panels (the step each tap advances is on the button too);
         // every object it raises above its shade carries a Canvas.
-        var tut = Object.FindObjectOfType<TutController>();
+        var tut = SceneTutorial();
         var gifts = Object.FindObjectOfType<DailyGiftPanel>();
         if (tut != null && gifts != null)
         {
             tut.trs_parentDailyGiftItem_1 = gifts.itemList.transform;
             tut.btn_CollectDailyGift = gifts.collectButton.gameObject;
             gifts.collectButton.onClick.AddListener(tut.Btn_Collect_DailyGift);
+            Button(tut.btn_DaiGif, tut.Btn_DailyGift);
+            Button(tut.btn_CloseDailyGift, tut.Btn_CloseDailyGift);
         }
         if (tut != null && map != null)
         {
@@ -72,9 +76,43 @@ static class CampaignMap
             panel.easyButton.GetComponent<Button>().onClick.AddListener(tut.Btn_Easy);
             panel.playButton.onClick.AddListener(tut.Btn_Play_Game);
             tut.btn_Campaign?.GetComponent<Button>().onClick.AddListener(tut.Btn_Campaign);
+            // The support slot's own button; the other slots' buy button (no stock on a first run) or stock button.
+            Button(panel.supportPreItem.gameObject, tut.Btn_Item_Support);
+            BoosterStep(panel.healthPreItem, tut.Btn_Item_Health); BoosterStep(panel.ammoPreItem, tut.Btn_Item_Ammo); BoosterStep(panel.skillPreItem, tut.Btn_Item_Skill);
+        }
+        // After the first run: the map's back button, then the Menu's plane shop button (the upgrade tab), the shop's upgrade and close buttons.
+        var menuScene = Object.FindObjectOfType<MenuSceneController>();
+        var planes = menuScene?.planeShopCanvas.GetComponentInChildren<ShopSceneController>(true);
+        if (tut != null && planes != null)
+        {
+            tut.obj_shadowPanel.transform.SetParent(menuScene.transform, false);   // the shade is the Menu's, gone with it (the controller stays)
+            var mapCanvas = menuScene.mapCanvas;
+            tut.btn_BackMap.transform.SetParent(mapCanvas.transform, false);
+            Button(tut.btn_BackMap, mapCanvas.Hide);
+            Button(tut.btn_BackMap, tut.Btn_BackMap);
+            tut.obj_Upgrade = menuScene.transform.Find("planeShopButton").gameObject;
+            Button(tut.obj_Upgrade, tut.Btn_TapToUpgrade);
+            Button(tut.obj_Upgrade, tut.Btn_TaptoUpg);
+            tut.btn_Upgrade = planes.upgradeButton.gameObject;
+            Button(tut.btn_Upgrade, tut.Btn_Upgrade);
+            var planeShop = menuScene.planeShopCanvas;
+            var close = Child(planeShop.transform, "closeButton");
+            Button(close, planeShop.Hide);
+            Button(close, tut.Btn_ExitUpg);
         }
         if (tut != null)
             foreach (var f in typeof(TutController).GetFields())
                 if (f.GetValue(tut) is GameObject g && g != tut.obj_Tut_Eff && g.GetComponent<Canvas>() == null) g.AddComponent<Canvas>();
+    }
+
+    /// <summary>This Menu's own TutController: the one of an earlier Menu load stays (DontDestroyOnLoad), its scene objects gone.</summary>
+    public static TutController SceneTutorial() =>
+        Object.FindObjectsOfType<TutController>().FirstOrDefault(t => t.gameObject.scene == SceneManager.GetActiveScene());
+
+    static void BoosterStep(GameItem slot, UnityEngine.Events.UnityAction step)
+    {
+        var c = slot.GetComponent<PreItemController>();
+        c.buyButton.onClick.AddListener(step);
+        c.stockButton.onClick.AddListener(step);
     }
 }

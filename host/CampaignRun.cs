@@ -10,7 +10,8 @@ static class CampaignRun
     /// <summary>Scene values no code or data gives: the gold coin and pop-text prefabs, the loading overlay, where the plane flies in to.</summary>
     public static SceneTable.Entry WithCampaignRun(this SceneTable.Entry e)
     {
-        return e.WithPlay("CampaignSceneController").Then(Wire);
+        SceneTable.MarkPrefab("CampaignSceneController.obj_Tut_Eff");
+        return e.WithPlay("CampaignSceneController").Set("CampaignSceneController.obj_Tut_Eff", "Prefabs/Map/TutEff").Then(Wire);
     }
 
     static void Wire()
@@ -19,6 +20,9 @@ static class CampaignRun
         run.praiseText.gameObject.AddComponent<Text>();                   // the praise label (shown over the play, its text set per combo)
         StartLayout(run, run.loseText, run.winText, run.obj_PanelShadow, run.tutorial, run.levelCanvas.gameObject);
         LevelPanelButtons(run.levelPanel, run.levelCanvas, null);       // Replay and Next open it; no booster shop in this scene
+        // The walkthrough's skill hint points at the skill button, whose tap ends it.
+        run.btn_Skill.AddComponent<Canvas>();
+        Button(run.btn_Skill, run.btn_Skill.AddComponent<ButtonTapLog>().Click_Skill_Tutorial);
 
         // The result popups: WinPopup and LosePopup are the scene's own panels, each with its UIController.
         var win = Object.FindObjectOfType<WinPopup>();

@@ -34,7 +34,7 @@ static class GiftsSocial
         }
         // The daily gift: the walkthrough's btn_DaiGif is the Menu's daily-gift button; collect claims today's gift, btn_CloseDailyGift closes.
         var gifts = Object.FindObjectOfType<DailyGiftPanel>();
-        var tut = Object.FindObjectOfType<TutController>();
+        var tut = CampaignMap.SceneTutorial();
         if (gifts != null && tut != null)
         {
             tut.btn_DaiGif.transform.SetParent(menu.transform, false);

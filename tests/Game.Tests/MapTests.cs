@@ -210,27 +210,47 @@ public class MapTests : GameTest
     [Fact]
     public void MenuTutorialStepsFollowTheTappedButtons()
     {
-        // a first run: no saved step, so the tutorial starts at the daily gift button
+        // a first run: no saved step, so the tutorial starts at the daily gift button; OpenMap's campaign tap is out of turn
         var map = OpenMap(firstRun: true);
-        var tut = Object.FindObjectOfType<TutController>();
+        var tut = TutController._tutorial;
         Assert.Equal(1, PlayerPrefs.GetInt("check_Step_tutorial"));
         Assert.Equal(41, tut.btn_DaiGif.GetComponent<Canvas>().sortingOrder);
-        tut.Btn_Campaign();                     // out of turn: nothing
-        Assert.Equal(1, TutController.check_Step_tutorial);
-        Click(tut.btn_DaiGif); tut.Btn_DailyGift(); Engine.RunSeconds(0.6f);   // the daily-gift button opens the panel
-        tut.Btn_Collect_DailyGift();
-        tut.Btn_CloseDailyGift();
+        Click(tut.btn_DaiGif); Engine.RunSeconds(0.6f);
+        Click(tut.btn_CollectDailyGift);
+        Click(tut.btn_CloseDailyGift);
         Click(GameObject.Find("campaignButton"));
         Assert.Equal(5, TutController.check_Step_tutorial);
-        Click(Node(map, 0)); Node(map, 0).Btn_Level_1_Tutorial();   // the stage 1 node opens the panel and steps the tutorial
+        Click(Node(map, 0));
         Click(map.levelPanel.easyButton);
         Engine.RunSeconds(1.1f);
         Assert.Equal(41, tut.obj_Item_Support.GetComponent<Canvas>().sortingOrder);
-        tut.Btn_Item_Support(); tut.Btn_Item_Health(); tut.Btn_Item_Ammo(); tut.Btn_Item_Skill();
+        Click(map.levelPanel.supportPreItem);
+        foreach (var slot in new[] { map.levelPanel.healthPreItem, map.levelPanel.ammoPreItem, map.levelPanel.skillPreItem })
+            Click(slot.GetComponent<PreItemController>().buyButton);   // no stock on a first run
         Assert.Equal(41, tut.btn_Play_Game.GetComponent<Canvas>().sortingOrder);
-        tut.Btn_Play_Game();
+        Click(map.levelPanel.playButton);
         Assert.Equal(12, PlayerPrefs.GetInt("check_Step_tutorial"));
-        Assert.Empty(Engine.Exceptions);
+        // in play, the skill hint freezes the game until the skill button is tapped; the result's home button goes back to the map
+        Assert.True(Engine.RunUntil(() => CampaignSceneController._campaign?.obj_PanelShadow.activeSelf == true, 1800));
+        var run = CampaignSceneController._campaign;
+        Assert.Equal(0f, Time.timeScale);
+        Click(run.btn_Skill);
+        Assert.Equal(13, TutController.check_Step_tutorial);
+        Assert.Equal(1f, Time.timeScale);
+        run.gameController.playerController.player.Hit(float.MaxValue);
+        Assert.True(Engine.RunUntil(() => run.btn_HomeLose.activeInHierarchy && run.obj_PanelShadow.activeSelf, 1800));
+        Click(run.btn_HomeLose);
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Menu" && TutController._tutorial != tut, 600));
+        tut = TutController._tutorial;
+        Engine.RunFrames(2);
+        Click(tut.obj_Upgrade);                 // out of turn: nothing
+        Assert.Equal(14, TutController.check_Step_tutorial);
+        Click(tut.btn_BackMap);
+        Click(tut.obj_Upgrade);
+        Click(tut.btn_Upgrade);
+        Assert.Equal(17, PlayerPrefs.GetInt("check_Step_tutorial"));
+        Assert.False(tut.obj_shadowPanel.activeSelf);
+        NoExceptions();
     }
 
     [Fact]
@@ -242,7 +262,7 @@ public class MapTests : GameTest
         Assert.NotNull(chest);
         Assert.Equal(0, PlayerProgress.PlayerWinCount);
         int diamonds = PlayerProgress.GetCurrency(CurrencyType.Diamond), gold = PlayerProgress.GetCurrency(CurrencyType.Gold);
-        chest.ReceiveGift();
+        Click(chest); Click(chest);   // a second tap starts no second reveal
         Engine.RunSeconds(1.6f);
         Assert.Equal(1, PlayerProgress.PlayerReceivedWinGift);
         Click(Popup<InfoPopup>(), "CustomButton");   // watch the video
@@ -322,7 +342,7 @@ public class MapTests : GameTest
     {
         OpenMap(atMenu: () => PlayerProgress.PlayerWinCount = Data.videoGiftWinRequired);   // no server: no ad network answers
         int diamonds = PlayerProgress.GetCurrency(CurrencyType.Diamond), gold = PlayerProgress.GetCurrency(CurrencyType.Gold);
-        Object.FindObjectOfType<WinGiftController>().ReceiveGift();
+        Click(Object.FindObjectOfType<WinGiftController>());
         Engine.RunSeconds(1.6f);
         Click(Popup<InfoPopup>(), "CustomButton");
         Engine.RunFrames(5);
