@@ -22,6 +22,7 @@ static class CampaignMap
     static void Wire()
     {
         var map = Object.FindObjectOfType<MapSceneController>();
+        var menu = Object.FindObjectOfType<MenuSceneController>();
         if (map != null)
         {
             // Nodes left to right, rising and falling; the gift spots below them.
@@ -40,7 +41,6 @@ static class CampaignMap
             shop.SetActive(false);
             Button(Child(shop.transform, "closeButton"), () => shop.SetActive(false));
             LevelPanelButtons(map.levelPanel, map.levelCanvas, item => { map.OpenPreItemShop(item); shop.SetActive(true); });
-            var menu = Object.FindObjectOfType<MenuSceneController>();
             if (menu != null)
             {
                 menu.popups.Insert(0, shop);   // the back key closes the booster shop first
@@ -81,24 +81,20 @@ static class CampaignMap
             BoosterStep(panel.healthPreItem, tut.Btn_Item_Health); BoosterStep(panel.ammoPreItem, tut.Btn_Item_Ammo); BoosterStep(panel.skillPreItem, tut.Btn_Item_Skill);
         }
         // After the first run: the map's back button, then the Menu's plane shop button (the upgrade tab), the shop's upgrade and close buttons.
-        var menuScene = Object.FindObjectOfType<MenuSceneController>();
-        var planes = menuScene?.planeShopCanvas.GetComponentInChildren<ShopSceneController>(true);
+        var planes = menu?.planeShopCanvas.GetComponentInChildren<ShopSceneController>(true);
         if (tut != null && planes != null)
         {
-            tut.obj_shadowPanel.transform.SetParent(menuScene.transform, false);   // the shade is the Menu's, gone with it (the controller stays)
-            var mapCanvas = menuScene.mapCanvas;
+            tut.obj_shadowPanel.transform.SetParent(menu.transform, false);   // the shade is the Menu's, gone with it (the controller stays)
+            var mapCanvas = menu.mapCanvas;
             tut.btn_BackMap.transform.SetParent(mapCanvas.transform, false);
             Button(tut.btn_BackMap, mapCanvas.Hide);
             Button(tut.btn_BackMap, tut.Btn_BackMap);
-            tut.obj_Upgrade = menuScene.transform.Find("planeShopButton").gameObject;
+            tut.obj_Upgrade = menu.transform.Find("planeShopButton").gameObject;
             Button(tut.obj_Upgrade, tut.Btn_TapToUpgrade);
             Button(tut.obj_Upgrade, tut.Btn_TaptoUpg);
             tut.btn_Upgrade = planes.upgradeButton.gameObject;
             Button(tut.btn_Upgrade, tut.Btn_Upgrade);
-            var planeShop = menuScene.planeShopCanvas;
-            var close = Child(planeShop.transform, "closeButton");
-            Button(close, planeShop.Hide);
-            Button(close, tut.Btn_ExitUpg);
+            Button(menu.planeShopCanvas.transform.Find("closeButton").gameObject, tut.Btn_ExitUpg);
         }
         if (tut != null)
             foreach (var f in typeof(TutController).GetFields())

@@ -41,6 +41,7 @@ static class MenuScreens
             shop.transform.SetParent(menu.planeShopCanvas.transform, false);
             menu.planeShopCanvas.OnShow.AddListener(shop.OnView);
             menu.planeShopCanvas.OnHide.AddListener(shop.OnUnview);
+            Button(Child(menu.planeShopCanvas.transform, "closeButton"), menu.planeShopCanvas.Hide);
             foreach (var t in new[] { shop.healthText, shop.mainGunText, shop.subGunText, shop.skillText }) t.gameObject.AddComponent<Animator>();
             shop.upgradeItems = new[] { shop.upgradeButton.gameObject };    // the upgrade row: shown for an owned plane below its top level
             Button(shop.buyButton.gameObject, shop.UnlockItem);

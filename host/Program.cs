@@ -94,8 +94,7 @@ public static class Program
     static T Find<T>(string nameOrPath) where T : Component
     {
         int hash = nameOrPath.LastIndexOf('#'), n = 1;
-        if (hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out n)) nameOrPath = nameOrPath.Substring(0, hash);
-        else n = 1;
+        if (hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out var nth)) { n = nth; nameOrPath = nameOrPath.Substring(0, hash); }
         var roots = Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null).Select(g => g.transform);
         return roots.SelectMany(Walk).SelectMany(t => t.GetComponents<T>()).Where(c => (c as Behaviour == null || ((Behaviour)(object)c).isActiveAndEnabled)
             && (c.name == nameOrPath || PathOf(c.transform) == nameOrPath || PathOf(c.transform).EndsWith("/" + nameOrPath))).Skip(n - 1).FirstOrDefault();
