@@ -13,7 +13,7 @@ static class SceneWiring
             .Set("PlayerController.startPosition", new Vector3(0, -3, 0)).Set("PlayerController.startPositionWithAI", new Vector3(1.2f, -3, 0));
     }
 
-    /// <summary>A play scene at start: the plane enters from below, the background quad, the HUD objects (and the given ones) closed.</summary>
+    /// <summary>A play scene at start: the plane enters from below, the background quad, the HUD objects (and the given ones) closed, the skill button.</summary>
     public static void StartLayout(MainPlaySceneController run, params GameObject[] closed)
     {
         var game = run.gameController;
@@ -25,6 +25,8 @@ static class SceneWiring
         foreach (var g in closed) g.SetActive(false);
         foreach (var g in new[] { run.comboAnim.gameObject, run.allItemShopCanvas.gameObject, game.warnBoss, game.cloudEff, player.alert, player.bombEff })
             g.SetActive(false);
+        // The skill button (shown with a skill booster) launches the flying plane's special skill; its image is the fill.
+        Button(player.skillButton.gameObject, player.LauchSpecialSkill);
     }
 
     /// <summary>A pause popup: closed at start; its hide resumes time; music and sound toggles; resume and home buttons; the back key closes it.</summary>

@@ -1,6 +1,8 @@
 // The campaign map and stage select in the Menu scene (issue 16).
 using System;
+using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
@@ -171,6 +173,59 @@ public class MapTests : GameTest
         Assert.Equal(1, PlayerProgress.SelectedLevelDifficulty);
         Assert.Equal(skill.item.value, PlayerProgress.AppliedPreItemSkill);
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "MainPlay", 600));
+    }
+
+    /// <summary>With the skill booster on, the run's skill button launches the flying plane's skill (plane 1's shield, plane 2's rockets
+    /// at the enemies on screen), then is off until its fill has run 60 s. The server's stage 1 has its last wave 70 s on, so the run outlasts it.</summary>
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void SkillButtonLaunchesThePlanesSkillThenRefillsForAMinute(int plane)
+    {
+        string data = Path.Combine(DataDir, "server"), shipped = Path.Combine(AppContext.BaseDirectory, "Data");
+        Directory.CreateDirectory(Path.Combine(data, "levels"));
+        File.Copy(Path.Combine(shipped, "appconfig.json"), Path.Combine(data, "appconfig.json"));
+        var stage = JsonNode.Parse(File.ReadAllText(Path.Combine(shipped, "levels", "1001.json")));
+        stage["stage"]["diffs"][0]["waves"][2]["time"] = 70;
+        File.WriteAllText(Path.Combine(data, "levels", "1001.json"), stage.ToJsonString());
+        StartServer(data);
+        PlayerProgress.PlayerPreItemSkill = 1;
+        PlayerProgress.AddCurrency(CurrencyType.Gold, 1000, 1);
+        PlayerProgress.SelectedAirplane = plane;
+        var map = OpenMap();
+        Click(Node(map, 0));
+        Click(map.levelPanel.skillPreItem.GetComponent<PreItemController>().stockButton);
+        Click(map.levelPanel.playButton);
+        Assert.True(Engine.RunUntil(() => CampaignSceneController._campaign?.gameController.playerController.player != null, 1200));
+        var pilot = CampaignSceneController._campaign.gameController.playerController;
+        var button = pilot.skillButton.GetComponent<Button>();
+        Assert.True(button.gameObject.activeInHierarchy && button.interactable);
+        Assert.True(Engine.RunUntil(() => GameObject.FindGameObjectsWithTag("Enemy").Length > 2, 600));
+        var enemies = GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<Airplane>()).ToList();
+        float tapped = Time.time;
+        Click(button.gameObject);
+        var missiles = Object.FindObjectsOfType<FindTarget>().Where(m => m.gameObject.activeInHierarchy).ToList();
+        if (plane == 0)
+        {
+            Assert.True(pilot.player.transform.Find("Skill/SkillShield").gameObject.activeSelf);
+            Assert.Empty(missiles);
+        }
+        else
+        {
+            Assert.Equal(enemies.Count, missiles.Count);   // one each: a missile deals the enemy's full health
+            Assert.Equal(enemies.Select(e => e.maxHealthPoint).OrderBy(h => h), missiles.Select(m => m.GetComponent<Bullet>().bulletDamage).OrderBy(h => h));
+            Assert.True(Engine.RunUntil(() => enemies.All(e => e.HealthPoint <= 0 || !e.gameObject.activeInHierarchy), 300));
+        }
+        Engine.RunSeconds(30f - (Time.time - tapped));
+        Click(button.gameObject);                          // off while the fill runs: the tap does not start it again
+        Assert.InRange(pilot.skillButton.image.fillAmount, 0.49f, 0.51f);
+        Engine.RunSeconds(59.8f - (Time.time - tapped));
+        Assert.False(button.interactable);
+        Engine.RunSeconds(0.4f);
+        Assert.True(button.interactable);
+        Assert.Equal(1f, pilot.skillButton.image.fillAmount);
+        Assert.Equal(1f, Time.timeScale);                  // still in play
+        Assert.Empty(Faults());
     }
 
     [Fact]

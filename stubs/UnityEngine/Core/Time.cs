@@ -4,6 +4,7 @@ namespace UnityEngine
     public static class Time
     {
         internal static float s_time, s_deltaTime, s_unscaledDeltaTime, s_fixedTime, s_realtime;
+        internal static double s_timeAsDouble;   // scaled time in double, as Unity keeps it: WaitForSeconds counts on it without float drift
         internal static bool s_inFixed;
         internal static int s_frameCount;
         static float s_timeScale = 1f;
@@ -23,7 +24,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_time = s_deltaTime = s_unscaledDeltaTime = s_fixedTime = s_realtime = 0f;
+            s_time = s_deltaTime = s_unscaledDeltaTime = s_fixedTime = s_realtime = 0f; s_timeAsDouble = 0;
             s_inFixed = false; s_frameCount = 0; s_timeScale = 1f; fixedDeltaTime = 1f / 60f; maximumDeltaTime = 1f / 3f;
         }
     }

@@ -13,7 +13,7 @@ namespace UnityEngine
         internal string m_methodName;
         internal readonly System.Collections.Generic.Stack<IEnumerator> m_stack = new System.Collections.Generic.Stack<IEnumerator>();
         internal object m_waitingOn;     // the yielded value being waited on
-        internal float m_resumeAt;       // for WaitForSeconds (scaled time)
+        internal double m_resumeAt;      // for WaitForSeconds (scaled time)
         internal int m_readyFrame;       // the first frame it may resume in
         internal bool m_done;
         internal Coroutine() { }

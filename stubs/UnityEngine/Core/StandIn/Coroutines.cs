@@ -45,7 +45,7 @@ namespace UnityEngine.StandIn
                 {
                     case IEnumerator nested: c.m_stack.Push(nested); continue;
                     case Coroutine other: if (other.m_done) continue; c.m_waitingOn = other; return;
-                    case WaitForSeconds w: c.m_waitingOn = w; c.m_resumeAt = Time.s_time + w.m_Seconds; return;
+                    case WaitForSeconds w: c.m_waitingOn = w; c.m_resumeAt = Time.s_timeAsDouble + w.m_Seconds; return;
                     default: c.m_waitingOn = y; return;   // null, WaitForEndOfFrame, WaitForFixedUpdate, AsyncOperation, anything else
                 }
             }
@@ -63,7 +63,7 @@ namespace UnityEngine.StandIn
             switch (c.m_waitingOn)
             {
                 case null: return Time.s_frameCount >= c.m_readyFrame;
-                case WaitForSeconds _: return Time.s_time >= c.m_resumeAt - 1e-6f && Time.s_frameCount >= c.m_readyFrame;
+                case WaitForSeconds _: return Time.s_timeAsDouble >= c.m_resumeAt - 1e-6 && Time.s_frameCount >= c.m_readyFrame;
                 case Coroutine other: return other.m_done;
                 case AsyncOperation op: return op.isDone && Time.s_frameCount >= c.m_readyFrame;
                 case WaitForEndOfFrame _: case WaitForFixedUpdate _: return false;

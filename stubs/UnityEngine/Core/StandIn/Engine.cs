@@ -41,6 +41,7 @@ namespace UnityEngine.StandIn
             Time.s_realtime += FrameTime;
             Time.s_deltaTime = Math.Min(FrameTime, Time.maximumDeltaTime) * Time.timeScale;
             Time.s_time += Time.s_deltaTime;
+            Time.s_timeAsDouble += Time.s_deltaTime;
 
             SceneManagement.SceneManager.Tick();
 
