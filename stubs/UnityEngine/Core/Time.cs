@@ -4,7 +4,7 @@ namespace UnityEngine
     public static class Time
     {
         internal static float s_time, s_deltaTime, s_unscaledDeltaTime, s_fixedTime, s_realtime;
-        internal static double s_timeAsDouble;   // scaled time in double, as Unity keeps it: WaitForSeconds counts on it without float drift
+        internal static double s_timeAsDouble;   // scaled time in double, as Unity keeps it: the timed waits (WaitForSeconds, Invoke, delayed Destroy) count on it without float drift
         internal static bool s_inFixed;
         internal static int s_frameCount;
         static float s_timeScale = 1f;

@@ -106,13 +106,13 @@ namespace UnityEngine.StandIn
 
     internal static class Invokes
     {
-        sealed class Entry { public MonoBehaviour owner; public string method; public float at, repeat; public bool dead; }
+        sealed class Entry { public MonoBehaviour owner; public string method; public double at; public float repeat; public bool dead; }
         static readonly List<Entry> s_list = new List<Entry>();
 
         public static void Add(MonoBehaviour owner, string method, float time, float repeat)
         {
             if (!Messages.Has(owner, method)) { Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + method + " couldn't be called."); return; }
-            s_list.Add(new Entry { owner = owner, method = method, at = Time.s_time + Math.Max(0f, time), repeat = repeat });
+            s_list.Add(new Entry { owner = owner, method = method, at = Time.s_timeAsDouble + Math.Max(0f, time), repeat = repeat });
         }
         public static void Cancel(MonoBehaviour owner, string method)
         {
@@ -127,7 +127,7 @@ namespace UnityEngine.StandIn
             {
                 if (e.dead) continue;
                 if (!Object.Alive(e.owner)) { e.dead = true; continue; }
-                while (!e.dead && Time.s_time >= e.at - 1e-6f)
+                while (!e.dead && Time.s_timeAsDouble >= e.at - 1e-6)
                 {
                     if (e.repeat > 0f) e.at += e.repeat; else e.dead = true;
                     Messages.Call(e.owner, e.method, null);   // as in Unity, invokes go on while the object is inactive

@@ -14,7 +14,7 @@ namespace UnityEngine.StandIn
         static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
         static readonly List<ScriptableObject> s_assets = new List<ScriptableObject>();
         static readonly List<MonoBehaviour> s_pending = new List<MonoBehaviour>();
-        static readonly List<(Object obj, float at)> s_destroyQueue = new List<(Object, float)>();
+        static readonly List<(Object obj, double at)> s_destroyQueue = new List<(Object, double)>();
         static readonly Stack<int> s_creationScene = new Stack<int>();
         static int s_batch;
 
@@ -127,7 +127,7 @@ namespace UnityEngine.StandIn
         public static void ScheduleDestroy(Object obj, float delay)
         {
             if (IsAsset(obj)) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
-            s_destroyQueue.Add((obj, Time.s_time + Math.Max(0f, delay)));
+            s_destroyQueue.Add((obj, Time.s_timeAsDouble + Math.Max(0f, delay)));
         }
 
         static bool IsAsset(Object o) => (o as GameObject ?? (o as Component)?.m_gameObject)?.m_scene == AssetScene;
@@ -135,8 +135,8 @@ namespace UnityEngine.StandIn
         public static void ProcessDestroys()
         {
             if (s_destroyQueue.Count == 0) return;
-            var due = s_destroyQueue.Where(d => d.at <= Time.s_time + 1e-6f).ToList();
-            s_destroyQueue.RemoveAll(d => d.at <= Time.s_time + 1e-6f);
+            var due = s_destroyQueue.Where(d => d.at <= Time.s_timeAsDouble + 1e-6).ToList();
+            s_destroyQueue.RemoveAll(d => d.at <= Time.s_timeAsDouble + 1e-6);
             foreach (var d in due) if (Object.Alive(d.obj)) DestroyNow(d.obj);
         }
 
