@@ -47,9 +47,18 @@ public abstract class GameTest : IDisposable
         try { Directory.Delete(DataDir, true); } catch (IOException) { }
     }
 
-    /// <summary>The game server stand-in (on its data folder, or the shipped data) as GAME_SERVER.</summary>
-    protected void StartServer(string dataDir = null)
+    /// <summary>The game server stand-in as GAME_SERVER: on its shipped data, or, given edits, on a folder of its own holding the shipped
+    /// appconfig.json and the shipped files named (paths under Data) as their edits rewrite them, with no other levels.</summary>
+    protected void StartServer(params (string file, Func<string, string> edit)[] edits)
     {
+        string dataDir = null, shipped = Path.Combine(AppContext.BaseDirectory, "Data");
+        if (edits.Length > 0)
+        {
+            dataDir = Path.Combine(DataDir, "server");
+            Directory.CreateDirectory(Path.Combine(dataDir, "levels"));
+            File.Copy(Path.Combine(shipped, "appconfig.json"), Path.Combine(dataDir, "appconfig.json"));
+            foreach (var (file, edit) in edits) File.WriteAllText(Path.Combine(dataDir, file), edit(File.ReadAllText(Path.Combine(shipped, file))));
+        }
         server = new GameServer.Server(dataDir);
         Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + server.Start(0));
     }

@@ -1,6 +1,5 @@
 // The campaign map and stage select in the Menu scene (issue 16).
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -182,13 +181,12 @@ public class MapTests : GameTest
     [InlineData(1)]
     public void SkillButtonLaunchesThePlanesSkillThenRefillsForAMinute(int plane)
     {
-        string data = Path.Combine(DataDir, "server"), shipped = Path.Combine(AppContext.BaseDirectory, "Data");
-        Directory.CreateDirectory(Path.Combine(data, "levels"));
-        File.Copy(Path.Combine(shipped, "appconfig.json"), Path.Combine(data, "appconfig.json"));
-        var stage = JsonNode.Parse(File.ReadAllText(Path.Combine(shipped, "levels", "1001.json")));
-        stage["stage"]["diffs"][0]["waves"][2]["time"] = 70;
-        File.WriteAllText(Path.Combine(data, "levels", "1001.json"), stage.ToJsonString());
-        StartServer(data);
+        StartServer(("levels/1001.json", json =>
+        {
+            var stage = JsonNode.Parse(json);
+            stage["stage"]["diffs"][0]["waves"][2]["time"] = 70;
+            return stage.ToJsonString();
+        }));
         PlayerProgress.PlayerPreItemSkill = 1;
         PlayerProgress.AddCurrency(CurrencyType.Gold, 1000, 1);
         PlayerProgress.SelectedAirplane = plane;

@@ -38,14 +38,13 @@ public class SdkTests : GameTest
     /// the config names are loaded; the ad events are recorded in <see cref="events"/>.</summary>
     void StartWith(string order = "[1, 2, 3]", string house = "0", params string[] edits)
     {
-        string data = Path.Combine(DataDir, "server");
-        Directory.CreateDirectory(Path.Combine(data, "levels"));
-        string config = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "appconfig.json"))
-            .Replace("\"adNetworkOrder\": [1, 2, 3]", "\"adNetworkOrder\": " + order)
-            .Replace("\"houseInterstitialPercent\": 20", "\"houseInterstitialPercent\": " + house);
-        for (int i = 0; i + 1 < edits.Length; i += 2) config = config.Replace(edits[i], edits[i + 1]);
-        File.WriteAllText(Path.Combine(data, "appconfig.json"), config);
-        StartServer(data);
+        StartServer(("appconfig.json", config =>
+        {
+            config = config.Replace("\"adNetworkOrder\": [1, 2, 3]", "\"adNetworkOrder\": " + order)
+                .Replace("\"houseInterstitialPercent\": 20", "\"houseInterstitialPercent\": " + house);
+            for (int i = 0; i + 1 < edits.Length; i += 2) config = config.Replace(edits[i], edits[i + 1]);
+            return config;
+        }));
         ToMenu();
         Assert.True(Engine.RunUntil(() => ZALDATOData.isAdsLoaded && ZALDATOData.dicSpr.Count == ZALDATOData.lstItems.Count && ZALDATOData.lstItems.Count > 0, 600));
         Ads.InterstitialClosed += t => events.Add("closed " + t);

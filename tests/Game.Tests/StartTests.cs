@@ -124,11 +124,7 @@ public class StartTests : GameTest
     [InlineData(true)]
     public void NewerVersionOnTheServerPromptsForTheStorePage(bool force)
     {
-        string data = Path.Combine(DataDir, "server");
-        Directory.CreateDirectory(Path.Combine(data, "levels"));
-        string config = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "appconfig.json"));
-        File.WriteAllText(Path.Combine(data, "appconfig.json"), config.Replace("\"latestVersionName\": \"1.0.0\"", "\"latestVersionName\": \"1.0.1\""));
-        StartServer(data);
+        StartServer(("appconfig.json", config => config.Replace("\"latestVersionName\": \"1.0.0\"", "\"latestVersionName\": \"1.0.1\"")));
         Firebase.RemoteConfig.FirebaseRemoteConfig.StandInSetRemoteValues(new System.Collections.Generic.Dictionary<string, object>
             { { "updateMessage", "A new version is out" }, { "forceUpdate", force }, { "levelConfig", "{}" } });
         Engine.LoadScene("Splash");
