@@ -16,6 +16,7 @@ public class AirplaneSkillRevive : AirplaneSkill
 	public override void Deactivate ()
 	{
 		StopAllCoroutines ();
+		skillEffect.SetActive (false);
 	}
 
     private IEnumerator ReviveRoutine()
