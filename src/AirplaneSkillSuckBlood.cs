@@ -50,6 +50,7 @@ public class AirplaneSkillSuckBlood : AirplaneSkill
 	public override void Activate ()
 	{
 		// Wire the target’s collision callback to this script
+		if (target != null) {target.HealthChanged -= OnTargetHit;}
 		var targetObject = GameObject.FindGameObjectWithTag(targetTag);
 		if(targetObject != null) {target = targetObject.GetComponent<Airplane>();}
 		if (target != null) {target.HealthChanged += OnTargetHit;}
@@ -57,8 +58,11 @@ public class AirplaneSkillSuckBlood : AirplaneSkill
 
 	public override void Deactivate ()
 	{
-		// Leaves the HealthChanged subscription in place; only OnDisable removes it.
+		// Removes the HealthChanged subscription and ends any running effect.
+		if (target != null) {target.HealthChanged -= OnTargetHit;}
 		StopAllCoroutines ();
+		if(skillAnimator != null) {skillAnimator.SetBool("useSkill",false);}
+		if(skillEffect != null) {skillEffect.SetActive(false);}
 	}
 
 	private void OnDisable ()
