@@ -13,7 +13,12 @@ public class AllItemShopController : MonoBehaviour
     public ScrollRect scrollRect;
     public RectTransform contentRect;
     private int currentTab;
-    private float pageWidth = ((float) Screen.width / (float) Screen.height * 1280f);
+    private float pageWidth;
+
+    private void Awake()
+    {
+        pageWidth = ((float) Screen.width / (float) Screen.height * 1280f);
+    }
 
     public void BuyFail(Product product, PurchaseFailureReason reason)
     {
