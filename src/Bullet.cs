@@ -15,6 +15,7 @@ public class Bullet : PooledObject, IDamageable {
     protected Vector3 ScreenMin;
     protected Vector3 ScreenMax;
     protected Transform CachedTransform;
+    private float initialHp;
 
     /// <summary>
     /// Screen bounds are taken once per instance, so a camera that moves or resizes later leaves
@@ -22,6 +23,7 @@ public class Bullet : PooledObject, IDamageable {
     /// </summary>
     protected virtual void Awake() {
         CachedTransform = this.gameObject.transform;
+        initialHp = hp;
         // Distance from the camera to the z = 0 plane, so the viewport corners map to world bounds
         // in the play area.
         float z = Mathf.Abs(Camera.main.transform.position.z);
@@ -30,6 +32,7 @@ public class Bullet : PooledObject, IDamageable {
     }
 
     protected virtual void OnEnable() {
+        hp = initialHp;
         // A pooled bullet keeps its old trail, which would draw a streak from its last position
         // without this clear.
         TrailRenderer trail = GetComponentInChildren<TrailRenderer>();
