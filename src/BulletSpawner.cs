@@ -25,18 +25,18 @@ public partial class BulletSpawner : PooledObject
 
 	public virtual void RecycleBulletsAfterFirst()
 	{
-		// The spawner is deactivated before the coroutine is stopped and its children are
-		// collected. GetComponentsInChildren without includeInactive then returns only bullets
+		// The children are collected before the spawner is deactivated and the coroutine is
+		// stopped. GetComponentsInChildren without includeInactive then returns only bullets
 		// that are still active under this transform.
+		// This finds only bullets parented to this object. Bullets from a prefab with stickToGun
+		// unset are spawned with a null parent, so they are not found here.
+		Bullet[] componentsInChildren = gameObject.GetComponentsInChildren<Bullet>();
 		gameObject.SetActive(false);
 		if (fireCoroutine != null)
 		{
 			StopCoroutine(fireCoroutine);
 			fireCoroutine = null;
 		}
-		// This finds only bullets parented to this object. Bullets from a prefab with stickToGun
-		// unset are spawned with a null parent, so they are not found here.
-		Bullet[] componentsInChildren = gameObject.GetComponentsInChildren<Bullet>();
 		// Index 0 is skipped, so the first Bullet found under this spawner stays attached and only
 		// the later ones are sent back to the pool.
 		for (int i = 1; i < componentsInChildren.Length; i++)
@@ -161,13 +161,13 @@ public partial class BulletSpawner : PooledObject
 
 	public virtual void RecycleAllBullets()
 	{
+		Bullet[] componentsInChildren = gameObject.GetComponentsInChildren<Bullet>();
 		gameObject.SetActive(false);
 		if (fireCoroutine != null)
 		{
 			StopCoroutine(fireCoroutine);
 			fireCoroutine = null;
 		}
-		Bullet[] componentsInChildren = gameObject.GetComponentsInChildren<Bullet>();
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			Bullet bullet = componentsInChildren[i];
@@ -242,11 +242,11 @@ public partial class BulletSpawner : PooledObject
 
 	private bool CanSpawnNow()
 	{
-		// forceSpawn makes this method return false. In CanSpawnForPlayer, the same flag makes it
+		// forceSpawn makes this method return true. In CanSpawnForPlayer, the same flag makes it
 		// return true.
 		if (forceSpawn)
 		{
-			return false;
+			return true;
 		}
 		// Both branches return true, so the height test here has no effect on the result.
 		if (airplaneType != UnitType.Unknown && OwnTransform.position.y < 515f)
@@ -399,13 +399,13 @@ public partial class BulletSpawner : PooledObject
 
 	public virtual void ResetBulletsAfterFirst()
 	{
+		Bullet[] componentsInChildren = gameObject.GetComponentsInChildren<Bullet>();
 		gameObject.SetActive(false);
 		if (fireCoroutine != null)
 		{
 			StopCoroutine(fireCoroutine);
 			fireCoroutine = null;
 		}
-		Bullet[] componentsInChildren = gameObject.GetComponentsInChildren<Bullet>();
 		for (int i = 1; i < componentsInChildren.Length; i++)
 		{
 			Bullet bullet = componentsInChildren[i];
@@ -542,13 +542,13 @@ public partial class BulletSpawner : PooledObject
 
 	public virtual void DisposeBulletsAfterFirst()
 	{
+		Bullet[] componentsInChildren = gameObject.GetComponentsInChildren<Bullet>();
 		gameObject.SetActive(false);
 		if (fireCoroutine != null)
 		{
 			StopCoroutine(fireCoroutine);
 			fireCoroutine = null;
 		}
-		Bullet[] componentsInChildren = gameObject.GetComponentsInChildren<Bullet>();
 		for (int i = 1; i < componentsInChildren.Length; i++)
 		{
 			Bullet bullet = componentsInChildren[i];
@@ -558,13 +558,13 @@ public partial class BulletSpawner : PooledObject
 
 	public virtual void CeaseFire()
 	{
+		Bullet[] componentsInChildren = gameObject.GetComponentsInChildren<Bullet>();
 		gameObject.SetActive(false);
 		if (fireCoroutine != null)
 		{
 			StopCoroutine(fireCoroutine);
 			fireCoroutine = null;
 		}
-		Bullet[] componentsInChildren = gameObject.GetComponentsInChildren<Bullet>();
 		// Unlike the AfterFirst variants, this returns every active child bullet, including the
 		// first one.
 		foreach (Bullet bullet in componentsInChildren)
