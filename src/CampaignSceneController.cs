@@ -363,13 +363,14 @@ public class CampaignSceneController : MainPlaySceneController {
         }
         if (!ShouldShowAd(type))
         {
-            // PlayCount restarts from zero whenever an ad is skipped by the remote-config rules,
-            // so the AdPlayCount threshold is counted again from this point. The NoAds path above
-            // leaves it untouched.
-            PlayerProgress.PlayCount = 0;
+            // An ad skipped by the remote-config rules leaves PlayCount as it is, so plays keep
+            // counting toward the AdPlayCount threshold. The NoAds path above leaves it untouched.
             FinishedFetchingAd(ZALDATO.ZALDATOScripts.AdType.INTERSTITIAL);
             return;
         }
+        // PlayCount restarts from zero when an interstitial is shown, so the AdPlayCount
+        // threshold is counted again from this point.
+        PlayerProgress.PlayCount = 0;
         ZALDATO.ZALDATOScripts.THIS.ShowInterstitial();
     }
 
@@ -404,8 +405,8 @@ public class CampaignSceneController : MainPlaySceneController {
             return;
         }
         // A failed ad still needs the result screen, otherwise the player would be stuck on a
-        // frozen game with timeScale 0.
-        ShowResult();
+        // frozen game with timeScale 0. The callback may arrive off the main thread, so it is queued.
+        UnityMainThreadDispatcher.Instance().Enqueue(ShowResult);
     }
 
     private void ShowResult() {
