@@ -21,7 +21,7 @@ public class CopyRotation: MonoBehaviour {
 			anim.skeleton.UpdateWorldTransform ();
 			// Local rotation is the target's world angle minus the parent's world rotation, e.g.
 			// target 90, parent 30 gives 60.
-			bone.rotation = target.rotation.eulerAngles.z - bone.parent.WorldRotationY;
+			bone.rotation = target.rotation.eulerAngles.z - bone.parent.WorldRotationX;
 			bone.UpdateWorldTransform ();
 		} else {
 			this.transform.rotation = target.rotation;

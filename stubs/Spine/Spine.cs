@@ -43,8 +43,8 @@ namespace Spine
 
         public Skeleton Skeleton { get { return skeleton; } }
         public Bone Parent { get { return parent; } }
-        /// <summary>World rotation of the bone's Y axis, in degrees.</summary>
-        public float WorldRotationY { get { return worldRotation + 90f; } }
+        /// <summary>World rotation of the bone's X axis, in degrees.</summary>
+        public float WorldRotationX { get { return worldRotation; } }
 
         /// <summary>Recomputes this bone's world position/rotation from its parent (scale ignored), then its children's.</summary>
         public void UpdateWorldTransform()
