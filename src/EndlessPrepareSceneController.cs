@@ -221,13 +221,9 @@ public class EndlessPrepareSceneController : MonoBehaviour
             return;
         }
 
-        // The 5 diamonds are deducted only after the gate confirms them, and before the energy
-        // check, so a failed energy payment still leaves them spent and the flag set.
+        // The 5 diamonds are deducted only after the gate confirms them and the energy payment
+        // succeeds, so a failed energy payment leaves them unspent.
         PlayerProgress.EndlessStartFromHighscore = true;
-        PlayerProgress.AddCurrency(CurrencyType.Diamond, 5, -1);
-
-        LazySingleton<AnalyticsEventLogger>.Instance.LogSpendCreditsEvent("endless_start_from_high_score",
-            CurrencyType.Diamond.ToString(), 5);
 
         StartWithEnergy();
     }
@@ -244,6 +240,16 @@ public class EndlessPrepareSceneController : MonoBehaviour
         if (!successful)
         {
             return;
+        }
+
+        if (PlayerProgress.EndlessStartFromHighscore)
+        {
+            // Reading the one-shot flag consumed it, so it is set again for the Endless scene.
+            PlayerProgress.EndlessStartFromHighscore = true;
+            PlayerProgress.AddCurrency(CurrencyType.Diamond, 5, -1);
+
+            LazySingleton<AnalyticsEventLogger>.Instance.LogSpendCreditsEvent("endless_start_from_high_score",
+                CurrencyType.Diamond.ToString(), 5);
         }
 
         // The array itself is handed over; empty slots stay as -1.

@@ -64,10 +64,14 @@ public class EndlessTests : GameTest
         // Energy: the check and the charge are the same (energyCostSpecial); too little keeps the player in the menu.
         int cost = DataManager.Instance.energyCostSpecial;
         PlayerProgress.AddCurrency(CurrencyType.Energy, Money(CurrencyType.Energy) - (cost - 1), -1);
+        Team.supportToggle.isOn = true;   // with the 5-diamond start too: no game, so no diamonds spent
+        diamonds = Money(CurrencyType.Diamond);
         Click(Team.playButton.gameObject);
         Engine.RunFrames(10);
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         Assert.Equal(cost - 1, Money(CurrencyType.Energy));
+        Assert.Equal(diamonds, Money(CurrencyType.Diamond));
+        Team.supportToggle.isOn = false;
         PlayerProgress.AddCurrency(CurrencyType.Energy, 1, 1);
         Click(Team.playButton.gameObject);
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "Endless", 120));
