@@ -80,15 +80,27 @@ public class EnemySpawner : PooledObject
 		// mitosis skill doubles that, so its split copies must also die. Example: 5 planes with a
 		// mitosis boss need 10 deaths.
 		int total = Wave.planes.Length;
+		bool hasMitosis = false;
+		foreach ( Airplane enemy in spawnedEnemies ) {
+			if ( enemy == null ) {
+				total--;
+			}
+			else if ( enemy is Boss && ( enemy as Boss ).skill is AirplaneSkillMitosis ) {
+				hasMitosis = true;
+			}
+		}
 		if ( airplane is Boss ) {
 			Boss boss = airplane as Boss;
 			if ( boss.skill != null && boss.skill is AirplaneSkillMitosis ) {
-				total *= 2;
+				hasMitosis = true;
 			}
+		}
+		if ( hasMitosis ) {
+			total *= 2;
 		}
 		for ( int i = 0; i < spawnedEnemies.Count; i++ ) {
 			// The position in spawnedEnemies matches the spawn index used as the laser key.
-			if ( spawnedEnemies[ i ].Equals( airplane ) ) {
+			if ( airplane.Equals( spawnedEnemies[ i ] ) ) {
 				if ( laserLinks.ContainsKey( i ) ) {
 					Dictionary<int, LaserBullet> connections = laserLinks[ i ];
 					List<int> keys = new List<int>( connections.Keys );
@@ -152,7 +164,7 @@ public class EnemySpawner : PooledObject
 						continue;
 					}
 					// A partner already returned to the pool gets no laser.
-					if ( !spawnedEnemies[ key ].gameObject.activeInHierarchy ) {
+					if ( spawnedEnemies[ index ] == null || spawnedEnemies[ key ] == null || !spawnedEnemies[ key ].gameObject.activeInHierarchy ) {
 						continue;
 					}
 					Transform head = spawnedEnemies[ index ].transform, tail = spawnedEnemies[ key ].transform;
@@ -320,7 +332,7 @@ public class EnemySpawner : PooledObject
 				ActivateEnemyBehavior( airplane, index );
 			});
 		}
-		if ( tweenPath.easeType != Ease.Linear ) {
+		if ( tweenPath.easeType != Ease.Linear && !StageValidator.IsNull( airplane.animator ) ) {
 			airplane.animator.SetBool( "attack", true );
 		}
 		if ( stagePath.roll != StagePathRoll.None ) {

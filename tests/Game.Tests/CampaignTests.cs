@@ -213,8 +213,10 @@ public class CampaignTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact]
-    public void SplitBossDividesAndBothMustFall()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void SplitBossDividesAndBothMustFall(bool copyFirst)
     {
         Play(4, 2);                                                                    // stage 5 hard: the boss that splits
         var boss = ArrivedBoss();
@@ -224,10 +226,11 @@ public class CampaignTests : GameTest
         Assert.Equal(boss.HealthPoint, copy.HealthPoint);
         Assert.True(Engine.RunUntil(() => copy.GetComponent<Collider2D>().enabled, 60));
         int kills = Game.KilledCount;
-        boss.Hit(boss.maxHealthPoint);
+        var (first, last) = copyFirst ? (copy, boss) : (boss, copy);
+        first.Hit(first.maxHealthPoint);
         Engine.RunSeconds(3f);
-        Assert.False(Game.IsStopped);                                                  // the copy still flies: the wave goes on
-        copy.Hit(copy.maxHealthPoint);
+        Assert.False(Game.IsStopped);                                                  // the other half still flies: the wave goes on
+        last.Hit(last.maxHealthPoint);
         WaitForWin();
         Assert.Equal(kills + 2, Game.KilledCount);                                     // both halves count as kills
         Assert.Empty(Engine.Exceptions);
