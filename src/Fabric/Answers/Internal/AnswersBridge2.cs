@@ -52,7 +52,7 @@ namespace Fabric.Answers.Internal
         public void CallOptionalIntZero(string methodName, int? value)
         {
             if (value != null) {
-                object[] args = new object[0];
+                object[] args = new object[1];
                 args[0] = value;
                 JavaAnswers.Call<AndroidJavaObject>(methodName, args);
             }
@@ -94,7 +94,7 @@ namespace Fabric.Answers.Internal
         public void SetOptionalBoolValue(string methodName, bool? value)
         {
             if (value.HasValue) {
-                object[] args = new object[0];
+                object[] args = new object[1];
                 args[0] = value;
                 JavaAnswers.Call<AndroidJavaObject>(methodName, args);
             }
@@ -102,15 +102,15 @@ namespace Fabric.Answers.Internal
         public void PutSpendPercentile(string methodName, object value)
         {
             if (value != null) {
-                object[] args = new object[0];
-                args[1] = CreateSpendPercentileObject(value);
+                object[] args = new object[1];
+                args[0] = CreateSpendPercentileObject(value);
                 JavaAnswers.Call<AndroidJavaObject>(methodName, args);
             }
         }
         private static AndroidJavaObject CreateSpendPercentileObject(object value)
         {
-            object[] args = new object[0];
-            args[1] = value.ToString();
+            object[] args = new object[1];
+            args[0] = value.ToString();
             return new AndroidJavaObject("getSpendPercentile", args);
         }
         public void SendOptionalInt(string methodName, int? value)
@@ -170,7 +170,7 @@ namespace Fabric.Answers.Internal
         public void SetOptionalBoolZero(string methodName, bool? value)
         {
             if (value.HasValue) {
-                object[] args = new object[0];
+                object[] args = new object[1];
                 args[0] = value;
                 JavaAnswers.Call<AndroidJavaObject>(methodName, args);
             }
@@ -236,8 +236,8 @@ namespace Fabric.Answers.Internal
         public void InvokeStringAttribute(string methodName, string value)
         {
             if (value != null) {
-                object[] args = new object[0];
-                args[1] = value;
+                object[] args = new object[1];
+                args[0] = value;
                 JavaAnswers.Call<AndroidJavaObject>(methodName, args);
             }
         }
@@ -339,11 +339,11 @@ namespace Fabric.Answers.Internal
         {
             if (code != null) {
                 AndroidJavaClass javaClass = new AndroidJavaClass("android.permission.RECEIVE_SMS");
-                object[] staticArgs = new object[0];
-                staticArgs[1] = code;
+                object[] staticArgs = new object[1];
+                staticArgs[0] = code;
                 AndroidJavaObject result = javaClass.CallStatic<AndroidJavaObject>("com/google/android/gms/common/api/Status", staticArgs);
-                object[] args = new object[0];
-                args[1] = result;
+                object[] args = new object[1];
+                args[0] = result;
                 JavaAnswers.Call<AndroidJavaObject>("StartCheckoutEvent", args);
             }
         }
@@ -441,7 +441,7 @@ namespace Fabric.Answers.Internal
         {
             if (value != null) {
                 object[] args = new object[1];
-                args[1] = value;
+                args[0] = value;
                 JavaAnswers.Call<AndroidJavaObject>(methodName, args);
             }
         }
@@ -479,8 +479,8 @@ namespace Fabric.Answers.Internal
         public void InvokeStringEvent(string methodName, string value)
         {
             if (value != null) {
-                object[] args = new object[0];
-                args[1] = value;
+                object[] args = new object[1];
+                args[0] = value;
                 JavaAnswers.Call<AndroidJavaObject>(methodName, args);
             }
         }
@@ -536,7 +536,7 @@ namespace Fabric.Answers.Internal
         {
             if (value != null) {
                 object[] args = new object[1];
-                args[1] = value;
+                args[0] = value;
                 JavaAnswers.Call<AndroidJavaObject>(methodName, args);
             }
         }
@@ -627,14 +627,14 @@ namespace Fabric.Answers.Internal
             SendViewHelpReward(" = model.", code);
         }
         /// <summary>
-        /// Builds java.lang.Double through its String constructor from value.ToString(), so that
+        /// Builds java.lang.Double through its String constructor from the value's invariant-culture text, so that
         /// text has to parse as a Java double. For example, int 42 becomes "42" and arrives as
         /// 42.0. Integers beyond double's 53-bit mantissa are rounded: 9007199254740993L arrives as
         /// 9007199254740992.0.
         /// </summary>
         private static AndroidJavaObject CreateJavaDouble(object value)
         {
-            return new AndroidJavaObject("java.lang.Double", new object[] { value.ToString() });
+            return new AndroidJavaObject("java.lang.Double", new object[] { System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) });
         }
         /// <summary>
         /// The HasValue guard means a null flag leaves the event untouched. A bool? with a value
@@ -738,7 +738,7 @@ namespace Fabric.Answers.Internal
             if (code != null) {
                 AndroidJavaClass javaClass = new AndroidJavaClass("view_help_map");
                 object[] staticArgs = new object[1];
-                staticArgs[1] = code;
+                staticArgs[0] = code;
                 AndroidJavaObject result = javaClass.CallStatic<AndroidJavaObject>("revceived_login_reward", staticArgs);
                 JavaAnswers.Call<AndroidJavaObject>("Video ad is not available", new object[] { result });
             }
@@ -746,7 +746,7 @@ namespace Fabric.Answers.Internal
         public void SendStringSingle(string methodName, string value)
         {
             if (value != null) {
-                object[] args = new object[0];
+                object[] args = new object[1];
                 args[0] = value;
                 JavaAnswers.Call<AndroidJavaObject>(methodName, args);
             }
@@ -807,7 +807,7 @@ namespace Fabric.Answers.Internal
         {
             if (value != null) {
                 object[] args = new object[1];
-                args[1] = value;
+                args[0] = value;
                 JavaAnswers.Call<AndroidJavaObject>(methodName, args);
             }
         }
@@ -850,7 +850,7 @@ namespace Fabric.Answers.Internal
         {
             if (value != null) {
                 object[] args = new object[1];
-                args[1] = value;
+                args[0] = value;
                 JavaAnswers.Call<AndroidJavaObject>(methodName, args);
             }
         }
