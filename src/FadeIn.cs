@@ -40,7 +40,10 @@ public class FadeIn : MonoBehaviour
         {
             PooledObject pooledObject = GetComponent<PooledObject>();
             if (pooledObject)
+            {
                 pooledObject.ReturnToPool();
+                canvasGroup.alpha = initialAlpha;
+            }
             else
                 Destroy(gameObject);
         }
