@@ -102,6 +102,13 @@ public class AdmobAds : MonoBehaviour
 		this.rewardBasedVideo.LoadAd(request, adUnitId);
 
 		this.rewardBasedVideo.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
+		this.rewardBasedVideo.OnAdClosed += this.HandleRewardBasedVideoClosed;
+
+	}
+	private void HandleRewardBasedVideoClosed(object sender, System.EventArgs e)
+	{
+		// Load the next rewarded video so later Show calls find a loaded ad.
+		this.rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), videoId);
 
 	}
 	private void HandleRewardBasedVideoRewarded(object sender, Reward e)
