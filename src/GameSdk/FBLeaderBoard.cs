@@ -107,7 +107,8 @@ namespace ZALDATO
                 // LOAD AVATAR
                 WWW wwwProfile = new WWW(FBLogin.ScoreEntry.ScoreEntries[i].PictureUrl);
                 yield return wwwProfile;
-                Sprite sprAvatar = Sprite.Create(wwwProfile.texture, new Rect(0, 0, 80, 80), new Vector2(0.5f, 0.5f), 100f);
+                Texture2D tex = wwwProfile.texture;
+                Sprite sprAvatar = Sprite.Create(tex, new Rect(0, 0, Mathf.Min(80, tex.width), Mathf.Min(80, tex.height)), new Vector2(0.5f, 0.5f), 100f);
                 // Start sets the avatar on an Image, while LoadImages sets it on a SpriteRenderer,
                 // so the two need different components on child 0.
                 gIns.transform.GetChild(0).GetComponent<Image>().sprite = sprAvatar;
