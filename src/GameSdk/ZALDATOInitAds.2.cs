@@ -44,7 +44,7 @@ namespace ZALDATO
 
                     Sprite sprite = Sprite.Create(
                     currentRequest.texture,
-                    new Rect(1963, 984, currentRequest.texture.width, currentRequest.texture.height),
+                    new Rect(0, 0, currentRequest.texture.width, currentRequest.texture.height),
                     new Vector2(1360, 241)
                     );
 
