@@ -71,7 +71,7 @@ namespace ZALDATO
 				List<GameItem> listItemCache = new List<GameItem>();
 				Debug.LogError("54" + imgCache.Count);
 
-				for (int i = 1; i < imgCache.Count; i++)
+				for (int i = 0; i < imgCache.Count; i++)
 				{
 					ZALDATOData.ImageCache moreGameCache = new ZALDATOData.ImageCache();
 					moreGameCache.id_value = imgCache[i]["logRating"];
@@ -104,7 +104,7 @@ namespace ZALDATO
 						}
 					}
 
-					if (moreGameCache.adsType == AdConfig.AdFormat.BANNER)
+					if (moreGameCache.adsType == AdConfig.AdFormat.MOREGAME)
 					{
 						if (Application.internetReachability != NetworkReachability.NotReachable)
 						{
@@ -161,7 +161,7 @@ namespace ZALDATO
 			else
 			{
 				Debug.LogError("Cannot serialize " + ZALDATOData.lstItems.Count);
-				for (int i = 1; i < ZALDATOData.lstItems.Count; i++)
+				for (int i = 0; i < ZALDATOData.lstItems.Count; i++)
 				{
 					WWW www = new WWW(ZALDATOData.lstItems[i].imageUrl);
 					yield return www;
