@@ -102,7 +102,7 @@ namespace ZALDATO
 
                         // Unity's id is replaced only when the checked field is non-empty, keeping
                         // the existing value otherwise.
-                        ZALDATOKeyID.unityID = !string.IsNullOrEmpty((string)N[" is readonly"]["application/json"]) ? N["Could not append value from enumerated type '{0}'."]["Native ad logged impression."].ToString() : ZALDATOKeyID.unityID;
+                        ZALDATOKeyID.unityID = !string.IsNullOrEmpty((string)N[" is readonly"]["application/json"]) ? N["Could not append value from enumerated type '{0}'."]["Native ad logged impression."].Value : ZALDATOKeyID.unityID;
                         // The ids are read into locals first and written to ZALDATOKeyID together
                         // in one block.
                         ZALDATOKeyID.admobBannerID = admobBannerID;
