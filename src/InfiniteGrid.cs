@@ -793,10 +793,10 @@ public class InfiniteGrid : MonoBehaviour {
 			// draw grid lines in grid-relative space
 			// left to right
 			SetupGrid();
-			// Lines are spaced one world unit apart and run while within gW.y. With float
+			// Lines are spaced one cell apart and run while within gW.y. With float
 			// accumulation, the last line appears only when the sum does not overshoot gW.y. When
 			// gW.y is 0, a single line is still drawn at y 0.
-			for(float y = 0f; y<=gW.y; y+=1f)
+			for(float y = 0f; y<=gW.y; y+=cellSize)
 			{
 				// Each pair of vertices forms one segment under GL.LINES. Horizontal lines run the
 				// full width gW.x along gS.
@@ -807,7 +807,7 @@ public class InfiniteGrid : MonoBehaviour {
 			}
 		
 			// back to forward
-			for(float x = 0f ; x<=gW.x; x+=1f)
+			for(float x = 0f ; x<=gW.x; x+=cellSize)
 			{
 				Vector3 start = gO + gS * x;
 				Vector3 end = start + ddS * gW.y;
