@@ -290,13 +290,13 @@ public class InviteFBPanel : MonoBehaviour {
 					
 					// Restart from the first page when this round came back short even though the
 					// summary says at least a full page exists, or came back empty while friends
-					// exist. Both cursors are cleared and the rows already gathered are passed on,
-					// so the next round appends to them.
-					if((friends.Count < PAGE_SIZE && total >= PAGE_SIZE) || (friends.Count == 0 && total > 0))
+					// exist, unless this round already started from the first page. Both cursors
+					// are cleared and the next round starts with an empty list.
+					if((after.Length > 0 || nextFriends.Length > 0) && ((friends.Count < PAGE_SIZE && total >= PAGE_SIZE) || (friends.Count == 0 && total > 0)))
 					{
 						PlayerProgress.InviteNextFriends = string.Empty;
 						PlayerProgress.InviteNextInvitableFriends = string.Empty;
-						GetFBFriendsAfter(friends);
+						GetFBFriendsAfter(new List<object>());
 						return;
 					}
 					
