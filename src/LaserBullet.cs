@@ -137,7 +137,7 @@ public class LaserBullet : Bullet {
             // The ray reaches 10 units, but the beam is drawn only 4 or 6 units long unless a hit
             // is nearer and passThrough is off.
             var hit = Physics2D.Raycast(CachedTransform.position, CachedTransform.right, 10, castMask);
-            targetPoss = present ? CachedTransform.right * 4 : CachedTransform.right * 6;
+            targetPoss = CachedTransform.position + (present ? CachedTransform.right * 4 : CachedTransform.right * 6);
 
             if (!passThrough && hit.collider != null) {
                 targetPoss = hit.point;
