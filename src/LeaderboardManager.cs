@@ -128,6 +128,7 @@ public class LeaderboardManager : MonoBehaviour
                 else
                 {
                     PlayGamesPlatform.Instance.SignOut();
+                    onLoaded(null);
                 }
             });
         }
