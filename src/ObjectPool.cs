@@ -98,9 +98,9 @@ public class ObjectPool : MonoBehaviour {
 					t.SetParent (ContainerTransform, false);
 				}
 				t.position = position;
-				// A fresh copy made on this path is returned inactive, while a reused one is
-				// returned active; callers get a different state depending on the queue size.
-				go.gameObject.SetActive (false);
+				// A fresh copy made on this path is returned active, like a reused one;
+				// callers get the same state whatever the queue size.
+				go.gameObject.SetActive (true);
 				go.Pool = this;
 			}
 			return go;
