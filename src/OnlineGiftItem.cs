@@ -29,7 +29,7 @@ public class OnlineGiftItem : MonoBehaviour
 		this.getButton.interactable = (num < PlayerProgress.PlayerMaxOnlineReward);
 		if (num < PlayerProgress.PlayerMaxOnlineReward)
 		{
-			this.getButton.interactable = true;
+			this.getButton.interactable = (PlayerProgress.PlayerReceivedOnlineReward[num] <= 0);
 			this.doneButton.gameObject.SetActive(PlayerProgress.PlayerReceivedOnlineReward[num] > 0);
 		}
 		else
@@ -37,7 +37,7 @@ public class OnlineGiftItem : MonoBehaviour
 			this.getButton.interactable = false;
 			this.doneButton.gameObject.SetActive(false);
 		}
-		this.completion.SetActive(this.getButton.interactable);
+		this.completion.SetActive(num < PlayerProgress.PlayerMaxOnlineReward);
 		this.info.SetActive(!this.completion.activeSelf);
 		// Stops any countdown left over from an earlier call, so a reused entry never keeps
 		// overwriting its text with another reward's timer.

@@ -104,6 +104,7 @@ public class GiftTests : GameTest
         Assert.Equal(1, PlayerProgress.PlayerReceivedOnlineReward[0]);
         Assert.False(badge.activeSelf);
         Assert.True(panel.itemContainer.GetComponentsInChildren<OnlineGiftItem>()[0].doneButton.activeSelf);
+        Assert.False(panel.itemContainer.GetComponentsInChildren<OnlineGiftItem>()[0].getButton.interactable);   // claimed: no second reward
         Click(panel.transform.Find("closeButton").GetComponent<Button>());
         Assert.False(panel.gameObject.activeSelf);
         NoExceptions();
