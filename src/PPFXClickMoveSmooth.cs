@@ -45,9 +45,9 @@ public class PPFXClickMoveSmooth : MonoBehaviour
         // If the click lands within 2 units, the loop never runs and play resets at once.
         while (distanceBetween > stopMoving)
         {
-            var step = speed * Time.deltaTime;
+            var step = 25f * Time.deltaTime / speed;
             // Velocity restarts at zero every frame, so each frame covers a fixed fraction rather
-            // than accumulating speed.
+            // than accumulating speed; a higher speed shortens the smoothing (speed 5: five frames).
             var velocity = Vector3.zero;
             transform.position = Vector3.SmoothDamp(transform.position, endMarker, ref velocity, step);
             distanceBetween = Vector3.Distance(transform.position, endMarker);
