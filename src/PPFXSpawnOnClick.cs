@@ -10,7 +10,7 @@ public class PPFXSpawnOnClick : MonoBehaviour {
 	}
 	public PPFXSpawnOnClick(){}
 	void Update () {
-		if ((UnityEngine.Input.GetMouseButtonDown(0)) || (UnityEngine.Input.touchCount > 0))
+		if ((UnityEngine.Input.GetMouseButtonDown(0)) || (UnityEngine.Input.touchCount > 0 && UnityEngine.Input.GetTouch(0).phase == TouchPhase.Began))
 			{
 				UnityEngine.Ray ray;
 				if (UnityEngine.Application.platform == RuntimePlatform.Android) 
