@@ -11,6 +11,7 @@ void Awake()
 		var objs = Resources.LoadAll(config.path);
 		foreach (var obj in objs) {
 			var obj1 = obj as GameObject;
+			if (obj1 == null) continue;
 			go_dict[config.path + "/" + obj.name] = obj1.GetComponent (config.FetchAssemblyType ());
 		}
 	}
