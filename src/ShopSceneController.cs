@@ -273,11 +273,14 @@ public class ShopSceneController : MonoBehaviour
 	{
 		// Checks the old index before clearing its highlight, since it can point past the list on
 		// first view.
-		if(selectedIndex >= items.Count) return;
-		GameItem item = items [selectedIndex];
-		GameItem newItem = items [index];
-		item.Highlighted = false;
-		newItem.Highlighted = true;
+		if (selectedIndex < items.Count) {
+			GameItem item = items [selectedIndex];
+			item.Highlighted = false;
+		}
+		if (index < items.Count) {
+			GameItem newItem = items [index];
+			newItem.Highlighted = true;
+		}
 		selectedIndex = index;
 		// Hides the effect left from an earlier purchase when moving to another plane.
 		upgradeEffect.SetActive(false);
