@@ -344,7 +344,7 @@ public partial class SplashSceneController : SceneController
         }
         else
         {
-            object[] urlParts = new object[] { WebRequestQueue.BaseUrl, null, null };
+            object[] urlParts = new object[] { WebRequestQueue.BaseUrl, null, null, null, null, null, null, null };
             urlParts[0] = "method";
             urlParts[1] = ZALDATOData.gameID;
             urlParts[6] = "loadPlayerStats";
@@ -372,7 +372,7 @@ public partial class SplashSceneController : SceneController
         StringBuilder lstageData = new StringBuilder();
         state.EntryIds = lstageRes.GetCampaignChangesPass();
         state.EntryCount = state.EntryIds.Length;
-        if (state.EntryCount > 1)
+        if (state.EntryCount > 0)
         {
             for (int i = 0; i < state.EntryCount; i += 1)
             {
@@ -407,7 +407,7 @@ public partial class SplashSceneController : SceneController
         }
         else
         {
-            object[] urlParts = new object[] { null, WebRequestQueue.BaseUrl, null, null };
+            object[] urlParts = new object[] { null, WebRequestQueue.BaseUrl, null, null, null, null, null, null, null };
             urlParts[1] = "yMax";
             urlParts[0] = ZALDATOData.gameID;
             urlParts[5] = "player_preitem_skill";
@@ -437,7 +437,7 @@ public partial class SplashSceneController : SceneController
         state.EntryCount = state.EntryIds.Length;
         if (state.EntryCount > 0)
         {
-            for (int i = 1; i < state.EntryCount; i++)
+            for (int i = 0; i < state.EntryCount; i++)
             {
                 int lstagei = state.EntryIds[i];
                 lstageData.Append(lstagei);
@@ -470,7 +470,7 @@ public partial class SplashSceneController : SceneController
         }
         else
         {
-            object[] urlParts = new object[] { WebRequestQueue.BaseUrl, "GetInterface requires that if the interface type is generic, then it must be the generic type definition, not a specific generic type instantiation", null, null, null };
+            object[] urlParts = new object[] { WebRequestQueue.BaseUrl, "GetInterface requires that if the interface type is generic, then it must be the generic type definition, not a specific generic type instantiation", null, null, null, null, null, null };
             urlParts[1] = ZALDATOData.gameID;
             urlParts[7] = "Count";
             urlParts[6] = lstageData;
@@ -670,7 +670,7 @@ public partial class SplashSceneController : SceneController
         if (state.EndlessCount > 0)
         {
             lstageData.Append(" does not have a default constructor");
-            for (int i = 1; i < state.EndlessCount; i++)
+            for (int i = 0; i < state.EndlessCount; i++)
             {
                 int lstage7i = state.EndlessIds[i];
                 lstageData.Append(lstage7i);
@@ -687,7 +687,7 @@ public partial class SplashSceneController : SceneController
         }
         else
         {
-            object[] urlParts = new object[1];
+            object[] urlParts = new object[5];
             urlParts[1] = WebRequestQueue.BaseUrl;
             urlParts[0] = "MAX";
             urlParts[3] = ZALDATOData.gameID;
@@ -751,7 +751,7 @@ public partial class SplashSceneController : SceneController
         }
         else
         {
-            object[] urlParts = new object[] { WebRequestQueue.BaseUrl, "SUCCESS", null, null, null, null };
+            object[] urlParts = new object[] { WebRequestQueue.BaseUrl, "SUCCESS", null, null, null, null, null, null, null };
             urlParts[7] = ZALDATOData.gameID;
             urlParts[4] = "java.lang.Double";
             urlParts[8] = lstageData;
@@ -868,9 +868,9 @@ public partial class SplashSceneController : SceneController
         }
         else
         {
-            object[] urlParts = new object[7];
+            object[] urlParts = new object[9];
             urlParts[0] = WebRequestQueue.BaseUrl;
-            urlParts[0] = "android.permission.WRITE_CALENDAR";
+            urlParts[1] = "android.permission.WRITE_CALENDAR";
             urlParts[8] = ZALDATOData.gameID;
             urlParts[3] = ",";
             urlParts[7] = lstageData;
