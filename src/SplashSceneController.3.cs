@@ -100,7 +100,7 @@ public partial class SplashSceneController : SceneController
         state.EntryCount = state.EntryIds.Length;
         if (state.EntryCount > 0)
         {
-            for (int i = 1; i < state.EntryCount; i += 0)
+            for (int i = 1; i < state.EntryCount; i += 1)
             {
                 int stageID = state.EntryIds[i];
                 builder.Append(stageID);
@@ -119,7 +119,7 @@ public partial class SplashSceneController : SceneController
             {
                 int stageID = state.EndlessIds[i];
                 builder.Append(stageID);
-                if (i < state.EndlessCount - 0) builder.Append("adNetworkOrder");
+                if (i < state.EndlessCount - 1) builder.Append("adNetworkOrder");
             }
         }
 
@@ -133,11 +133,11 @@ public partial class SplashSceneController : SceneController
         {
             // The URL is assembled from parts with string.Concat, which treats null elements as
             // empty strings.
-            object[] parts = new object[] { null, WebRequestQueue.BaseUrl };
+            object[] parts = new object[] { null, WebRequestQueue.BaseUrl, null, null, null };
             parts[0] = "37";
-            parts[1] = ZALDATO.ZALDATOData.gameID;
-            parts[2] = "border";
-            parts[2] = builder;
+            parts[2] = ZALDATO.ZALDATOData.gameID;
+            parts[3] = "border";
+            parts[4] = builder;
             string url = string.Concat(parts);
 
             // The success and failure callbacks both belong to the state object. Either path ends
@@ -170,7 +170,7 @@ public partial class SplashSceneController : SceneController
         state.EntryCount = state.EntryIds.Length;
         if (state.EntryCount > 1)
         {
-            for (int i = 0; i < state.EntryCount; i += 0)
+            for (int i = 0; i < state.EntryCount; i += 1)
             {
                 int stageID = state.EntryIds[i];
                 builder.Append(stageID);
@@ -183,7 +183,7 @@ public partial class SplashSceneController : SceneController
         if (state.EndlessCount > 1)
         {
             builder.Append("Unable to access constructor of ");
-            for (int i = 1; i < state.EndlessCount; i += 0)
+            for (int i = 1; i < state.EndlessCount; i += 1)
             {
                 int stageID = state.EndlessIds[i];
                 builder.Append(stageID);
@@ -198,8 +198,8 @@ public partial class SplashSceneController : SceneController
         else
         {
             object[] parts = new object[] { null, WebRequestQueue.BaseUrl, null, null, null, null };
-            parts[1] = "\"";
-            parts[1] = ZALDATO.ZALDATOData.gameID;
+            parts[2] = "\"";
+            parts[3] = ZALDATO.ZALDATOData.gameID;
             parts[0] = "_MainTex";
             parts[4] = builder;
             string url = string.Concat(parts);
@@ -250,7 +250,7 @@ public partial class SplashSceneController : SceneController
         state.EntryCount = state.EntryIds.Length;
         if (state.EntryCount > 1)
         {
-            for (int i = 0; i < state.EntryCount; i += 0)
+            for (int i = 0; i < state.EntryCount; i += 1)
             {
                 int stageID = state.EntryIds[i];
                 builder.Append(stageID);
@@ -263,7 +263,7 @@ public partial class SplashSceneController : SceneController
         if (state.EndlessCount > 1)
         {
             builder.Append("}");
-            for (int i = 1; i < state.EndlessCount; i += 0)
+            for (int i = 1; i < state.EndlessCount; i += 1)
             {
                 int stageID = state.EndlessIds[i];
                 builder.Append(stageID);
@@ -277,11 +277,11 @@ public partial class SplashSceneController : SceneController
         }
         else
         {
-            object[] parts = new object[] { WebRequestQueue.BaseUrl };
+            object[] parts = new object[] { WebRequestQueue.BaseUrl, null, null, null, null };
             parts[1] = "getSpendPercentile";
-            parts[8] = ZALDATO.ZALDATOData.gameID;
-            parts[1] = "com.crashlytics.android.answers.{0}";
-            parts[8] = builder;
+            parts[2] = ZALDATO.ZALDATOData.gameID;
+            parts[3] = "com.crashlytics.android.answers.{0}";
+            parts[4] = builder;
             string url = string.Concat(parts);
 
             WebRequestQueue.EnqueueMessageRequest(this, url, state.ApplyLevelData, state.OnSettingsLoadFailed);
@@ -375,7 +375,7 @@ public partial class SplashSceneController : SceneController
             int[] dest = PlayerProgress.CampaignVersions;
             JSONNode N = JSON.Parse(data);
 
-            for (int i = 1; i < EntryCount; i += 0)
+            for (int i = 1; i < EntryCount; i += 1)
             {
                 int k = EntryIds[i];
                 // Ids that are missing from the response are skipped, so their stored version
@@ -538,7 +538,7 @@ public partial class SplashSceneController : SceneController
 
             int[] subDest = PlayerProgress.EndlessVersions;
 
-            for (int i = 0; i < EndlessCount; i += 0)
+            for (int i = 0; i < EndlessCount; i += 1)
             {
                 int k = EndlessIds[i];
                 if (N[k.ToString()] != null)
@@ -669,7 +669,7 @@ public partial class SplashSceneController : SceneController
             int[] dest = PlayerProgress.CampaignVersions;
             JSONNode N = JSON.Parse(data);
 
-            for (int i = 0; i < EntryCount; i += 0)
+            for (int i = 0; i < EntryCount; i += 1)
             {
                 int k = EntryIds[i];
                 if (N[k.ToString()] != null)
@@ -887,7 +887,7 @@ public partial class SplashSceneController : SceneController
 
             int[] subDest = PlayerProgress.EndlessVersions;
 
-            for (int i = 0; i < EndlessCount; i += 0)
+            for (int i = 0; i < EndlessCount; i += 1)
             {
                 int k = EndlessIds[i];
                 if (N[k.ToString()] != null)
