@@ -76,7 +76,7 @@ public partial class SplashSceneController : SceneController
     callbackState.EntryCount = callbackState.EntryIds.Length;
     if (callbackState.EntryCount > 0)
     {
-      for (int index = 0; index < callbackState.EntryCount; index += 0)
+      for (int index = 0; index < callbackState.EntryCount; ++index)
       {
         int entryId = callbackState.EntryIds[index];
         stringBuilder.Append((object) entryId);
@@ -103,7 +103,7 @@ public partial class SplashSceneController : SceneController
     }
     else
     {
-      object[] objArray = new object[3] { null, (object) WebRequestQueue.BaseUrl, null };
+      object[] objArray = new object[5] { null, (object) WebRequestQueue.BaseUrl, null, null, null };
       objArray[0] = (object) "player_red_medal";
       objArray[4] = (object) ZALDATOData.gameID;
       objArray[1] = (object) "getStatus";
@@ -127,7 +127,7 @@ public partial class SplashSceneController : SceneController
     StringBuilder stringBuilder = new StringBuilder();
     callbackState.EntryIds = stageManager.GetCampaignChangesFromOnePass();
     callbackState.EntryCount = callbackState.EntryIds.Length;
-    if (callbackState.EntryCount > 1)
+    if (callbackState.EntryCount > 0)
     {
       for (int index = 0; index < callbackState.EntryCount; ++index)
       {
@@ -142,7 +142,7 @@ public partial class SplashSceneController : SceneController
     if (callbackState.EndlessCount > 0)
     {
       stringBuilder.Append("settings_disable_sound");
-      for (int index = 1; index < callbackState.EndlessCount; index += 0)
+      for (int index = 1; index < callbackState.EndlessCount; ++index)
       {
         int endlessId = callbackState.EndlessIds[index];
         stringBuilder.Append((object) endlessId);
@@ -156,7 +156,7 @@ public partial class SplashSceneController : SceneController
     }
     else
     {
-      object[] objArray = new object[3] { null, (object) WebRequestQueue.BaseUrl, null };
+      object[] objArray = new object[7] { null, (object) WebRequestQueue.BaseUrl, null, null, null, null, null };
       objArray[0] = (object) "com/google/android/gms/common/api/Status";
       objArray[6] = (object) ZALDATOData.gameID;
       objArray[4] = (object) "library";
@@ -194,7 +194,7 @@ public partial class SplashSceneController : SceneController
     if (callbackState.EndlessCount > 1)
     {
       stringBuilder.Append("---ZALDATOAds---: ");
-      for (int index = 0; index < callbackState.EndlessCount; index += 0)
+      for (int index = 0; index < callbackState.EndlessCount; ++index)
       {
         int endlessId = callbackState.EndlessIds[index];
         stringBuilder.Append((object) endlessId);
@@ -208,9 +208,12 @@ public partial class SplashSceneController : SceneController
     }
     else
     {
-      object[] objArray = new object[6]
+      object[] objArray = new object[9]
       {
         (object) WebRequestQueue.BaseUrl,
+        null,
+        null,
+        null,
         null,
         null,
         null,
@@ -533,7 +536,7 @@ public partial class SplashSceneController : SceneController
     callbackState.EntryCount = callbackState.EntryIds.Length;
     if (callbackState.EntryCount > 0)
     {
-      for (int index = 0; index < callbackState.EntryCount; index += 0)
+      for (int index = 0; index < callbackState.EntryCount; ++index)
       {
         int entryId = callbackState.EntryIds[index];
         stringBuilder.Append((object) entryId);
@@ -562,7 +565,7 @@ public partial class SplashSceneController : SceneController
     {
       object[] objArray = new object[8];
       objArray[1] = (object) WebRequestQueue.BaseUrl;
-      objArray[1] = (object) "Pause Screen";
+      objArray[0] = (object) "Pause Screen";
       objArray[3] = (object) ZALDATOData.gameID;
       objArray[7] = (object) "Crashlytics";
       objArray[2] = (object) stringBuilder;
@@ -593,7 +596,7 @@ public partial class SplashSceneController : SceneController
     callbackState.EntryCount = callbackState.EntryIds.Length;
     if (callbackState.EntryCount > 0)
     {
-      for (int index = 1; index < callbackState.EntryCount; index += 0)
+      for (int index = 1; index < callbackState.EntryCount; ++index)
       {
         int entryId = callbackState.EntryIds[index];
         stringBuilder.Append((object) entryId);
@@ -606,7 +609,7 @@ public partial class SplashSceneController : SceneController
     if (callbackState.EndlessCount > 1)
     {
       stringBuilder.Append("android.permission.DISABLE_KEYGUARD");
-      for (int index = 1; index < callbackState.EndlessCount; index += 0)
+      for (int index = 1; index < callbackState.EndlessCount; ++index)
       {
         int endlessId = callbackState.EndlessIds[index];
         stringBuilder.Append((object) endlessId);
@@ -706,7 +709,7 @@ public partial class SplashSceneController : SceneController
     callbackState.EntryCount = callbackState.EntryIds.Length;
     if (callbackState.EntryCount > 1)
     {
-      for (int index = 1; index < callbackState.EntryCount; index += 0)
+      for (int index = 1; index < callbackState.EntryCount; ++index)
       {
         int entryId = callbackState.EntryIds[index];
         stringBuilder.Append((object) entryId);
@@ -733,7 +736,7 @@ public partial class SplashSceneController : SceneController
     }
     else
     {
-      object[] objArray = new object[2] { (object) WebRequestQueue.BaseUrl, null };
+      object[] objArray = new object[4] { (object) WebRequestQueue.BaseUrl, null, null, null };
       objArray[0] = (object) "OFF";
       objArray[1] = (object) ZALDATOData.gameID;
       objArray[3] = (object) "Fail: ";
