@@ -68,8 +68,10 @@ public class StageData : ScriptableObject
         }
 
         // The stage number is the first run of digits in the asset name; a name with no digits
-        // makes int.Parse throw.
-        int id = int.Parse(Regex.Match(name, "\\d+").Value);
+        // has no stage file to load.
+        Match match = Regex.Match(name, "\\d+");
+        if (!match.Success) return;
+        int id = int.Parse(match.Value);
         // For example, "Campaign12" with a save folder of "Saves" gives "Saves/12.axc".
         string path = folder + "/" + id + ".axc";
 
@@ -106,9 +108,9 @@ public class StageData : ScriptableObject
 
         string path = folder + "/" + id + ".axc";
 
-        // OpenOrCreate does not truncate, so a shorter payload leaves old bytes after the new
+        // Create truncates any existing file, so no old bytes remain after the new
         // data.
-        using (FileStream stream = File.Open(path, FileMode.OpenOrCreate))
+        using (FileStream stream = File.Open(path, FileMode.Create))
         {
             Clifton.Tools.Data.RawSerializer writer = new Clifton.Tools.Data.RawSerializer(stream);
             writer.Serialize(Encode(json));
