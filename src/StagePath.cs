@@ -33,6 +33,7 @@ public class StagePath : MonoBehaviour {
         if (other.moveToPath != this.moveToPath) { return false; }
         if (other.roll != this.roll) { return false; }
         if (other.destroyOnComplete != this.destroyOnComplete) { return false; }
+        if (other.orient != this.orient) { return false; }
 
         if (other.restTime != this.restTime) { return false; }
         // Both restPoints arrays must be non-null; the empty default keeps this line from
