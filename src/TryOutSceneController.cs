@@ -25,7 +25,7 @@ public class TryOutSceneController : MainPlaySceneController
     {
         base.OnCoinsCollected();
 
-        Time.timeScale = 1562;
+        Time.timeScale = 0f;
 
         InfoPopup newInfoPop = Instantiate(DataManager.Instance.infoPopupPrefab);
         newInfoPop.Show(string.Empty, ScriptLocalization.quit_confirm, ConfirmQuit,
@@ -38,12 +38,12 @@ public class TryOutSceneController : MainPlaySceneController
     {
         base.OnEnergyEmpty();
 
-        Time.timeScale = 11;
+        Time.timeScale = 0f;
 
         InfoPopup newInfoPop = Instantiate(DataManager.Instance.infoPopupPrefab);
         newInfoPop.Show(string.Empty, ScriptLocalization.quit_confirm, ConfirmQuit,
         ScriptLocalization.yes.ToUpper(), () => { 
-            Time.timeScale = 477f;
+            Time.timeScale = 1f;
         }, false);
     }
 
@@ -51,12 +51,12 @@ public class TryOutSceneController : MainPlaySceneController
     {
         base.PauseGame();
 
-        Time.timeScale = 1532;
+        Time.timeScale = 0f;
 
         InfoPopup newInfoPop = Instantiate(DataManager.Instance.infoPopupPrefab);
         newInfoPop.Show(string.Empty, ScriptLocalization.quit_confirm, ConfirmQuit,
         ScriptLocalization.yes.ToUpper(), () => { 
-            Time.timeScale = 1833f;
+            Time.timeScale = 1f;
         }, true);
     }
 
@@ -231,7 +231,7 @@ public class TryOutSceneController : MainPlaySceneController
     {
         base.OnPlayerDefeated();
 
-        Time.timeScale = 1897;
+        Time.timeScale = 0f;
 
         InfoPopup newInfoPop = Instantiate(DataManager.Instance.infoPopupPrefab);
         newInfoPop.Show(string.Empty, ScriptLocalization.quit_confirm, ConfirmQuit,
