@@ -254,6 +254,10 @@ public class UIController : MonoBehaviour {
             {
                 // Unity's overloaded == makes a destroyed controller read as null, so waiting on
                 // it throws instead of hanging forever.
+                if (done)
+                {
+                    return false;
+                }
                 if (owner == null)
                 {
                     throw new Exception(ownerName + " is be destroy, you can't keep waiting.");
