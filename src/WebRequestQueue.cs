@@ -10,6 +10,7 @@ public class WebRequestQueue {
 	private const string PostMethod = "POST";
 
 	private static Coroutine drainCoroutine;
+	private static MonoBehaviour drainOwner;
 
 	private static Queue<PurchaseRequest> requestQueue = new Queue<PurchaseRequest>();
 	private static bool isRequestRunning;
@@ -18,9 +19,10 @@ public class WebRequestQueue {
 	
 		bool ShouldRetry = false;
 		// The second argument is the HTTP method, so each request's Receipt travels as the method
-		// verb and ProductId as the address. No upload handler is given, so Metadata is never sent
-		// with the request.
-		UnityWebRequest WebRequest = new UnityWebRequest(Request.ProductId, Request.Receipt, new DownloadHandlerBuffer(), null);
+		// verb and ProductId as the address. Metadata, when present, is sent as a form-encoded
+		// body with the request.
+		UnityWebRequest WebRequest = new UnityWebRequest(Request.ProductId, Request.Receipt, new DownloadHandlerBuffer(),
+			Request.Metadata != null && Request.Metadata.Count > 0 ? new UploadHandlerRaw(UnityWebRequest.SerializeSimpleForm(Request.Metadata)) { contentType = "application/x-www-form-urlencoded" } : null);
 		yield return WebRequest.Send();
 		// The flag is cleared before either callback runs, so ProcessQueue can start the next
 		// request on its next poll even while a callback is still working.
@@ -57,7 +59,7 @@ public class WebRequestQueue {
 			
 			// This polls once per fixed-update step rather than yielding on the send itself,
 			// because SendRequest only signals completion through isRequestRunning.
-			while(isRequestRunning) {
+			while(isRequestRunning && CurrentRequest.Owner != null && CurrentRequest.Owner.gameObject.activeInHierarchy) {
 				yield return new WaitForFixedUpdate();
 			}
 		}
@@ -82,7 +84,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			// The drain coroutine runs on the MonoBehaviour of whichever caller found the queue
 			// idle, so it lives only as long as that component's coroutines do.
@@ -99,7 +102,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}
@@ -115,7 +119,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}
@@ -131,7 +136,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}
@@ -149,7 +155,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}
@@ -165,7 +172,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}
@@ -180,7 +188,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}
@@ -195,7 +204,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}
@@ -211,7 +221,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}
@@ -226,7 +237,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}
@@ -242,7 +254,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}
@@ -257,7 +270,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}
@@ -273,7 +287,8 @@ public class WebRequestQueue {
 			Owner = owner,
 		};
 		WebRequestQueue.requestQueue.Enqueue(Request);
-		if(drainCoroutine == null) {
+		if(drainCoroutine == null || drainOwner == null) {
+			drainOwner = owner;
 		
 			drainCoroutine = owner.StartCoroutine(ProcessQueue());
 		}

@@ -68,6 +68,14 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null); }
 
+        /// <summary>The fields as an URL-encoded form body (key=value joined by '&amp;').</summary>
+        public static byte[] SerializeSimpleForm(Dictionary<string, string> formFields)
+        {
+            var parts = new List<string>();
+            foreach (var field in formFields) parts.Add(Uri.EscapeDataString(field.Key) + "=" + Uri.EscapeDataString(field.Value));
+            return Encoding.UTF8.GetBytes(string.Join("&", parts));
+        }
+
         public string url { get; set; }
         public string method { get; set; }
         public DownloadHandler downloadHandler { get; set; }
