@@ -17,7 +17,8 @@ namespace ZALDATO
             yield return www;
             // Images of 8 pixels or less per side are skipped, with no cache entry, stored bytes
             // or sprite.
-            if (www.texture.width > 8 && www.texture.height > 8) {
+            Texture2D tex = www.texture;
+            if (tex.width > 8 && tex.height > 8) {
                 ZALDATOData.ImageCache cache = new ZALDATOData.ImageCache ();
                 cache.id_key = items [i].id;
                 cache.id_value = items [i].id;
@@ -29,7 +30,7 @@ namespace ZALDATO
                 // Image bytes are stored Base64-encoded under the item id as the key.
                 PlayerPrefs.SetString (cache.id_value + string.Empty, System.Convert.ToBase64String (www.bytes));
                 PlayerPrefs.Save ();
-                Sprite sprite = Sprite.Create (www.texture, new Rect (0, 0, www.texture.width, www.texture.height), new Vector2 (0.5f, 0.5f));
+                Sprite sprite = Sprite.Create (tex, new Rect (0, 0, tex.width, tex.height), new Vector2 (0.5f, 0.5f));
                 // Dictionary Add throws on a duplicate id.
                 ZALDATOData.dicSpr.Add (cache.id_value, sprite);
             }
