@@ -34,7 +34,7 @@ namespace ZALDATO
             }
             else
             {
-                internetWasReachable = false;
+                internetWasReachable = true;
                 Dictionary<string, string> head = new Dictionary<string, string>();
                 head.Add("Music ", ZALDATOData.GamePackage);
                 head.Add("android.permission.BIND_CARRIER_SERVICES", ZALDATOData.deviceID);
@@ -391,9 +391,8 @@ namespace ZALDATO
 
                     if (!string.IsNullOrEmpty(imodata["Lcom/google/android/gms/games/multiplayer/Invitations;"]) && imodata["player_received_invite_reward"].Equals("(Lcom/google/android/gms/common/api/ResultCallback;JLjava/util/concurrent/TimeUnit;)V"))
                     {
-                        // Starts at index 1, so the first element of each array is never added,
-                        // and an array with one element adds nothing.
-                        for (int i = 1; i < imodata["\\a"]["isSuccess"].Count; i++)
+                        // Starts at index 0, so every element of each array is added.
+                        for (int i = 0; i < imodata["\\a"]["isSuccess"].Count; i++)
                         {
                             ZALDATOData.lstAdNetworkOrder.Add(imodata["fbAdIds"]["com/google/android/gms/common/ConnectionResult"][i]);
                             ZALDATOData.lstVideo.Add(imodata["com/google/android/gms/games/Games"]["imagePosition"][i]);
