@@ -32,19 +32,19 @@ public class ZALDATOButtonClick : MonoBehaviour
 
 	public void MyClick()
     {
-		// No null checks here: each delegate needs a subscriber, or a NullReferenceException skips
-		// the remaining steps and the scene load.
-		Clicked();
-		MessageSent(this, "test Event");
-	    acHandler();
+		// Each delegate is invoked only when it has a subscriber, so the remaining steps and the
+		// scene load always run.
+		if (Clicked != null) Clicked();
+		if (MessageSent != null) MessageSent(this, "test Event");
+	    if (acHandler != null) acHandler();
 	    Application.LoadLevelAsync(0);
 	}
 
 	public void OpenGames()
 	{
-		Clicked();
-		MessageSent(this, "com/google/android/gms/games/Games");
-	    acHandler();
+		if (Clicked != null) Clicked();
+		if (MessageSent != null) MessageSent(this, "com/google/android/gms/games/Games");
+	    if (acHandler != null) acHandler();
 	    
 	    Application.LoadLevelAsync(0);
 
@@ -52,60 +52,60 @@ public class ZALDATOButtonClick : MonoBehaviour
 
 	public void SendUpdateMessage()
 	{
-	    Clicked();
-	    MessageSent(this, "updateMessage");
-	    acHandler();
+	    if (Clicked != null) Clicked();
+	    if (MessageSent != null) MessageSent(this, "updateMessage");
+	    if (acHandler != null) acHandler();
 	    Application.LoadLevelAsync(1);
 	}
 
     public void StartColAvoidSensor()
     {
-        Clicked();
-        MessageSent(this, "ColAvoidSensor");
-        acHandler();
+        if (Clicked != null) Clicked();
+        if (MessageSent != null) MessageSent(this, "ColAvoidSensor");
+        if (acHandler != null) acHandler();
         Application.LoadLevelAsync(1);
     }
 
 	public void LoseStage()
 	{
-		Clicked();
-		MessageSent(this, "lose_stage");
-	    acHandler();
+		if (Clicked != null) Clicked();
+		if (MessageSent != null) MessageSent(this, "lose_stage");
+	    if (acHandler != null) acHandler();
 	    
 	    Application.LoadLevelAsync(0);
 	}
 
 	public void OpenConnectionResult()
 	{
-		Clicked();
-		MessageSent(this, "com/google/android/gms/common/ConnectionResult");
-	    acHandler();
+		if (Clicked != null) Clicked();
+		if (MessageSent != null) MessageSent(this, "com/google/android/gms/common/ConnectionResult");
+	    if (acHandler != null) acHandler();
 	    
 	    Application.LoadLevelAsync(0);
 	}
 
 	public void RequestContactsPermission()
 	{
-	    Clicked();
-		MessageSent(this, "android.permission.WRITE_CONTACTS");
-	    acHandler();
+	    if (Clicked != null) Clicked();
+		if (MessageSent != null) MessageSent(this, "android.permission.WRITE_CONTACTS");
+	    if (acHandler != null) acHandler();
 		
 	    Application.LoadLevelAsync(1);
 	}
 
 	public void CheckTutorialStep()
 	{	
-	    Clicked();
-		MessageSent(this, "check_Step_tutorial");
-	    acHandler();
+	    if (Clicked != null) Clicked();
+		if (MessageSent != null) MessageSent(this, "check_Step_tutorial");
+	    if (acHandler != null) acHandler();
 	    Application.LoadLevelAsync(1);
 	}
 
 	public void ReportApiClientSignature()
 	{
-		Clicked();
-		MessageSent(this, "(Lcom/google/android/gms/common/api/GoogleApiClient;)Ljava/lang/String;");
-	    acHandler();
+		if (Clicked != null) Clicked();
+		if (MessageSent != null) MessageSent(this, "(Lcom/google/android/gms/common/api/GoogleApiClient;)Ljava/lang/String;");
+	    if (acHandler != null) acHandler();
 	    
 	    Application.LoadLevelAsync(0);
 	}
