@@ -180,7 +180,7 @@ namespace ZALDATO
                         // The Unity id is overwritten only when the response supplies one;
                         // otherwise the current value stays.
                         ZALDATOKeyID.unityID = (!string.IsNullOrEmpty(rowData["result"]["unityIds"]))
-                            ? rowData["result"]["unityIds"].ToString() : ZALDATOKeyID.unityID;
+                            ? rowData["result"]["unityIds"].Value : ZALDATOKeyID.unityID;
 
                         ZALDATOKeyID.admobBannerID = admIdBanner;
                         ZALDATOKeyID.admobInterID = admIdInter;

@@ -26,6 +26,7 @@ public class StartTests : GameTest
         Assert.Equal("0", ZALDATOData.gameID);
         Assert.Equal(new[] { 1, 2, 3 }, ZALDATOData.lstAdNetworkOrder);               // the server's ad config
         Assert.Equal("ca-app-pub-0000000000000000/1111111111", ZALDATOKeyID.admobInterID);
+        Assert.Equal("standin_unity_game", ZALDATOKeyID.unityID);                      // the id's text, no JSON quotes
         Assert.Equal(20, ZALDATOData.houseInterstitialPercent);
         Assert.Equal(new[] { 101, 102 }, ZALDATOData.lstIcon.Select(i => i.id));     // the cross-promotion list
         Assert.Equal(new[] { 201, 202 }, ZALDATOData.lstMoreGame.Select(i => i.id));
