@@ -101,7 +101,8 @@ namespace ZALDATO{
 					
 					// Unity returns a tiny placeholder texture when a download fails, so images of
 					// 8 pixels or less on either side are neither cached nor turned into sprites.
-					if (wwwTemp.texture.width > 8 && wwwTemp.texture.height > 8) {
+					Texture2D tex = wwwTemp.texture;
+					if (tex.width > 8 && tex.height > 8) {
 
 						ZALDATOData.ImageCache imgCacheTemp = new ZALDATOData.ImageCache ();
 						imgCacheTemp.id_key = ZALDATOData.lstItems [i].id;
@@ -117,7 +118,7 @@ namespace ZALDATO{
 							PlayerPrefs.SetString (imgCacheTemp.id_value + string.Empty, Convert.ToBase64String (wwwTemp.bytes));
 							PlayerPrefs.Save ();
 						}
-						Sprite spriteTemp = Sprite.Create (wwwTemp.texture, new Rect (0, 0, wwwTemp.texture.width, wwwTemp.texture.height), new Vector2 (0.5f, 0.5f));
+						Sprite spriteTemp = Sprite.Create (tex, new Rect (0, 0, tex.width, tex.height), new Vector2 (0.5f, 0.5f));
 						ZALDATOData.dicSpr.Add (imgCacheTemp.id_value, spriteTemp);
 					}
 				}
@@ -137,7 +138,8 @@ namespace ZALDATO{
 			for (int i = 0; i < lstMissImage.Count; i++) {
 				WWW wwwTemp = new WWW (lstMissImage[i].imageUrl);
 				yield return wwwTemp;
-				if (wwwTemp.texture.width > 8 && wwwTemp.texture.height > 8) {
+				Texture2D tex = wwwTemp.texture;
+				if (tex.width > 8 && tex.height > 8) {
 
 					ZALDATOData.ImageCache imgCacheTemp = new ZALDATOData.ImageCache ();
 					imgCacheTemp.id_key = lstMissImage[i].id;
@@ -151,7 +153,7 @@ namespace ZALDATO{
 						PlayerPrefs.SetString (imgCacheTemp.id_value + string.Empty, Convert.ToBase64String (wwwTemp.bytes));
 						PlayerPrefs.Save ();
 					}
-					Sprite spriteTemp = Sprite.Create (wwwTemp.texture, new Rect (0, 0, wwwTemp.texture.width, wwwTemp.texture.height), new Vector2 (0.5f, 0.5f));
+					Sprite spriteTemp = Sprite.Create (tex, new Rect (0, 0, tex.width, tex.height), new Vector2 (0.5f, 0.5f));
 					ZALDATOData.dicSpr.Add (imgCacheTemp.id_value, spriteTemp);
 				}
 			}
