@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Animation.Tweening
+namespace DG.Tweening
 {
     /// <summary>
     /// Extension methods for components
