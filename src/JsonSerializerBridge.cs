@@ -8,21 +8,21 @@ public static class JsonSerializerBridge {
 	/// <summary>
 	/// One serializer instance is shared by every call in this class.
 	/// </summary>
-	static readonly HLJELJCGHIF serializer = new HLJELJCGHIF();
+	static readonly fsSerializer serializer = new fsSerializer();
 
     
 	public static string SerializeToJson(Type type, object value) {
-		DGCOILENJGE data;
-		serializer.OKECBCGCDDG(type, value, out data).MLDGKABDDPM();
+		fsData data;
+		serializer.TrySerialize(type, value, out data).AssertSuccess();
 
-		return CELGIGJHBPE.FCBFHEMHICO (data);
+		return fsJsonPrinter.CompressedJson (data);
 	}
 
 	public static object DeserializeFromJson(Type type, string json) {
-		DGCOILENJGE data = FCBLAGBLBPC.FAHKJFKCPGC (json);
+		fsData data = fsJsonParser.Parse (json);
 
 		object deserialized = null;
-		serializer.FGDKFKFDNEF(data, type, ref deserialized).MLDGKABDDPM();
+		serializer.TryDeserialize(data, type, ref deserialized).AssertSuccess();
 
 		return deserialized;
 	}
@@ -31,10 +31,10 @@ public static class JsonSerializerBridge {
 	/// if u send a string also can fill the data
 	/// </summary>
 	public static void PopulateFromJson(Type type, string json, object target) {
-		DGCOILENJGE data = FCBLAGBLBPC.FAHKJFKCPGC (json);
+		fsData data = fsJsonParser.Parse (json);
 
 		// Only the local copy of target is passed by ref, so if the serializer swaps in a new
 		// instance, the caller never sees it.
-		serializer.FGDKFKFDNEF(data, type, ref target).MLDGKABDDPM();
+		serializer.TryDeserialize(data, type, ref target).AssertSuccess();
 	}
 }

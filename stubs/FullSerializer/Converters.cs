@@ -54,13 +54,12 @@ namespace FullSerializer
         public virtual bool RejectsInheritance(Type storageType) { return RejectsType19(storageType); }
         public virtual bool RejectsType19(Type storageType) { return true; }
 
-        // ---- helpers (JGEPIPKKHAA = CheckType)
+        // ---- helpers
         protected ProcessResult CheckType(SerializedData data, DataKind kind)
         {
             if (data == null || data.Type != kind) return ProcessResult.Fail(GetType().Name + " expected " + kind + " but got " + (data == null ? DataKind.Null : data.Type) + " in " + data);
             return ProcessResult.Success;
         }
-        protected ProcessResult JGEPIPKKHAA(SerializedData data, DataKind kind) { return CheckType(data, kind); }
 
         protected ProcessResult CheckKey(SerializedData data, string key, out SerializedData subitem)
         {
@@ -77,7 +76,7 @@ namespace FullSerializer
     ///   write:        WriteCurveSet8 -> WriteCenterAndSize -> WriteGradientKeys -> SerializeKeyframe07 -> WriteValue -> SerializeRectComponents -> SerializeStyleStateFields10
     ///   read:         ReadCurveSet15 -> ReadCenterAndSize -> ReadGradientKeys -> DeserializeKeyframe08 -> ReadValue -> DeserializeRectComponents -> DeserializeStyleStateFields08
     ///   new instance: (ConverterBase chain) -> CreateCurve5 -> CreateKeyframeInstance19 -> CreateDefaultValue42 -> CreateInstance2 -> CreateStyleState04 -> new T
-    /// Member helpers: CFEBEOEFIBC = SerializeMember, IACAPPDEPLL = DeserializeMember.
+    /// Member helpers: SerializeMember, DeserializeMember.
     /// </summary>
     public abstract class ConverterBase<TModel> : ConverterBase
     {
@@ -135,7 +134,6 @@ namespace FullSerializer
             if (result.Succeeded) data[name] = memberData;
             return result;
         }
-        protected ConvertResult CFEBEOEFIBC<TMember>(Dictionary<string, SerializedData> data, Type overrideConverterType, string name, TMember value) { return SerializeMember(data, overrideConverterType, name, value); }
 
         protected ConvertResult DeserializeMember<TMember>(Dictionary<string, SerializedData> data, Type overrideConverterType, string name, out TMember value)
         {
@@ -150,35 +148,34 @@ namespace FullSerializer
             value = storage is TMember t ? t : default(TMember);
             return result;
         }
-        protected ConvertResult IACAPPDEPLL<TMember>(Dictionary<string, SerializedData> data, Type overrideConverterType, string name, out TMember value) { return DeserializeMember(data, overrideConverterType, name, out value); }
     }
 
     /// <summary>
     /// A processor: hooks run around the (de)serialization of the types it accepts.
-    ///   LJLALGHLLAI(type)                      accepts the type
-    ///   ENCKBIIPFFP(type, instance)            before serialization
-    ///   IEMIBCIELOE(type, instance, ref data)  after serialization
-    ///   KLDBMIFHLJO(type, instance, ref data)  after the instance is created, before it is filled
-    ///   COIAPGHHMAN(type, instance)            after deserialization
+    ///   CanProcess(type)                                                    accepts the type
+    ///   OnBeforeSerialize(type, instance)                                   before serialization
+    ///   OnAfterSerialize(type, instance, ref data)                          after serialization
+    ///   OnBeforeDeserializeAfterInstanceCreation(type, instance, ref data)  after the instance is created, before it is filled
+    ///   OnAfterDeserialize(type, instance)                                  after deserialization
     /// </summary>
     public abstract class ConverterBase2
     {
-        public virtual bool LJLALGHLLAI(Type type) { return false; }
-        public virtual void ENCKBIIPFFP(Type storageType, object instance) { }
-        public virtual void IEMIBCIELOE(Type storageType, object instance, ref SerializedData data) { }
-        public virtual void KLDBMIFHLJO(Type storageType, object instance, ref SerializedData data) { }
-        public virtual void COIAPGHHMAN(Type storageType, object instance) { }
+        public virtual bool CanProcess(Type type) { return false; }
+        public virtual void OnBeforeSerialize(Type storageType, object instance) { }
+        public virtual void OnAfterSerialize(Type storageType, object instance, ref SerializedData data) { }
+        public virtual void OnBeforeDeserializeAfterInstanceCreation(Type storageType, object instance, ref SerializedData data) { }
+        public virtual void OnAfterDeserialize(Type storageType, object instance) { }
     }
 
     /// <summary>
-    /// Callbacks an object can take from ForwardingConverter: ENCKBIIPFFP before it is written,
-    /// IEMIBCIELOE after it is written, KFDFJONJHJJ before it is filled, COIAPGHHMAN after.
+    /// Callbacks an object can take from ForwardingConverter: OnBeforeSerialize before it is written,
+    /// OnAfterSerialize after it is written, OnBeforeDeserialize before it is filled, OnAfterDeserialize after.
     /// </summary>
     public interface TypedConverter
     {
-        void ENCKBIIPFFP(Type storageType);
-        void IEMIBCIELOE(Type storageType, ref SerializedData data);
-        void KFDFJONJHJJ(Type storageType, ref SerializedData data);
-        void COIAPGHHMAN(Type storageType);
+        void OnBeforeSerialize(Type storageType);
+        void OnAfterSerialize(Type storageType, ref SerializedData data);
+        void OnBeforeDeserialize(Type storageType, ref SerializedData data);
+        void OnAfterDeserialize(Type storageType);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the FullSerializer core's JSON parser and printer (the library's core is absent); text handling is handed on to System.Text.Json. Class names are the ones JsonSerializerBridge calls.
+// Stand-in for the FullSerializer core's JSON parser and printer (the library's core is absent); text handling is handed on to System.Text.Json. Class names are the library's.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,11 +8,10 @@ using System.Text.Json;
 namespace FullSerializer
 {
     /// <summary>
-    /// The JSON parser, under the name JsonSerializerBridge uses: FAHKJFKCPGC(json) = Parse.
+    /// The JSON parser.
     /// </summary>
-    public static class FCBLAGBLBPC
+    public static class fsJsonParser
     {
-        public static DGCOILENJGE FAHKJFKCPGC(string json) { return Parse(json); }
 
         /// <summary>Parses JSON text into a data tree; throws FormatException on bad input.</summary>
         public static SerializedData Parse(string json)
@@ -65,11 +64,11 @@ namespace FullSerializer
     }
 
     /// <summary>
-    /// The JSON printer, under the name JsonSerializerBridge uses: FCBFHEMHICO(data) = CompressedJson.
+    /// The JSON printer.
     /// </summary>
-    public static class CELGIGJHBPE
+    public static class fsJsonPrinter
     {
-        public static string FCBFHEMHICO(DGCOILENJGE data) { return CompressedJson((SerializedData)data); }
+        public static string CompressedJson(fsData data) { return CompressedJson((SerializedData)data); }
 
         public static string CompressedJson(SerializedData data) { return Print(data, false); }
 

@@ -8,8 +8,6 @@ namespace FullSerializer
     /// The outcome of a (de)serialization step: success or failure plus any messages. Merging two
     /// results fails if either failed; AddMessages only keeps the other's messages (a failed item
     /// inside a collection becomes a warning, not a failure of the whole).
-    /// Obfuscated names that src calls: AMODPBHBKDI = Success, KKOKMFFFMKK = Merge,
-    /// MANOKPLLMPI = Failed, MODNFDJHMCA = AddMessages, MLDGKABDDPM = AssertSuccess.
     /// </summary>
     public struct ProcessResult
     {
@@ -17,13 +15,11 @@ namespace FullSerializer
         private List<string> _messages;
 
         public static ProcessResult Success => default(ProcessResult);
-        public static ProcessResult AMODPBHBKDI => default(ProcessResult);
 
         public static ProcessResult Warn(string message) { var r = new ProcessResult(); r._messages = new List<string> { message }; return r; }
         public static ProcessResult Fail(string message) { var r = new ProcessResult(); r._failed = true; r._messages = new List<string> { message }; return r; }
 
         public bool Failed => _failed;
-        public bool MANOKPLLMPI => _failed;
         public bool Succeeded => !_failed;
         public IEnumerable<string> Messages => _messages ?? (IEnumerable<string>)Array.Empty<string>();
         public string FormattedMessages => _messages == null ? string.Empty : string.Join(",\n", _messages);
@@ -36,7 +32,6 @@ namespace FullSerializer
             list.AddRange(other._messages);
             _messages = list;
         }
-        public void MODNFDJHMCA(ProcessResult other) { AddMessages(other); }
 
         public static ProcessResult Merge(ProcessResult a, ProcessResult b)
         {
@@ -45,7 +40,6 @@ namespace FullSerializer
             r._failed = a._failed || b._failed;
             return r;
         }
-        public static ProcessResult KKOKMFFFMKK(ProcessResult a, ProcessResult b) { return Merge(a, b); }
         public static ProcessResult operator +(ProcessResult a, ProcessResult b) { return Merge(a, b); }
 
         /// <summary>Throws when the result failed; warnings pass.</summary>
@@ -54,7 +48,6 @@ namespace FullSerializer
             if (_failed) throw AsException;
             return this;
         }
-        public ProcessResult MLDGKABDDPM() { return AssertSuccess(); }
 
         public Exception AsException
         {
@@ -77,12 +70,10 @@ namespace FullSerializer
         internal ProcessResult Inner;
 
         public static ConvertResult Success => default(ConvertResult);
-        public static ConvertResult AMODPBHBKDI => default(ConvertResult);
         public static ConvertResult Fail(string message) { return ProcessResult.Fail(message); }
         public bool Failed => Inner.Failed;
 
         public static ConvertResult Merge(ConvertResult a, ConvertResult b) { return ProcessResult.Merge(a.Inner, b.Inner); }
-        public static ConvertResult KKOKMFFFMKK(ConvertResult a, ConvertResult b) { return Merge(a, b); }
         public static ConvertResult operator +(ConvertResult a, ConvertResult b) { return Merge(a, b); }
 
         public static implicit operator ConvertResult(ProcessResult r) { return new ConvertResult { Inner = r }; }

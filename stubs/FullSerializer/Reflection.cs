@@ -36,7 +36,6 @@ namespace FullSerializer
     /// Per-type facts the serializer needs: how to make an instance and which fields Unity's
     /// serialization rules include (public or [SerializeField], not static, readonly, const or
     /// [NonSerialized]; fields of the engine's own object classes excluded).
-    /// Obfuscated names that src calls: FLPJIFGHHHI = Get, CBNIKKMNDPM = CreateInstance.
     /// </summary>
     public sealed class MetaType
     {
@@ -55,9 +54,7 @@ namespace FullSerializer
                 return meta;
             }
         }
-        public static MetaType FLPJIFGHHHI(SerializerConfig config, Type type) { return Get(config, type); }
 
-        public object CBNIKKMNDPM() { return CreateInstance(); }
 
         /// <summary>
         /// A new instance: ScriptableObjects through ScriptableObject.CreateInstance, arrays empty,
@@ -117,11 +114,11 @@ namespace FullSerializer
     public static class TypeInterfaces
     {
         /// <summary>
-        /// AKFPHPDMNLK(type, genericInterface): the closed form of the generic interface definition
+        /// GetInterface(type, genericInterface): the closed form of the generic interface definition
         /// that the type is or implements (IEnumerable&lt;&gt; on List&lt;int&gt; gives
         /// IEnumerable&lt;int&gt;), or null.
         /// </summary>
-        public static Type AKFPHPDMNLK(Type type, Type genericInterface)
+        public static Type GetInterface(Type type, Type genericInterface)
         {
             if (type.IsGenericType && type.GetGenericTypeDefinition() == genericInterface) return type;
             foreach (Type i in type.GetInterfaces())
@@ -133,9 +130,7 @@ namespace FullSerializer
     }
 
     /// <summary>
-    /// Reflection lookups. Obfuscated names that src calls: LICMJKINMFO = Resolve,
-    /// GEKHOPHDGLG = GetFlattenedMethod, DEBKMCAGFED = GetFlattenedProperty,
-    /// JPLANLGNMGO = GetDeclaredMethod.
+    /// Reflection lookups.
     /// </summary>
     public static class ReflectionUtility
     {
@@ -144,7 +139,6 @@ namespace FullSerializer
 
         /// <summary>The type whose generic shape is inspected (on this runtime, the type itself).</summary>
         public static Type Resolve(Type type) { return type; }
-        public static Type LICMJKINMFO(Type type) { return Resolve(type); }
 
         /// <summary>A method of that name on the type or its bases (most derived first), or null.</summary>
         public static MethodInfo GetFlattenedMethod(Type type, string name)
@@ -156,7 +150,6 @@ namespace FullSerializer
             }
             return null;
         }
-        public static MethodInfo GEKHOPHDGLG(Type type, string name) { return GetFlattenedMethod(type, name); }
 
         /// <summary>A property of that name on the type or its bases, or null.</summary>
         public static PropertyInfo GetFlattenedProperty(Type type, string name)
@@ -168,11 +161,9 @@ namespace FullSerializer
             }
             return null;
         }
-        public static PropertyInfo DEBKMCAGFED(Type type, string name) { return GetFlattenedProperty(type, name); }
 
         /// <summary>A method declared on the type itself (an interface, say), or null.</summary>
         public static MethodInfo GetDeclaredMethod(Type type, string name) { return type.GetMethods(Declared).FirstOrDefault(x => x.Name == name); }
-        public static MethodInfo JPLANLGNMGO(Type type, string name) { return GetDeclaredMethod(type, name); }
 
         /// <summary>A property declared on the type itself, or null.</summary>
         public static PropertyInfo GetDeclaredProperty(Type type, string name) { return type.GetProperties(Declared).FirstOrDefault(x => x.Name == name); }

@@ -1,4 +1,4 @@
-// Stand-in for the FullSerializer core's JSON data tree (the library's core is absent): SerializedData, DataKind, and DGCOILENJGE, the name JsonSerializerBridge gives the data type.
+// Stand-in for the FullSerializer core's JSON data tree (the library's core is absent): SerializedData, DataKind, and fsData, the library's name for the data type, which JsonSerializerBridge uses.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,19 +9,18 @@ namespace FullSerializer
     public enum DataKind { Array, Object, Double, Int64, Boolean, String, Null }
 
     /// <summary>
-    /// The data type as JsonSerializerBridge names it. Every tree node is a SerializedData, which
+    /// The data type under the library's name, as JsonSerializerBridge uses it. Every tree node is a SerializedData, which
     /// derives from it, so the bridge's variables hold the same objects the converters see.
     /// </summary>
-    public abstract class DGCOILENJGE
+    public abstract class fsData
     {
     }
 
     /// <summary>
     /// One JSON value: null, bool, double, 64-bit integer, string, array (list) or object
-    /// (dictionary). Obfuscated names that src calls: EFDPKBLONKK = AsList,
-    /// OECACDHPOBP(capacity) = CreateList.
+    /// (dictionary).
     /// </summary>
-    public sealed class SerializedData : DGCOILENJGE
+    public sealed class SerializedData : fsData
     {
         private object _value;
 
@@ -40,7 +39,6 @@ namespace FullSerializer
         public static SerializedData CreateDictionary() { return new SerializedData(new Dictionary<string, SerializedData>(StringComparer.Ordinal)); }
         public static SerializedData CreateList() { return new SerializedData(new List<SerializedData>()); }
         public static SerializedData CreateList(int capacity) { return new SerializedData(new List<SerializedData>(Math.Max(0, capacity))); }
-        public static SerializedData OECACDHPOBP(int capacity) { return CreateList(capacity); }
 
         public DataKind Type
         {
@@ -71,7 +69,6 @@ namespace FullSerializer
         public string AsString => Cast<string>();
         public Dictionary<string, SerializedData> AsDictionary => Cast<Dictionary<string, SerializedData>>();
         public List<SerializedData> AsList => Cast<List<SerializedData>>();
-        public List<SerializedData> EFDPKBLONKK => AsList;
 
         private T Cast<T>()
         {
@@ -120,7 +117,7 @@ namespace FullSerializer
 
         public override bool Equals(object obj) { return obj is SerializedData d && ValueEquals(d); }
         public override int GetHashCode() { return _value == null ? 0 : _value is List<SerializedData> || _value is Dictionary<string, SerializedData> ? (int)Type : _value.GetHashCode(); }
-        public override string ToString() { return CELGIGJHBPE.CompressedJson(this); }
+        public override string ToString() { return fsJsonPrinter.CompressedJson(this); }
 
         internal static string FormatNumber(double d) { return d.ToString("R", CultureInfo.InvariantCulture); }
     }

@@ -1,4 +1,4 @@
-// Stand-in for the FullSerializer core's serializer (the library's core is absent): SerializerUtility (the static entry the converters in src call) and HLJELJCGHIF (the serializer object JsonSerializerBridge holds).
+// Stand-in for the FullSerializer core's serializer (the library's core is absent): SerializerUtility (the static entry the converters in src call) and fsSerializer (the serializer object JsonSerializerBridge holds).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,13 +10,12 @@ namespace FullSerializer
 {
     /// <summary>
     /// The serializer JsonSerializerBridge holds; every instance works through SerializerUtility.
-    /// OKECBCGCDDG = TrySerialize, FGDKFKFDNEF = TryDeserialize.
     /// </summary>
-    public class HLJELJCGHIF
+    public class fsSerializer
     {
         public SerializerConfig Config => SerializerUtility.Config;
 
-        public ProcessResult OKECBCGCDDG(Type storageType, object instance, out DGCOILENJGE data)
+        public ProcessResult TrySerialize(Type storageType, object instance, out fsData data)
         {
             SerializedData d;
             ProcessResult r = SerializerUtility.TrySerialize(storageType, instance, out d);
@@ -24,7 +23,7 @@ namespace FullSerializer
             return r;
         }
 
-        public ProcessResult FGDKFKFDNEF(DGCOILENJGE data, Type storageType, ref object result)
+        public ProcessResult TryDeserialize(fsData data, Type storageType, ref object result)
         {
             return SerializerUtility.TryDeserialize((SerializedData)data, storageType, ref result);
         }
@@ -38,13 +37,10 @@ namespace FullSerializer
     /// field's type carries "$type". A reference to an engine asset is its Resources path (or name).
     /// Converters (subclasses of ConverterBase and processors, ConverterBase2) are found in the
     /// loaded assemblies, so the ones in src take part.
-    /// Obfuscated names that src calls: FGDKFKFDNEF = TryDeserialize, OKECBCGCDDG = TrySerialize,
-    /// NKMOOEFFIPH = Config.
     /// </summary>
     public static class SerializerUtility
     {
         public static readonly SerializerConfig Config = new SerializerConfig();
-        public static SerializerConfig NKMOOEFFIPH => Config;
 
         private const int MaxDepth = 64;
         [ThreadStatic] private static int _depth;
@@ -52,8 +48,6 @@ namespace FullSerializer
         // ------------------------------------------------------------------ entry points
 
         public static ProcessResult TrySerialize<T>(T instance, out SerializedData data) { return TrySerialize(typeof(T), instance, out data); }
-        public static ProcessResult OKECBCGCDDG(Type storageType, object instance, out SerializedData data) { return TrySerialize(storageType, instance, out data); }
-        public static ProcessResult FGDKFKFDNEF(SerializedData data, Type storageType, ref object result) { return TryDeserialize(data, storageType, ref result); }
 
         public static ProcessResult TrySerialize(Type storageType, object instance, out SerializedData data)
         {
@@ -63,9 +57,9 @@ namespace FullSerializer
             try
             {
                 ConverterBase2[] processors = ProcessorsFor(storageType);
-                foreach (ConverterBase2 p in processors) p.ENCKBIIPFFP(storageType, instance);
+                foreach (ConverterBase2 p in processors) p.OnBeforeSerialize(storageType, instance);
                 ProcessResult result = SerializeValue(storageType, instance, out data);
-                foreach (ConverterBase2 p in processors) p.IEMIBCIELOE(storageType, instance, ref data);
+                foreach (ConverterBase2 p in processors) p.OnAfterSerialize(storageType, instance, ref data);
                 return result;
             }
             catch (Exception e)
@@ -262,9 +256,9 @@ namespace FullSerializer
             if (converter != null)
             {
                 if (instance == null) instance = converter.CreateInstance(data, type);
-                foreach (ConverterBase2 p in processors) if (instance != null) p.KLDBMIFHLJO(type, instance, ref data);
+                foreach (ConverterBase2 p in processors) if (instance != null) p.OnBeforeDeserializeAfterInstanceCreation(type, instance, ref data);
                 ProcessResult result = converter.TryDeserialize(data, ref instance, type);
-                foreach (ConverterBase2 p in processors) p.COIAPGHHMAN(type, instance);
+                foreach (ConverterBase2 p in processors) p.OnAfterDeserialize(type, instance);
                 return result;
             }
 
@@ -273,9 +267,9 @@ namespace FullSerializer
 
             if (!data.IsDictionary) return ProcessResult.Fail("Expected a JSON object for " + type + " but got " + data.Type);
             if (instance == null) instance = MetaType.Get(Config, type).CreateInstance();
-            foreach (ConverterBase2 p in processors) p.KLDBMIFHLJO(type, instance, ref data);
+            foreach (ConverterBase2 p in processors) p.OnBeforeDeserializeAfterInstanceCreation(type, instance, ref data);
             ProcessResult fieldsResult = ReadFields(data, type, instance);
-            foreach (ConverterBase2 p in processors) p.COIAPGHHMAN(type, instance);
+            foreach (ConverterBase2 p in processors) p.OnAfterDeserialize(type, instance);
             return fieldsResult;
         }
 
@@ -336,7 +330,7 @@ namespace FullSerializer
         {
             if (!data.IsDictionary) return ProcessResult.Fail("Expected a JSON object for " + type + " but got " + data.Type);
             Type keyType = typeof(string), valueType = typeof(object);
-            Type generic = TypeInterfaces.AKFPHPDMNLK(type, typeof(IDictionary<,>));
+            Type generic = TypeInterfaces.GetInterface(type, typeof(IDictionary<,>));
             if (generic != null) { keyType = generic.GetGenericArguments()[0]; valueType = generic.GetGenericArguments()[1]; }
             if (instance == null) instance = MetaType.Get(Config, type).CreateInstance();
             var dict = (IDictionary)instance;
@@ -514,7 +508,7 @@ namespace FullSerializer
             {
                 Scan();
                 ConverterBase2[] p;
-                if (!ProcessorCache.TryGetValue(type, out p)) ProcessorCache[type] = p = _processors.Where(x => x.LJLALGHLLAI(type)).ToArray();
+                if (!ProcessorCache.TryGetValue(type, out p)) ProcessorCache[type] = p = _processors.Where(x => x.CanProcess(type)).ToArray();
                 return p;
             }
         }
@@ -556,7 +550,7 @@ namespace FullSerializer
         private static bool IsPlainDictionary(Type type)
         {
             if (!typeof(IDictionary).IsAssignableFrom(type)) return false;
-            Type g = TypeInterfaces.AKFPHPDMNLK(type, typeof(IDictionary<,>));
+            Type g = TypeInterfaces.GetInterface(type, typeof(IDictionary<,>));
             if (g == null) return true;
             Type key = g.GetGenericArguments()[0];
             return key == typeof(string) || key.IsEnum || key.IsPrimitive;
@@ -565,13 +559,13 @@ namespace FullSerializer
         private static Type ElementType(Type type)
         {
             if (type.HasElementType) return type.GetElementType();
-            Type e = TypeInterfaces.AKFPHPDMNLK(type, typeof(IEnumerable<>));
+            Type e = TypeInterfaces.GetInterface(type, typeof(IEnumerable<>));
             return e != null ? e.GetGenericArguments()[0] : typeof(object);
         }
 
         private static Type DictionaryValueType(Type type)
         {
-            Type g = TypeInterfaces.AKFPHPDMNLK(type, typeof(IDictionary<,>));
+            Type g = TypeInterfaces.GetInterface(type, typeof(IDictionary<,>));
             return g != null ? g.GetGenericArguments()[1] : typeof(object);
         }
     }

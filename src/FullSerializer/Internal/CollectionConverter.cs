@@ -7,22 +7,22 @@ using System.Reflection;
 namespace FullSerializer.Internal {
     public class CollectionConverter : ConverterBase {
         private bool IsStack(Type type) {
-            return ReflectionUtility.LICMJKINMFO(type).IsGenericType && ReflectionUtility.LICMJKINMFO(type).GetGenericTypeDefinition () == typeof (Stack<>);
+            return ReflectionUtility.Resolve(type).IsGenericType && ReflectionUtility.Resolve(type).GetGenericTypeDefinition () == typeof (Stack<>);
         }
 
         public override ProcessResult DeserializeIndexedList(SerializedData data, ref object instance, Type storageType) {
             IEnumerable collection = (IEnumerable)instance;
-            ProcessResult result = ProcessResult.AMODPBHBKDI;
+            ProcessResult result = ProcessResult.Success;
             // Anything other than an array is rejected before the collection is touched.
-            ProcessResult itemResult = result = ProcessResult.KKOKMFFFMKK(result, JGEPIPKKHAA(data, DataKind.Array));
-            if (itemResult.MANOKPLLMPI) {
+            ProcessResult itemResult = result = ProcessResult.Merge(result, CheckType(data, DataKind.Array));
+            if (itemResult.Failed) {
                 return result;
             }
 
             Type elementType = GetElementType(storageType);
             MethodInfo addMethod = GetAddMethod(storageType);
-            MethodInfo getItem = ReflectionUtility.GEKHOPHDGLG(storageType, "get_Item");
-            MethodInfo setItem = ReflectionUtility.GEKHOPHDGLG(storageType, "set_Item");
+            MethodInfo getItem = ReflectionUtility.GetFlattenedMethod(storageType, "get_Item");
+            MethodInfo setItem = ReflectionUtility.GetFlattenedMethod(storageType, "set_Item");
             // Without an indexer, existing contents cannot be overwritten by position, so the
             // collection is cleared first to keep the data from being appended after the old
             // items.
@@ -31,7 +31,7 @@ namespace FullSerializer.Internal {
             }
             int existingSize = TryGetExistingSize(storageType, collection);
 
-            List<SerializedData> items = data.EFDPKBLONKK;
+            List<SerializedData> items = data.AsList;
             for (int i = 0; i < items.Count; ++i) {
                 SerializedData itemData = items[i];
                 object item = null;
@@ -42,11 +42,11 @@ namespace FullSerializer.Internal {
                     item = getItem.Invoke(collection, new object[] { i });
                 }
 
-                itemResult = SerializerUtility.FGDKFKFDNEF(itemData, elementType, ref item);
-                result.MODNFDJHMCA(itemResult);
+                itemResult = SerializerUtility.TryDeserialize(itemData, elementType, ref item);
+                result.AddMessages(itemResult);
                 // A failed item is skipped rather than stored, so the collection can end up
                 // shorter than the array; the failure is still merged into the overall result.
-                if (itemResult.MANOKPLLMPI) {
+                if (itemResult.Failed) {
                     continue;
                 }
                 // Indexes below the existing size are overwritten; later ones are appended, so a
@@ -62,15 +62,15 @@ namespace FullSerializer.Internal {
 
         public override ProcessResult SerializeGenericItems(object instance, out SerializedData serialized, Type storageType) {
             IEnumerable collection = (IEnumerable)instance;
-            ProcessResult result = ProcessResult.AMODPBHBKDI;
+            ProcessResult result = ProcessResult.Success;
             Type elementType = GetElementType(storageType);
-            serialized = SerializedData.OECACDHPOBP(HintSize(collection));
-            List<SerializedData> items = serialized.EFDPKBLONKK;
+            serialized = SerializedData.CreateList(HintSize(collection));
+            List<SerializedData> items = serialized.AsList;
             foreach (object item in collection) {
                 SerializedData itemData;
-                ProcessResult itemResult = SerializerUtility.OKECBCGCDDG(elementType, item, out itemData);
-                result.MODNFDJHMCA(itemResult);
-                if (itemResult.MANOKPLLMPI) {
+                ProcessResult itemResult = SerializerUtility.TrySerialize(elementType, item, out itemData);
+                result.AddMessages(itemResult);
+                if (itemResult.Failed) {
                     continue;
                 }
                 items.Add(itemData);
@@ -85,7 +85,7 @@ namespace FullSerializer.Internal {
         }
 
         private static void TryClear(Type type, object instance) {
-            MethodInfo clearMethod = ReflectionUtility.GEKHOPHDGLG(type, "Clear");
+            MethodInfo clearMethod = ReflectionUtility.GetFlattenedMethod(type, "Clear");
             if (clearMethod != null) {
                 clearMethod.Invoke(instance, null);
             }
@@ -99,7 +99,7 @@ namespace FullSerializer.Internal {
             if (objectType.HasElementType) {
                 return objectType.GetElementType();
             }
-            Type collectionInterface = TypeInterfaces.AKFPHPDMNLK(objectType, typeof (IEnumerable<>));
+            Type collectionInterface = TypeInterfaces.GetInterface(objectType, typeof (IEnumerable<>));
             if (collectionInterface != null) {
                 return collectionInterface.GetGenericArguments()[0];
             }
@@ -124,14 +124,14 @@ namespace FullSerializer.Internal {
         }
 
         public override object CreateDefaultInstance(SerializedData data, Type storageType) {
-            return MetaType.FLPJIFGHHHI(SerializerUtility.NKMOOEFFIPH, storageType).CBNIKKMNDPM();
+            return MetaType.Get(SerializerUtility.Config, storageType).CreateInstance();
         }
 
         /// <summary>
         /// Returns 0 without a Count property, so every item is then added.
         /// </summary>
         private static int TryGetExistingSize(Type type, object instance) {
-            PropertyInfo countProperty = ReflectionUtility.DEBKMCAGFED(type, "Count");
+            PropertyInfo countProperty = ReflectionUtility.GetFlattenedProperty(type, "Count");
             if (countProperty != null) {
                 return (int)countProperty.GetGetMethod().Invoke(instance, null);
             }
@@ -141,14 +141,14 @@ namespace FullSerializer.Internal {
         private static MethodInfo GetAddMethod(Type type) {
             // The ICollection<T> Add is preferred; otherwise Add, Push or Enqueue is looked up by
             // name so stacks and queues also qualify.
-            Type collectionInterface = TypeInterfaces.AKFPHPDMNLK(type, typeof (ICollection<>));
+            Type collectionInterface = TypeInterfaces.GetInterface(type, typeof (ICollection<>));
             if (collectionInterface != null) {
-                MethodInfo addMethod = ReflectionUtility.JPLANLGNMGO(collectionInterface, "Add");
+                MethodInfo addMethod = ReflectionUtility.GetDeclaredMethod(collectionInterface, "Add");
                 if (addMethod != null) {
                     return addMethod;
                 }
             }
-            return ReflectionUtility.GEKHOPHDGLG(type, "Add") ?? ReflectionUtility.GEKHOPHDGLG(type, "Push") ?? ReflectionUtility.GEKHOPHDGLG(type, "Enqueue");
+            return ReflectionUtility.GetFlattenedMethod(type, "Add") ?? ReflectionUtility.GetFlattenedMethod(type, "Push") ?? ReflectionUtility.GetFlattenedMethod(type, "Enqueue");
         }
     }
 }

@@ -1,33 +1,33 @@
 namespace FullSerializer.Internal {
     public class ForwardingConverter : ConverterBase2 {
-        public override void ENCKBIIPFFP(System.Type storageType, object instance) {
+        public override void OnBeforeSerialize(System.Type storageType, object instance) {
             if (instance == null) {
                 return;
             }
-            ((TypedConverter)instance).ENCKBIIPFFP(storageType);
+            ((TypedConverter)instance).OnBeforeSerialize(storageType);
         }
-        public override void IEMIBCIELOE(System.Type storageType, object instance, ref SerializedData data) {
+        public override void OnAfterSerialize(System.Type storageType, object instance, ref SerializedData data) {
             if (instance == null) {
                 return;
             }
-            ((TypedConverter)instance).IEMIBCIELOE(storageType, ref data);
+            ((TypedConverter)instance).OnAfterSerialize(storageType, ref data);
         }
-        public override void COIAPGHHMAN(System.Type storageType, object instance) {
+        public override void OnAfterDeserialize(System.Type storageType, object instance) {
             if (instance == null) {
                 return;
             }
-            ((TypedConverter)instance).COIAPGHHMAN(storageType);
+            ((TypedConverter)instance).OnAfterDeserialize(storageType);
         }
-        public override bool LJLALGHLLAI(System.Type type) {
+        public override bool CanProcess(System.Type type) {
             return typeof(TypedConverter).IsAssignableFrom(type);
         }
         public ForwardingConverter() {
         }
-        public override void KLDBMIFHLJO(System.Type storageType, object instance, ref SerializedData data) {
+        public override void OnBeforeDeserializeAfterInstanceCreation(System.Type storageType, object instance, ref SerializedData data) {
             if (!(instance is TypedConverter)) {
                 throw new System.InvalidCastException(string.Concat(new object[]{"Please ensure the converter for ", storageType, " actually returns an instance of it, not an instance of ", instance.GetType()}));
             }
-            ((TypedConverter)instance).KFDFJONJHJJ(storageType, ref data);
+            ((TypedConverter)instance).OnBeforeDeserialize(storageType, ref data);
         }
     }
 }

@@ -5,11 +5,11 @@ namespace FullSerializer.Internal {
         public override ProcessResult TryDeserializeNullable27(SerializedData data, ref object instance, System.Type storageType) {
             // The underlying type, not Nullable<T>, is passed on, so the value is read with the
             // wrapped type's handling; boxing a Nullable<T> yields the plain value or null.
-            return SerializerUtility.FGDKFKFDNEF(data, Nullable.GetUnderlyingType(storageType), ref instance);
+            return SerializerUtility.TryDeserialize(data, Nullable.GetUnderlyingType(storageType), ref instance);
         }
 
         public override bool IsNullableGeneric64(System.Type type) {
-            return ReflectionUtility.LICMJKINMFO(type).IsGenericType &&
+            return ReflectionUtility.Resolve(type).IsGenericType &&
                 type.GetGenericTypeDefinition() == typeof(Nullable<>);
         }
 
@@ -19,7 +19,7 @@ namespace FullSerializer.Internal {
         }
 
         public override ProcessResult TrySerializeNullable73(object instance, out SerializedData serialized, System.Type storageType) {
-            return SerializerUtility.OKECBCGCDDG(Nullable.GetUnderlyingType(storageType), instance, out serialized);
+            return SerializerUtility.TrySerialize(Nullable.GetUnderlyingType(storageType), instance, out serialized);
         }
     }
 }

@@ -10,27 +10,27 @@ namespace FullSerializer.Internal.DirectConverters {
             return new UnityEngine.AnimationCurve();
         }
         protected override ConvertResult WriteCurveSet8(UnityEngine.AnimationCurve model, System.Collections.Generic.Dictionary<string, SerializedData> serialized) {
-            var result = ConvertResult.AMODPBHBKDI;
+            var result = ConvertResult.Success;
             // The names "keys", "preWrapMode" and "postWrapMode" must match the ones
             // ReadCurveSet15 looks up, or saved curves will not load back.
-            result = ConvertResult.KKOKMFFFMKK(result, CFEBEOEFIBC(serialized, null, "keys", model.keys));
-            result = ConvertResult.KKOKMFFFMKK(result, CFEBEOEFIBC(serialized, null, "preWrapMode", model.preWrapMode));
-            result = ConvertResult.KKOKMFFFMKK(result, CFEBEOEFIBC(serialized, null, "postWrapMode", model.postWrapMode));
+            result = ConvertResult.Merge(result, SerializeMember(serialized, null, "keys", model.keys));
+            result = ConvertResult.Merge(result, SerializeMember(serialized, null, "preWrapMode", model.preWrapMode));
+            result = ConvertResult.Merge(result, SerializeMember(serialized, null, "postWrapMode", model.postWrapMode));
             return result;
         }
         protected override ConvertResult ReadCurveSet15(System.Collections.Generic.Dictionary<string, SerializedData> data, ref UnityEngine.AnimationCurve model) {
-            var result = ConvertResult.AMODPBHBKDI;
+            var result = ConvertResult.Success;
             UnityEngine.Keyframe[] keys = model.keys;
             // Because keys is passed as out, its value copied from the model is never seen by
-            // IACAPPDEPLL and always gets replaced, so model.keys takes whatever comes back, even
+            // DeserializeMember and always gets replaced, so model.keys takes whatever comes back, even
             // when reading fails.
-            result = ConvertResult.KKOKMFFFMKK(result, IACAPPDEPLL(data, null, "keys", out keys));
+            result = ConvertResult.Merge(result, DeserializeMember(data, null, "keys", out keys));
             model.keys = keys;
             UnityEngine.WrapMode preWrapMode = model.preWrapMode;
-            result = ConvertResult.KKOKMFFFMKK(result, IACAPPDEPLL(data, null, "preWrapMode", out preWrapMode));
+            result = ConvertResult.Merge(result, DeserializeMember(data, null, "preWrapMode", out preWrapMode));
             model.preWrapMode = preWrapMode;
             UnityEngine.WrapMode postWrapMode = model.postWrapMode;
-            result = ConvertResult.KKOKMFFFMKK(result, IACAPPDEPLL(data, null, "postWrapMode", out postWrapMode));
+            result = ConvertResult.Merge(result, DeserializeMember(data, null, "postWrapMode", out postWrapMode));
             model.postWrapMode = postWrapMode;
             return result;
         }

@@ -20,24 +20,24 @@ namespace FullSerializer.Internal.DirectConverters
 
 		protected override ConvertResult ReadCenterAndSize(Dictionary<string, SerializedData> data, ref Bounds model)
 		{
-			ConvertResult result = ConvertResult.AMODPBHBKDI;
+			ConvertResult result = ConvertResult.Success;
 			Vector3 vector = model.center;
-			result = ConvertResult.KKOKMFFFMKK(result, base.IACAPPDEPLL<Vector3>(data, null, "center", out vector));
+			result = ConvertResult.Merge(result, base.DeserializeMember<Vector3>(data, null, "center", out vector));
 			// Center is assigned before size; the size setter keeps the current center, so the
 			// stored center survives.
 			model.center = vector;
 			Vector3 vector2 = model.size;
-			result = ConvertResult.KKOKMFFFMKK(result, base.IACAPPDEPLL<Vector3>(data, null, "size", out vector2));
+			result = ConvertResult.Merge(result, base.DeserializeMember<Vector3>(data, null, "size", out vector2));
 			model.size = vector2;
 			return result;
 		}
 
 		protected override ConvertResult WriteCenterAndSize(Bounds model, Dictionary<string, SerializedData> serialized)
 		{
-			ConvertResult result = ConvertResult.AMODPBHBKDI;
+			ConvertResult result = ConvertResult.Success;
 			// The keys "center" and "size" must match the ones read back in ReadCenterAndSize.
-			result = ConvertResult.KKOKMFFFMKK(result, base.CFEBEOEFIBC<Vector3>(serialized, null, "center", model.center));
-			result = ConvertResult.KKOKMFFFMKK(result, base.CFEBEOEFIBC<Vector3>(serialized, null, "size", model.size));
+			result = ConvertResult.Merge(result, base.SerializeMember<Vector3>(serialized, null, "center", model.center));
+			result = ConvertResult.Merge(result, base.SerializeMember<Vector3>(serialized, null, "size", model.size));
 			return result;
 		}
 	}

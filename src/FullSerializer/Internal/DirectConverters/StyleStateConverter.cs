@@ -9,23 +9,23 @@ namespace FullSerializer.Internal.DirectConverters {
     /// </summary>
     public class StyleStateConverter : ConverterBase<GUIStyleState> {
         protected override ConvertResult SerializeStyleStateFields10(GUIStyleState model, Dictionary<string, SerializedData> serialized) {
-            var result = ConvertResult.AMODPBHBKDI;
-            result = ConvertResult.KKOKMFFFMKK(result, CFEBEOEFIBC<Texture2D>(serialized, null, "background", model.background));
-            result = ConvertResult.KKOKMFFFMKK(result, CFEBEOEFIBC<Color>(serialized, null, "textColor", model.textColor));
+            var result = ConvertResult.Success;
+            result = ConvertResult.Merge(result, SerializeMember<Texture2D>(serialized, null, "background", model.background));
+            result = ConvertResult.Merge(result, SerializeMember<Color>(serialized, null, "textColor", model.textColor));
 
             return result;
         }
 
         protected override ConvertResult DeserializeStyleStateFields08(Dictionary<string, SerializedData> data, ref GUIStyleState model) {
-            var result = ConvertResult.AMODPBHBKDI;
+            var result = ConvertResult.Success;
 
             Texture2D background = model.background;
             // The out argument always overwrites the value read from the model, so the model's own
             // background is replaced with whatever the read yields.
-            result = ConvertResult.KKOKMFFFMKK(result, IACAPPDEPLL<Texture2D>(data, null, "background", out background));
+            result = ConvertResult.Merge(result, DeserializeMember<Texture2D>(data, null, "background", out background));
             model.background = background;
             Color textColor = model.textColor;
-            result = ConvertResult.KKOKMFFFMKK(result, IACAPPDEPLL<Color>(data, null, "textColor", out textColor));
+            result = ConvertResult.Merge(result, DeserializeMember<Color>(data, null, "textColor", out textColor));
             model.textColor = textColor;
 
             return result;
