@@ -9,22 +9,22 @@ public class GradientEffect : BaseMeshEffect
     public Color32 bottomColor = Color.black;
 
 
-    public override void ModifyMesh(VertexHelper PAKKNCLHPMJ)
+    public override void ModifyMesh(VertexHelper vh)
     {
-        if (!IsActive() || PAKKNCLHPMJ.currentVertCount == 0)
+        if (!IsActive() || vh.currentVertCount == 0)
         {
             return;
         }
 
-        List<UIVertex> PIAJPDAPJOL = new List<UIVertex>();
-        PAKKNCLHPMJ.GetUIVertexStream(PIAJPDAPJOL);
+        List<UIVertex> vertexList = new List<UIVertex>();
+        vh.GetUIVertexStream(vertexList);
         // Both bounds start at the first vertex; the loop then widens them to the full vertical
         // extent.
-        float first = PIAJPDAPJOL[0].position.y;
-        float second = PIAJPDAPJOL[0].position.y;
-        for (int i = 1; i < PIAJPDAPJOL.Count; i++)
+        float first = vertexList[0].position.y;
+        float second = vertexList[0].position.y;
+        for (int i = 1; i < vertexList.Count; i++)
         {
-            float da = PIAJPDAPJOL[i].position.y;
+            float da = vertexList[i].position.y;
             if (da > second)
             {
                 second = da;
@@ -37,13 +37,13 @@ public class GradientEffect : BaseMeshEffect
         // Height of the mesh; zero when all vertices share one y.
         float num = second - first;
         UIVertex vertex = new UIVertex();
-        for (int j = 0; j < PAKKNCLHPMJ.currentVertCount; j++)
+        for (int j = 0; j < vh.currentVertCount; j++)
         {
-            PAKKNCLHPMJ.PopulateUIVertex(ref vertex, j);
+            vh.PopulateUIVertex(ref vertex, j);
             // Blend factor runs 0 at the lowest vertex to 1 at the highest, e.g. y=25 with bounds
             // 0..100 gives 0.25 toward topColor.
             vertex.color = Color32.Lerp(bottomColor, topColor, (vertex.position.y - first) / num);
-            PAKKNCLHPMJ.SetUIVertex(vertex, j);
+            vh.SetUIVertex(vertex, j);
         }
     }
 }
