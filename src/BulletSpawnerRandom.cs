@@ -10,9 +10,9 @@ public class BulletSpawnerRandom : BulletSpawner
 	public float rotationZDelta = 5;
 	public Vector2 positionDelta = Vector2.zero;
 
-	public override Bullet BulletAtIndex(int FFLFGEGDMEH, int GDLHPGHCHKC, bool AKDOBONFFPC = false)
+	public override Bullet BulletAtIndex(int bulletIndex, int concurrentIndex, bool autoDestroy = false)
 	{
-		Bullet bullet = base.BulletAtIndex(FFLFGEGDMEH, GDLHPGHCHKC, AKDOBONFFPC);
+		Bullet bullet = base.BulletAtIndex(bulletIndex, concurrentIndex, autoDestroy);
 		// Multiplying on the right tilts about the bullet's own Z axis, by up to rotationZDelta
 		// degrees either way, e.g. 5 gives -5..5.
 		bullet.transform.rotation = bullet.transform.rotation * Quaternion.Euler(0, 0, Random.Range(-rotationZDelta, rotationZDelta));
