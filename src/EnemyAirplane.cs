@@ -24,7 +24,7 @@ public class EnemyAirplane : Airplane
 		}
 	}
 
-	public override void Fire(bool GMAPLMDJELP = false)
+	public override void Fire(bool preview = false)
 	{
 		// Tags this enemy as "Enemy" each time it fires.
 		base.tag = "Enemy";
