@@ -36,19 +36,19 @@ namespace ZALDATO
 		/// when the task completed without being cancelled or faulted, but the fetch status below
 		/// is always inspected.
 		/// </summary>
-		private void OnRemoteConfigFetched(Task IKFCHMGAAAM)
+		private void OnRemoteConfigFetched(Task fetchTask)
 		{
-			if (IKFCHMGAAAM.IsCanceled)
+			if (fetchTask.IsCanceled)
 			{
 			}
 			else
 			{
-				if (IKFCHMGAAAM.IsFaulted)
+				if (fetchTask.IsFaulted)
 				{
 				}
 				else
 				{
-					if (IKFCHMGAAAM.IsCompleted)
+					if (fetchTask.IsCompleted)
 					{
 						Bonus bonus = new Bonus();
 						bonus.key = "zaldato_game_bonus";
@@ -133,14 +133,14 @@ namespace ZALDATO
 			}
 		}
 
-		private void HandleRewardedAdStarted(object JJMDMKLFFGD, EventArgs BNPIJBGBLCK)
+		private void HandleRewardedAdStarted(object sender, EventArgs args)
 		{
 			// Cleared when a video starts so that a reward from an earlier video cannot count for
 			// this one.
 			rewardEarned = false;
 		}
 
-		private void HandleInterstitialLoaded(object JJMDMKLFFGD, EventArgs BNPIJBGBLCK)
+		private void HandleInterstitialLoaded(object sender, EventArgs args)
 		{
 		}
 
@@ -149,7 +149,7 @@ namespace ZALDATO
 		/// false raises AdFailed and VideoClosed with NO_CONNECTION. A new video is requested in
 		/// both cases.
 		/// </summary>
-		private void OnInternetChecked(object JJMDMKLFFGD, EventArgs BNPIJBGBLCK)
+		private void OnInternetChecked(object sender, EventArgs args)
 		{
 			if (rewardEarned)
 			{
@@ -172,7 +172,7 @@ namespace ZALDATO
 			LoadRewardedVideo();
 		}
 
-		private void OnFacebookResponse(IGraphResult HJBBDENJFJO)
+		private void OnFacebookResponse(IGraphResult result)
 		{
 		}
 
@@ -188,7 +188,7 @@ namespace ZALDATO
 			}
 		}
 
-		private void HandleRewardedAdLeftApp(object JJMDMKLFFGD, EventArgs BNPIJBGBLCK)
+		private void HandleRewardedAdLeftApp(object sender, EventArgs args)
 		{
 			if (VideoClosed != null)
 			{
@@ -235,13 +235,13 @@ namespace ZALDATO
 			menuPanel.SetActive(true);
 		}
 
-		private void SetBannerVisible(bool GIBDJAFHMJG)
+		private void SetBannerVisible(bool visible)
 		{
 			// Show and Hide are called only after adMobBannerReady is set; before that, a change
 			// in visibility is dropped and not remembered.
 			if (adMobBannerReady)
 			{
-				if (GIBDJAFHMJG)
+				if (visible)
 				{
 					admobBanner.Show();
 				}
@@ -252,10 +252,10 @@ namespace ZALDATO
 			}
 		}
 
-		public void HandleRewardBasedVideoRewarded(object JJMDMKLFFGD, GoogleMobileAds.Api.Reward NOCJEFHBPOD)
+		public void HandleRewardBasedVideoRewarded(object sender, GoogleMobileAds.Api.Reward reward)
 		{
-			string type = NOCJEFHBPOD.Type;
-			double amount = NOCJEFHBPOD.Amount;
+			string type = reward.Type;
+			double amount = reward.Amount;
 			// Only marks the reward. It is paid out later from the closed handler, which looks at
 			// this flag.
 			rewardEarned = true;
@@ -271,11 +271,11 @@ namespace ZALDATO
 		/// "1.2.10" becomes 010210, parsed to 10210. A part longer than two digits shifts the
 		/// result.
 		/// </summary>
-		private int ParseVersionNumber(string FLDLALBFKAE)
+		private int ParseVersionNumber(string versionName)
 		{
 			try
 			{
-				string[] array = FLDLALBFKAE.Split('.');
+				string[] array = versionName.Split('.');
 				string text = (array[0].Length != 1) ? array[0] : ("0" + array[0]);
 				string text2 = (array[1].Length != 1) ? array[1] : ("0" + array[1]);
 				string text3 = (array[2].Length != 1) ? array[2] : ("0" + array[2]);
@@ -285,7 +285,7 @@ namespace ZALDATO
 			}
 			catch (Exception ex)
 			{
-				Debug.LogError(FLDLALBFKAE + " GetNumberFromVName Error: " + ex.ToString());
+				Debug.LogError(versionName + " GetNumberFromVName Error: " + ex.ToString());
 				// int.MaxValue is returned on failure, so a version that cannot be parsed compares
 				// as higher than any real one.
 				return int.MaxValue;
@@ -558,7 +558,7 @@ namespace ZALDATO
 			}
 		}
 
-		private void OnRewardedVideoFailed(string AFLOOBPLHFI)
+		private void OnRewardedVideoFailed(string error)
 		{
 			if (AdFailed != null)
 			{
