@@ -50,7 +50,7 @@ public partial class BulletSpawner : PooledObject
         CeaseFire();
     }
 
-    public void EEDNHKJGGAC()
+    public void OnDispose()
     {
         DisposeBulletsAfterFirst();
     }
