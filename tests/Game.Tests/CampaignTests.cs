@@ -1,4 +1,4 @@
-// The campaign run in MainPlay (issue 17): a stage played from the program's start to a win and to a loss, rescue, pause, pickups, the boss stage,
+// The campaign run in MainPlay: a stage played from the program's start to a win and to a loss, rescue, pause, pickups, the boss stage,
 // and the rules the results rest on (missions, rescue limit, interstitial, Next/Replay/stage select).
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +21,7 @@ public class CampaignTests : GameTest
     static void Play(int level, int diff = 0)
     {
         ToMenu(1800);
-        Engine.Exceptions.Clear();                                                     // the start's own faults (issue 14) are checked there
+        Engine.Exceptions.Clear();                                                     // the start's own faults are checked in StartTests
         PlayerProgress.PlayerMaxLevel = level;                                         // a saved game at this stage: its stage list as the start reads it
         typeof(PlayerProgress).GetField("levelScores", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         Assert.Equal(level, PlayerProgress.Levels.Count);

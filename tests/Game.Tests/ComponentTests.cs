@@ -1,4 +1,4 @@
-// Components no game scene lists (issues 5 and 24): each held in a scene of the test's own making, built as a scene file
+// Components no game scene lists: each held in a scene of the test's own making, built as a scene file
 // would hold it (a GameObject with its components, the inspector's values set before it wakes), and run on the engine stand-in.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// The game's data files (issue 13): the DataManager asset and the stages, enemies, paths and planes it names.
+// The game's data files: the DataManager asset and the stages, enemies, paths and planes it names.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;

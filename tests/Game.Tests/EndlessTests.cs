@@ -1,4 +1,4 @@
-// Endless mode (issue 18): the team screen in Menu, the Endless run with its plane swaps, the end popup and the pause.
+// Endless mode: the team screen in Menu, the Endless run with its plane swaps, the end popup and the pause.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,4 @@
-// Clock, daily and online gifts, daily quests, achievements and the energy notification (issue 21), from the program's start: Splash -> Menu.
+// Clock, daily and online gifts, daily quests, achievements and the energy notification, from the program's start: Splash -> Menu.
 using System;
 using System.Linq;
 using Area730.Notifications;

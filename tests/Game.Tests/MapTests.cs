@@ -1,4 +1,4 @@
-// The campaign map and stage select in the Menu scene (issue 16).
+// The campaign map and stage select in the Menu scene.
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;

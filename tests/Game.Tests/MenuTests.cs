@@ -1,4 +1,4 @@
-// Menu and the screens every scene shares (issue 15), from the program's start: Splash -> Menu.
+// Menu and the screens every scene shares, from the program's start: Splash -> Menu.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -144,7 +144,7 @@ public class MenuTests : GameTest
         Assert.Equal(expected + "/20", top.energyText.text);
     }
 
-    /// <summary>Issue 6: the unpaid store fails through the IAP button into the game's own failure popup; a test's payment gives the pack.</summary>
+    /// <summary>The unpaid store fails through the IAP button into the game's own failure popup; a test's payment gives the pack.</summary>
     [Fact]
     public void StarterPackFailsUnpaidAndPaysWhenTheTestPays()
     {

@@ -1,4 +1,4 @@
-// The SDK layer at work (issue 23): ads, cross-promotion, remote config, analytics, screens and crash reports. The SDK objects come from the
+// The SDK layer at work: ads, cross-promotion, remote config, analytics, screens and crash reports. The SDK objects come from the
 // program's start, the ads are chosen on the SDK's demo screen (the host's "Ads" scene); the ad configuration comes from the game server stand-in.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// The plane shop and try-out (issue 19), the item shop, in-app packs and the daily offer (issue 20), from the program's start.
+// The plane shop and try-out, the item shop, in-app packs and the daily offer, from the program's start.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;

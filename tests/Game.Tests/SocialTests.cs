@@ -1,4 +1,4 @@
-// Facebook invites and share, the Play Games leaderboard and the rank screen (issue 22), from the program's start: Splash -> Menu.
+// Facebook invites and share, the Play Games leaderboard and the rank screen, from the program's start: Splash -> Menu.
 using System.Linq;
 using Facebook.Unity;
 using StandInServices;

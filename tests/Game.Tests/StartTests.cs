@@ -1,4 +1,4 @@
-// The start (issue 14) and the level update from the game server (issue 7): the Splash scene as the program loads it, on to Menu.
+// The start and the level update from the game server: the Splash scene as the program loads it, on to Menu.
 using System;
 using System.IO;
 using System.Linq;
@@ -97,7 +97,7 @@ public class StartTests : GameTest
         Assert.Equal(2, PlayerProgress.Retention);
     }
 
-    /// <summary>Issue 7: the changed stages come from the server, are saved as .axc files and replace the levels.</summary>
+    /// <summary>The changed stages come from the server, are saved as .axc files and replace the levels.</summary>
     [Fact]
     public void LevelUpdateWritesTheStageFilesAndReplacesTheLevels()
     {
