@@ -97,7 +97,7 @@ public class EndlessSceneController : MainPlaySceneController
         }
     }
 
-    public override void FinishGame(bool win)
+    public override void FinishGame(bool giveup)
     {
         // Only a full wipe of the current plane's health counts as a loss; any other finish
         // advances to the next wave.

@@ -129,9 +129,9 @@ public class EscapeSceneController : MainPlaySceneController
 		infoPopup2.Show(empty, quit_confirm, onYes, yes, onNo, false);
 	}
 
-	public override void FinishGame(bool callback)
+	public override void FinishGame(bool giveup)
 	{
-		base.FinishGame(callback);
+		base.FinishGame(giveup);
 		this.gameController.playerController.OnGameFinish();
 		// Time stops before hiding the player.
 		Time.timeScale = 0f;

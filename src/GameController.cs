@@ -246,7 +246,7 @@ public class GameController : MonoBehaviour {
         if (SpawnerCompleteCount >= TargetSpawnerCount)
         {
             IsSpawningComplete = true;
-            // Finishing all waves ends the level with isWin false; any other outcome is left to
+            // Finishing all waves ends the level with giveup false; any other outcome is left to
             // the scene controller.
             EndGame(false);
         }
@@ -271,7 +271,7 @@ public class GameController : MonoBehaviour {
     /// <summary>
     /// Прекратить игру.
     /// </summary>
-    public void EndGame (bool isWin) {
+    public void EndGame (bool giveup) {
         // This guard lets FinishGame run once per play session. Only Continue or StartGame clears
         // IsStopped.
         if (IsStopped)
@@ -279,7 +279,7 @@ public class GameController : MonoBehaviour {
         IsStopped = true;
         if (sceneController != null)
         {
-            this.sceneController.FinishGame( isWin );
+            this.sceneController.FinishGame( giveup );
         }
     }
 

@@ -128,7 +128,7 @@ public class MainPlaySceneController : SceneController, IGameFlow
     public virtual void PauseGame(){}
     public virtual void OnMuteChanged(bool state){}
     
-    public virtual void FinishGame(bool success){}
+    public virtual void FinishGame(bool giveup){}
     public virtual void OnTutorialShown(){}
     public virtual void OnGameResumed(){}
     public virtual void OnReviveAccepted(){}

@@ -384,7 +384,7 @@ public class PlayerController : MonoBehaviour
                  }
 
                  // If all spawning has finished by the time the respawn lands, the game ends with
-                 // false.
+                 // giveup false.
                  if (gameController.IsSpawningComplete)
                  {
                      gameController.EndGame(false);

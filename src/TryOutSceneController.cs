@@ -88,11 +88,11 @@ public class TryOutSceneController : MainPlaySceneController
         gameController.playerController.HidePlayer(() => GoToPlaneShop());
     }
 
-    public override void FinishGame(bool success)
+    public override void FinishGame(bool giveup)
     {
-        base.FinishGame(success);
+        base.FinishGame(giveup);
         // The base finish runs first; the try-out then always ends by going to the plane shop,
-        // whether or not the run succeeded.
+        // whether the plane was lost or the waves ran out.
         StartCoroutine(FinishTryOutRoutine());
     }
 

@@ -28,7 +28,7 @@ public enum ResultFlags:long {
 public delegate void AirplaneAction (Airplane plane);
 public interface IGameFlow {
 	void StartGame();
-	void FinishGame(bool isSuccess);
+	void FinishGame(bool giveup);
 	void PauseGame();
 	void UpdateCombo();
 	void UpdateScore();
