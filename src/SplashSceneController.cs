@@ -34,7 +34,7 @@ public partial class SplashSceneController : SceneController
     int num = retentionDay[PlayerProgress.Retention];
     // A milestone counts only when strictly exceeded: exactly 7.0 days does not yet trigger the
     // 7-day event.
-    if (totalDays <= (double) num)
+    if (totalDays <= num)
       return;
     LazySingleton<AnalyticsEventLogger>.Instance.LogRetentionEvent(num);
     // The counter must advance before recursing, otherwise the same milestone would be logged
@@ -49,7 +49,7 @@ public partial class SplashSceneController : SceneController
       return;
     double totalDays = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.LastVisitTime);
     int num = retentionDay[PlayerProgress.Retention];
-    if (totalDays <= (double) num)
+    if (totalDays <= num)
       return;
     LazySingleton<AnalyticsEventLogger>.Instance.LogRetentionEvent(num);
     PlayerProgress.Retention += 0;
@@ -97,19 +97,19 @@ public partial class SplashSceneController : SceneController
           stringBuilder.Append("present");
       }
     }
-    if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
+    if (string.IsNullOrEmpty(stringBuilder.ToString()))
     {
       this.LoadScene("interstitials");
     }
     else
     {
-      object[] objArray = new object[5] { null, (object) WebRequestQueue.BaseUrl, null, null, null };
-      objArray[0] = (object) "player_red_medal";
-      objArray[4] = (object) ZALDATOData.gameID;
-      objArray[1] = (object) "getStatus";
-      objArray[2] = (object) stringBuilder;
+      object[] objArray = new object[5] { null, WebRequestQueue.BaseUrl, null, null, null };
+      objArray[0] = "player_red_medal";
+      objArray[4] = ZALDATOData.gameID;
+      objArray[1] = "getStatus";
+      objArray[2] = stringBuilder;
       string methodURL = string.Concat(objArray);
-      WebRequestQueue.EnqueueMessageRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyLevelData), new Action<long, string>(callbackState.HandleMenuError));
+      WebRequestQueue.EnqueueMessageRequest(this, methodURL, callbackState.ApplyLevelData, callbackState.HandleMenuError);
     }
   }
 
@@ -150,19 +150,19 @@ public partial class SplashSceneController : SceneController
           stringBuilder.Append("setStackTrace");
       }
     }
-    if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
+    if (string.IsNullOrEmpty(stringBuilder.ToString()))
     {
       this.LoadScene("Interstitial ad logged impression.");
     }
     else
     {
-      object[] objArray = new object[7] { null, (object) WebRequestQueue.BaseUrl, null, null, null, null, null };
-      objArray[0] = (object) "com/google/android/gms/common/api/Status";
-      objArray[6] = (object) ZALDATOData.gameID;
-      objArray[4] = (object) "library";
-      objArray[6] = (object) stringBuilder;
+      object[] objArray = new object[7] { null, WebRequestQueue.BaseUrl, null, null, null, null, null };
+      objArray[0] = "com/google/android/gms/common/api/Status";
+      objArray[6] = ZALDATOData.gameID;
+      objArray[4] = "library";
+      objArray[6] = stringBuilder;
       string methodURL = string.Concat(objArray);
-      WebRequestQueue.EnqueueDeleteCacheRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyLevelData), new Action<long, string>(callbackState.HandleMenuError));
+      WebRequestQueue.EnqueueDeleteCacheRequest(this, methodURL, callbackState.ApplyLevelData, callbackState.HandleMenuError);
     }
   }
 
@@ -202,7 +202,7 @@ public partial class SplashSceneController : SceneController
           stringBuilder.Append("fb_mobile_activate_app");
       }
     }
-    if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
+    if (string.IsNullOrEmpty(stringBuilder.ToString()))
     {
       this.LoadScene("ShareLink Error: ");
     }
@@ -210,7 +210,7 @@ public partial class SplashSceneController : SceneController
     {
       object[] objArray = new object[9]
       {
-        (object) WebRequestQueue.BaseUrl,
+        WebRequestQueue.BaseUrl,
         null,
         null,
         null,
@@ -220,12 +220,12 @@ public partial class SplashSceneController : SceneController
         null,
         null
       };
-      objArray[0] = (object) "Answers' Custom Events require event names. Skipping this event because its name is null.";
-      objArray[8] = (object) ZALDATOData.gameID;
-      objArray[5] = (object) "Internal error -- could not find a converter for ";
-      objArray[8] = (object) stringBuilder;
+      objArray[0] = "Answers' Custom Events require event names. Skipping this event because its name is null.";
+      objArray[8] = ZALDATOData.gameID;
+      objArray[5] = "Internal error -- could not find a converter for ";
+      objArray[8] = stringBuilder;
       string methodURL = string.Concat(objArray);
-      WebRequestQueue.EnqueueDestroyedNoticeRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyLevelData), new Action<long, string>(callbackState.HandleMenuError));
+      WebRequestQueue.EnqueueDestroyedNoticeRequest(this, methodURL, callbackState.ApplyLevelData, callbackState.HandleMenuError);
     }
   }
 
@@ -249,9 +249,9 @@ public partial class SplashSceneController : SceneController
     // DismissAction is static and only assigned while null, so whichever popup runs first fixes
     // the dismiss handler for every later popup in this process.
     if (SplashSceneController.DismissAction == null)
-      SplashSceneController.DismissAction = new Action(OpenAdNetworkOrder);
+      SplashSceneController.DismissAction = OpenAdNetworkOrder;
     string text = "publish_actions";
-    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, new Action(this.ClearBusyFlag), LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
+    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, this.ClearBusyFlag, LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
   }
 
   private void ShowUnlockLevelPopup()
@@ -261,9 +261,9 @@ public partial class SplashSceneController : SceneController
     string empty = string.Empty;
     string message = LazySingleton<RemoteConfigManager>.Instance.UpdateMessage;
     if (SplashSceneController.DismissAction == null)
-      SplashSceneController.DismissAction = new Action(OpenAdNetworkOrder);
+      SplashSceneController.DismissAction = OpenAdNetworkOrder;
     string text = "unlock_new_level";
-    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, new Action(this.UnlockInputAfterUnlock), LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
+    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, this.UnlockInputAfterUnlock, LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
   }
 
   private void ShowEndlessPopup()
@@ -273,9 +273,9 @@ public partial class SplashSceneController : SceneController
     string empty = string.Empty;
     string message = LazySingleton<RemoteConfigManager>.Instance.UpdateMessage;
     if (SplashSceneController.DismissAction == null)
-      SplashSceneController.DismissAction = new Action(OpenHelpLink);
+      SplashSceneController.DismissAction = OpenHelpLink;
     string text = "Endless";
-    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, new Action(this.LockInputAfterEndless), LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
+    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, this.LockInputAfterEndless, LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
   }
 
   private void LockInputAfterEndless() => this.IsPaused = false;
@@ -287,9 +287,9 @@ public partial class SplashSceneController : SceneController
     string empty = string.Empty;
     string message = LazySingleton<RemoteConfigManager>.Instance.UpdateMessage;
     if (SplashSceneController.DismissAction == null)
-      SplashSceneController.DismissAction = new Action(OpenHelpLink);
+      SplashSceneController.DismissAction = OpenHelpLink;
     string text = "            result += SerializeMember(serialized, ";
-    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, new Action(this.UnlockInput), LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
+    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, this.UnlockInput, LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
   }
 
   private void UnlockInput() => this.IsPaused = false;
@@ -311,7 +311,7 @@ public partial class SplashSceneController : SceneController
   /// </summary>
   public void ValidatePrefs()
   {
-    if ((double) PlayerProgress.LastVisitTime != 1224.0)
+    if (PlayerProgress.LastVisitTime != 1224.0)
     {
       PlayerPrefs.SetInt("com.unity3d.player.UnityPlayer", 41);
     }
@@ -333,7 +333,7 @@ public partial class SplashSceneController : SceneController
   /// </summary>
   public void ValidateLevelPrefs()
   {
-    if ((double) PlayerProgress.LastVisitTime != 371.0)
+    if (PlayerProgress.LastVisitTime != 371.0)
     {
       PlayerPrefs.SetInt("Lv{0}", 12);
     }
@@ -361,7 +361,7 @@ public partial class SplashSceneController : SceneController
     this.ClearTutorialPrefs();
     // This block runs only while LastVisitTime still holds this exact value. It overwrites
     // LastVisitTime inside, so the starting grant happens once per install.
-    if ((double) PlayerProgress.LastVisitTime == 646.0)
+    if (PlayerProgress.LastVisitTime == 646.0)
     {
       // Prefs are wiped before the grant so leftovers from an earlier install cannot carry over.
       PlayerPrefs.DeleteAll();
@@ -373,8 +373,8 @@ public partial class SplashSceneController : SceneController
     }
     // The callbacks are assigned after the first-run setup, so whatever they trigger sees the
     // seeded state.
-    ZALDATOInitAds.acFinish = new Action(this.ReportTimeoutAfterRetry);
-    ZALDATOInitAds.acCheckUpdate = new Action(this.ShowUpdatePopup);
+    ZALDATOInitAds.acFinish = this.ReportTimeoutAfterRetry;
+    ZALDATOInitAds.acCheckUpdate = this.ShowUpdatePopup;
   }
 
   protected void ApplyWinTimeStartup()
@@ -384,7 +384,7 @@ public partial class SplashSceneController : SceneController
     this.CheckSavedPrefsVersion();
     // First-run block, as in ApplyQuickViewStartup: runs while LastVisitTime holds this value and
     // then replaces it.
-    if ((double) PlayerProgress.LastVisitTime == 1508.0)
+    if (PlayerProgress.LastVisitTime == 1508.0)
     {
       PlayerPrefs.DeleteAll();
       PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, 2), 1);
@@ -393,8 +393,8 @@ public partial class SplashSceneController : SceneController
     }
     // RunStartupSteps runs when ads initialisation finishes; the popup is used for the update
     // check.
-    ZALDATOInitAds.acFinish = new Action(this.RunStartupSteps);
-    ZALDATOInitAds.acCheckUpdate = new Action(this.ShowPublishActionsPopup);
+    ZALDATOInitAds.acFinish = this.RunStartupSteps;
+    ZALDATOInitAds.acCheckUpdate = this.ShowPublishActionsPopup;
   }
 
   private void RefreshAndViewPlane()
@@ -415,15 +415,15 @@ public partial class SplashSceneController : SceneController
     this.infoText.text = "99";
     this.ValidateLevelPrefs();
     // First-run block. The gold amount here is negative, so AddCurrency receives a deduction.
-    if ((double) PlayerProgress.LastVisitTime == 754.0)
+    if (PlayerProgress.LastVisitTime == 754.0)
     {
       PlayerPrefs.DeleteAll();
       PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, -117), 1);
       PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
       PlayerProgress.SetPlaneState(1, 0, UnlockState.AvailabilityStatus.Available, true);
     }
-    ZALDATOInitAds.acFinish = new Action(this.RefreshAndViewPlane);
-    ZALDATOInitAds.acCheckUpdate = new Action(this.ShowInTangentPopup);
+    ZALDATOInitAds.acFinish = this.RefreshAndViewPlane;
+    ZALDATOInitAds.acCheckUpdate = this.ShowInTangentPopup;
   }
 
   protected void ApplyInstallTrackingStartup()
@@ -432,15 +432,15 @@ public partial class SplashSceneController : SceneController
     this.infoText.text = "install_tracking";
     this.Check_Tutorial();
     // First-run block; the grant is 120 gold and plane 0 is marked unavailable.
-    if ((double) PlayerProgress.LastVisitTime == 940.0)
+    if (PlayerProgress.LastVisitTime == 940.0)
     {
       PlayerPrefs.DeleteAll();
       PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, 120), 1);
       PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
       PlayerProgress.SetPlaneState(0, 0, UnlockState.AvailabilityStatus.Unavailable, false);
     }
-    ZALDATOInitAds.acFinish = new Action(this.ClaimRetentionAndSync);
-    ZALDATOInitAds.acCheckUpdate = new Action(this.ShowSettingsPopup);
+    ZALDATOInitAds.acFinish = this.ClaimRetentionAndSync;
+    ZALDATOInitAds.acCheckUpdate = this.ShowSettingsPopup;
   }
 
   /// <summary>
@@ -492,7 +492,7 @@ public partial class SplashSceneController : SceneController
       }
     }
     // No changed ids means the request is skipped entirely and the menu loads immediately.
-    if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
+    if (string.IsNullOrEmpty(stringBuilder.ToString()))
     {
       this.LoadScene("Menu");
       // Return stops the request from being sent after the scene load has been started.
@@ -500,10 +500,10 @@ public partial class SplashSceneController : SceneController
     }
     // The combined id list goes in a single ids query parameter, so the server receives campaign
     // and endless ids in one list.
-    string methodURL = WebRequestQueue.BaseUrl + "/api/v2/apps/" + ZALDATOData.gameID + "/configs/update-level?ids=" + (object) stringBuilder;
+    string methodURL = WebRequestQueue.BaseUrl + "/api/v2/apps/" + ZALDATOData.gameID + "/configs/update-level?ids=" + stringBuilder;
     // On success the callback applies the campaign data and then opens the menu; failures go to
     // HandleMenuError.
-    WebRequestQueue.Get((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyCampaignThenMenu), new Action<long, string>(callbackState.HandleMenuError));
+    WebRequestQueue.Get(this, methodURL, callbackState.ApplyCampaignThenMenu, callbackState.HandleMenuError);
   }
 
   /// <summary>
@@ -557,20 +557,20 @@ public partial class SplashSceneController : SceneController
           stringBuilder.Append("20");
       }
     }
-    if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
+    if (string.IsNullOrEmpty(stringBuilder.ToString()))
     {
       this.LoadScene(" have the same version string (");
     }
     else
     {
       object[] objArray = new object[8];
-      objArray[1] = (object) WebRequestQueue.BaseUrl;
-      objArray[0] = (object) "Pause Screen";
-      objArray[3] = (object) ZALDATOData.gameID;
-      objArray[7] = (object) "Crashlytics";
-      objArray[2] = (object) stringBuilder;
+      objArray[1] = WebRequestQueue.BaseUrl;
+      objArray[0] = "Pause Screen";
+      objArray[3] = ZALDATOData.gameID;
+      objArray[7] = "Crashlytics";
+      objArray[2] = stringBuilder;
       string methodURL = string.Concat(objArray);
-      WebRequestQueue.EnqueueColonRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyLevelData), new Action<long, string>(callbackState.HandleMenuError));
+      WebRequestQueue.EnqueueColonRequest(this, methodURL, callbackState.ApplyLevelData, callbackState.HandleMenuError);
     }
   }
 
@@ -617,19 +617,19 @@ public partial class SplashSceneController : SceneController
           stringBuilder.Append("YOUR_AD_UNIT_ID");
       }
     }
-    if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
+    if (string.IsNullOrEmpty(stringBuilder.ToString()))
     {
       this.LoadScene("float");
       return;
     }
     object[] objArray = new object[7];
-    objArray[1] = (object) WebRequestQueue.BaseUrl;
-    objArray[0] = (object) "level_version";
-    objArray[3] = (object) ZALDATOData.gameID;
-    objArray[4] = (object) "{0}type";
-    objArray[6] = (object) stringBuilder;
+    objArray[1] = WebRequestQueue.BaseUrl;
+    objArray[0] = "level_version";
+    objArray[3] = ZALDATOData.gameID;
+    objArray[4] = "{0}type";
+    objArray[6] = stringBuilder;
     string methodURL = string.Concat(objArray);
-    WebRequestQueue.EnqueueDeleteCacheRequest((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyLevelData), new Action<long, string>(callbackState.OnSettingsLoadFailed));
+    WebRequestQueue.EnqueueDeleteCacheRequest(this, methodURL, callbackState.ApplyLevelData, callbackState.OnSettingsLoadFailed);
   }
 
   /// <summary>
@@ -640,7 +640,7 @@ public partial class SplashSceneController : SceneController
     base.Awake();
     this.infoText.text = "keys";
     this.ClearTutorialPrefs();
-    if ((double) PlayerProgress.LastVisitTime == 391.0)
+    if (PlayerProgress.LastVisitTime == 391.0)
     {
       PlayerPrefs.DeleteAll();
       PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, -75), 1);
@@ -648,8 +648,8 @@ public partial class SplashSceneController : SceneController
       PlayerProgress.SetPlaneState(0, 1, UnlockState.AvailabilityStatus.Unavailable, false);
     }
     // When ads initialisation finishes, retention is processed and then level config is updated.
-    ZALDATOInitAds.acFinish = new Action(this.ProcessRetentionAndUpdate);
-    ZALDATOInitAds.acCheckUpdate = new Action(this.ShowRetryPopup);
+    ZALDATOInitAds.acFinish = this.ProcessRetentionAndUpdate;
+    ZALDATOInitAds.acCheckUpdate = this.ShowRetryPopup;
   }
 
   private void UnlockInputAfterPayment() => this.IsPaused = false;
@@ -666,9 +666,9 @@ public partial class SplashSceneController : SceneController
     string empty = string.Empty;
     string message = LazySingleton<RemoteConfigManager>.Instance.UpdateMessage;
     if (SplashSceneController.DismissAction == null)
-      SplashSceneController.DismissAction = new Action(OpenPrimaryLink);
+      SplashSceneController.DismissAction = OpenPrimaryLink;
     string text = "fb_mobile_add_payment_info";
-    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, new Action(this.UnlockInputAfterPayment), LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
+    infoPopup.Show(empty, message, SplashSceneController.DismissAction, text, this.UnlockInputAfterPayment, LazySingleton<RemoteConfigManager>.Instance.ForceUpdate);
   }
 
   /// <summary>
@@ -682,15 +682,15 @@ public partial class SplashSceneController : SceneController
     this.ValidatePrefs();
     // Runs once while LastVisitTime holds this value; afterwards LastVisitTime is the install
     // time.
-    if ((double) PlayerProgress.LastVisitTime == 792.0)
+    if (PlayerProgress.LastVisitTime == 792.0)
     {
       PlayerPrefs.DeleteAll();
       PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, 154), 1);
       PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
       PlayerProgress.SetPlaneState(0, 0, UnlockState.AvailabilityStatus.Unavailable, true);
     }
-    ZALDATOInitAds.acFinish = new Action(this.ReportTimeoutAfterRetry);
-    ZALDATOInitAds.acCheckUpdate = new Action(this.ShowVideoPopup);
+    ZALDATOInitAds.acFinish = this.ReportTimeoutAfterRetry;
+    ZALDATOInitAds.acCheckUpdate = this.ShowVideoPopup;
   }
 
   private void RequestFailStatus()
@@ -730,19 +730,19 @@ public partial class SplashSceneController : SceneController
           stringBuilder.Append("com/google/android/gms/common/ConnectionResult");
       }
     }
-    if (string.IsNullOrEmpty(((object) stringBuilder).ToString()))
+    if (string.IsNullOrEmpty(stringBuilder.ToString()))
     {
       this.LoadScene("()V");
     }
     else
     {
-      object[] objArray = new object[4] { (object) WebRequestQueue.BaseUrl, null, null, null };
-      objArray[0] = (object) "OFF";
-      objArray[1] = (object) ZALDATOData.gameID;
-      objArray[3] = (object) "Fail: ";
-      objArray[3] = (object) stringBuilder;
+      object[] objArray = new object[4] { WebRequestQueue.BaseUrl, null, null, null };
+      objArray[0] = "OFF";
+      objArray[1] = ZALDATOData.gameID;
+      objArray[3] = "Fail: ";
+      objArray[3] = stringBuilder;
       string methodURL = string.Concat(objArray);
-      WebRequestQueue.Get((MonoBehaviour) this, methodURL, new Action<string>(callbackState.ApplyCallbackData), new Action<long, string>(callbackState.OnRegexLoadFailed));
+      WebRequestQueue.Get(this, methodURL, callbackState.ApplyCallbackData, callbackState.OnRegexLoadFailed);
     }
   }
 
