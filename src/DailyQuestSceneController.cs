@@ -15,12 +15,12 @@ public class DailyQuestSceneController : MonoBehaviour
 
     private void OnEnable()
     {
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnNewDay, new System.Action<object>(Reset));
+        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnNewDay, Reset);
     }
 
     private void OnDisable()
     {
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnNewDay, new System.Action<object>(Reset));
+        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnNewDay, Reset);
     }
 
     private void Reset(object data)

@@ -23,13 +23,13 @@ public class PreItemController : MonoBehaviour
         switch (item.type)
         {
             case UpgradeCategory.Damange:
-                LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerPreItemAmmoChanged, new Action<object>(RefreshStock));
+                LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerPreItemAmmoChanged, RefreshStock);
                 break;
             case UpgradeCategory.Health:
-                LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerPreItemHealthChanged, new Action<object>(RefreshStock));
+                LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerPreItemHealthChanged, RefreshStock);
                 break;
             case UpgradeCategory.Skill:
-                LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerPreItemSkillChanged, new Action<object>(RefreshStock));
+                LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerPreItemSkillChanged, RefreshStock);
                 break;
         }
 
@@ -48,13 +48,13 @@ public class PreItemController : MonoBehaviour
         switch (item.type)
         {
             case UpgradeCategory.Damange:
-                LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerPreItemAmmoChanged, new Action<object>(RefreshStock));
+                LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerPreItemAmmoChanged, RefreshStock);
                 break;
             case UpgradeCategory.Health:
-                LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerPreItemHealthChanged, new Action<object>(RefreshStock));
+                LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerPreItemHealthChanged, RefreshStock);
                 break;
             case UpgradeCategory.Skill:
-                LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerPreItemSkillChanged, new Action<object>(RefreshStock));
+                LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerPreItemSkillChanged, RefreshStock);
                 break;
         }
     }
