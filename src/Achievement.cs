@@ -75,8 +75,7 @@ public class Achievement : ScriptableObject
 		// The flag is saved before any gift is claimed, so if a Claim throws, the achievement
 		// stays marked as rewarded and the remaining gifts are not given.
 		rewarded = true;
-		Giftable[] array = giftBox;
-		foreach (Giftable giftable in array)
+		foreach (Giftable giftable in giftBox)
 		{
 			giftable.Claim();
 		}

@@ -195,10 +195,9 @@ public partial class BulletSpawner : PooledObject
 		// The list is replaced, not cleared, so an index held from an earlier refresh may now
 		// point at a different target.
 		targets = new List<GameObject>();
-		GameObject[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < array.Length; i++)
 		{
-			GameObject gameObject = array2[i];
+			GameObject gameObject = array[i];
 			// Targets outside the camera view are dropped before sorting. An empty result makes
 			// the aiming code fall back to the base rotation.
 			if (StageValidator.IsInCameraView(gameObject.transform.position))
@@ -229,8 +228,7 @@ public partial class BulletSpawner : PooledObject
 		}
 		GameObject[] array = GameObject.FindGameObjectsWithTag(text);
 		targets = new List<GameObject>();
-		GameObject[] array2 = array;
-		foreach (GameObject gameObject in array2)
+		foreach (GameObject gameObject in array)
 		{
 			if (StageValidator.IsInCameraView(gameObject.transform.position))
 			{
@@ -386,8 +384,7 @@ public partial class BulletSpawner : PooledObject
 		}
 		GameObject[] array = GameObject.FindGameObjectsWithTag(text);
 		targets = new List<GameObject>();
-		GameObject[] array2 = array;
-		foreach (GameObject gameObject in array2)
+		foreach (GameObject gameObject in array)
 		{
 			if (StageValidator.IsInCameraView(gameObject.transform.position))
 			{
@@ -681,11 +678,10 @@ public partial class BulletSpawner : PooledObject
 		}
 		GameObject[] array = GameObject.FindGameObjectsWithTag(text);
 		targets = new List<GameObject>();
-		GameObject[] array2 = array;
 		// The loop starts at 1, so the first object returned for the tag is never a target.
-		for (int i = 1; i < array2.Length; i++)
+		for (int i = 1; i < array.Length; i++)
 		{
-			GameObject gameObject = array2[i];
+			GameObject gameObject = array[i];
 			if (StageValidator.IsInCameraView(gameObject.transform.position))
 			{
 				targets.Add(gameObject);
@@ -801,10 +797,9 @@ public partial class BulletSpawner : PooledObject
 		}
 		GameObject[] array = GameObject.FindGameObjectsWithTag(text);
 		targets = new List<GameObject>();
-		GameObject[] array2 = array;
-		for (int i = 1; i < array2.Length; i++)
+		for (int i = 1; i < array.Length; i++)
 		{
-			GameObject gameObject = array2[i];
+			GameObject gameObject = array[i];
 			if (StageValidator.IsInCameraView(gameObject.transform.position))
 			{
 				targets.Add(gameObject);

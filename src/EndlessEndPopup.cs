@@ -148,8 +148,7 @@ public class EndlessEndPopup : MonoBehaviour
 			newHighscoreIndicator.GetComponent<Image>().color = color;
 		})
 			.Restart();
-		GameObject[] array = sequenceViewObjects;
-		foreach (GameObject item in array)
+		foreach (GameObject item in sequenceViewObjects)
 		{
 			// Each item starts flat on Y and opens out, one every 0.2 s of real time.
 			item.transform.localScale = new Vector3(1f, 0f, 1f);

@@ -84,14 +84,12 @@ public class EscapeSceneController : MainPlaySceneController
 		// Divides duration by boost value; a zero boost value gives an infinite interval but the
 		// loop then never runs.
 		WaitForSeconds waitInterval = new WaitForSeconds(SingletonScriptableObject<DataManager>.Instance.powerupBoostDuration / SingletonScriptableObject<DataManager>.Instance.powerupBoostValue);
-		int num;
 		// Drains one unit per step, spread evenly over the boost duration; overlapping boosts run
 		// their own coroutines and drain together.
-		for (int i = 0; i < SingletonScriptableObject<DataManager>.Instance.powerupBoostValue; i = num)
+		for (int i = 0; i < SingletonScriptableObject<DataManager>.Instance.powerupBoostValue; i++)
 		{
 			this.chaseSlider.value--;
 			yield return waitInterval;
-			num = i + 1;
 		}
 		yield break;
 	}
@@ -114,7 +112,6 @@ public class EscapeSceneController : MainPlaySceneController
 		base.PauseGame();
 		Time.timeScale = 0f;
 		InfoPopup infoPopup = UnityEngine.Object.Instantiate<InfoPopup>(SingletonScriptableObject<DataManager>.Instance.infoPopupPrefab);
-		InfoPopup infoPopup2 = infoPopup;
 		string empty = string.Empty;
 		string quit_confirm = ScriptLocalization.quit_confirm;
 		Action onYes = delegate
@@ -126,7 +123,7 @@ public class EscapeSceneController : MainPlaySceneController
 			// Declining resumes time, undoing the pause.
 			Time.timeScale = 1f;
 		};
-		infoPopup2.Show(empty, quit_confirm, onYes, yes, onNo, false);
+		infoPopup.Show(empty, quit_confirm, onYes, yes, onNo, false);
 	}
 
 	public override void FinishGame(bool giveup)

@@ -136,8 +136,7 @@ public class LeaderboardManager : MonoBehaviour
 
     private IUserProfile FindProfile(IUserProfile[] profiles, string userId)
     {
-        IUserProfile[] array = profiles;
-        foreach (IUserProfile iUserProfile in array)
+        foreach (IUserProfile iUserProfile in profiles)
         {
             if (iUserProfile.id == userId)
             {
