@@ -10,6 +10,6 @@ public class SurvivalMission : Mission
         }
         // percentHP is a fraction from 0 to 1, so 0.3 shows as "30%"; zero or negative shows "Pass
         // stage" instead.
-        return string.Format("Survive with <color=yellow>{0}%</color> health point", (object)(percentHP * 100f));
+        return string.Format("Survive with <color=yellow>{0}%</color> health point", percentHP * 100f);
     }
 }

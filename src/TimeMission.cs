@@ -8,6 +8,6 @@ public class TimeMission : Mission
     /// </summary>
     public float time;
     public override string GetDescription() {
-        return string.Format("Survive in <color=red>{0}</color> seconds", (object)time);
+        return string.Format("Survive in <color=red>{0}</color> seconds", time);
     }
 }
