@@ -362,8 +362,7 @@ namespace ZALDATO
 							{
 								ShowOptions showOptions13 = new ShowOptions();
 								showOptions13.resultCallback = OnUnityShowResult;
-								ShowOptions showOptions14 = showOptions13;
-								Advertisement.Show("rewardedVideo", showOptions14);
+								Advertisement.Show("rewardedVideo", showOptions13);
 							}
 							else
 							{
@@ -399,8 +398,7 @@ namespace ZALDATO
 							{
 								ShowOptions showOptions11 = new ShowOptions();
 								showOptions11.resultCallback = OnUnityShowResult;
-								ShowOptions showOptions12 = showOptions11;
-								Advertisement.Show("rewardedVideo", showOptions12);
+								Advertisement.Show("rewardedVideo", showOptions11);
 							}
 							else if (!Advertisement.IsReady("rewardedVideo") && !fbInterstitialLoaded)
 							{
@@ -423,8 +421,7 @@ namespace ZALDATO
 					{
 						ShowOptions showOptions9 = new ShowOptions();
 						showOptions9.resultCallback = OnUnityShowResult;
-						ShowOptions showOptions10 = showOptions9;
-						Advertisement.Show("rewardedVideo", showOptions10);
+						Advertisement.Show("rewardedVideo", showOptions9);
 					}
 					else
 					{
@@ -500,8 +497,7 @@ namespace ZALDATO
 						{
 							ShowOptions showOptions3 = new ShowOptions();
 							showOptions3.resultCallback = OnUnityShowResult;
-							ShowOptions showOptions4 = showOptions3;
-							Advertisement.Show("rewardedVideo", showOptions4);
+							Advertisement.Show("rewardedVideo", showOptions3);
 						}
 						else if (!adMobRewardedVideo.IsLoaded() && !Advertisement.IsReady("rewardedVideo"))
 						{
@@ -521,8 +517,7 @@ namespace ZALDATO
 						{
 							ShowOptions showOptions = new ShowOptions();
 							showOptions.resultCallback = OnUnityShowResult;
-							ShowOptions showOptions2 = showOptions;
-							Advertisement.Show("rewardedVideo", showOptions2);
+							Advertisement.Show("rewardedVideo", showOptions);
 						}
 						else if (!Advertisement.IsReady("rewardedVideo") && adMobRewardedVideo.IsLoaded())
 						{
@@ -579,8 +574,7 @@ namespace ZALDATO
 			{
 				ShowOptions showOptions = new ShowOptions();
 				showOptions.resultCallback = HandleUnityShowResult;
-				ShowOptions showOptions2 = showOptions;
-				Advertisement.Show("video", showOptions2);
+				Advertisement.Show("video", showOptions);
 			}
 		}
 
