@@ -652,7 +652,7 @@ namespace ZALDATO
                 // AdFailed.
                 switch (ZALDATOData.lstAdNetworkOrder[0])
                 {
-                    case 1: //Admob is main
+                    case (int)ZALDATOType.adNetwork.ADMOB: //Admob is main
                         if (adMobInterstitial.IsLoaded())
                         {
                             ShowAdmobInterstitialAlt();
@@ -663,7 +663,7 @@ namespace ZALDATO
                             // case, so nothing is shown and no failure is reported.
                             switch (ZALDATOData.lstAdNetworkOrder[1])
                             {
-                                case 2: //Unity is fallback
+                                case (int)ZALDATOType.adNetwork.UNITY: //Unity is fallback
                                     if (Advertisement.IsReady("video"))
                                     {
                                         ShowUnityInterstitial();
@@ -682,7 +682,7 @@ namespace ZALDATO
                                         }
                                     }
                                     break;
-                                case 3: //Facebook is fallback
+                                case (int)ZALDATOType.adNetwork.FACEBOOK: //Facebook is fallback
                                     if (fbInterstitialLoaded)
                                     {
                                         fbInterstitialAd.Show();
@@ -702,7 +702,7 @@ namespace ZALDATO
                             }
                         }
                         break;
-                    case 2: //Unity is main
+                    case (int)ZALDATOType.adNetwork.UNITY: //Unity is main
                         if (Advertisement.IsReady("video"))
                         {
                             ShowUnityInterstitial();
@@ -711,7 +711,7 @@ namespace ZALDATO
                         {
                             switch (ZALDATOData.lstAdNetworkOrder[1])
                             {
-                                case 1: //Admob is fallback
+                                case (int)ZALDATOType.adNetwork.ADMOB: //Admob is fallback
                                     if (adMobInterstitial.IsLoaded())
                                     {
                                         adMobInterstitial.Show();
@@ -728,7 +728,7 @@ namespace ZALDATO
                                         }
                                     }
                                     break;
-                                case 3: //Facebook is fallback
+                                case (int)ZALDATOType.adNetwork.FACEBOOK: //Facebook is fallback
                                     if (fbInterstitialLoaded)
                                     {
                                         fbInterstitialAd.Show();
@@ -748,7 +748,7 @@ namespace ZALDATO
                             }
                         }
                         break;
-                    case 3: //Facebook is main
+                    case (int)ZALDATOType.adNetwork.FACEBOOK: //Facebook is main
                         if (fbInterstitialLoaded)
                         {
                             fbInterstitialAd.Show();
@@ -757,7 +757,7 @@ namespace ZALDATO
                         {
                             switch (ZALDATOData.lstAdNetworkOrder[1])
                             {
-                                case 1: //Admob is fallback
+                                case (int)ZALDATOType.adNetwork.ADMOB: //Admob is fallback
                                     if (adMobInterstitial.IsLoaded())
                                     {
                                         adMobInterstitial.Show();
@@ -774,7 +774,7 @@ namespace ZALDATO
                                         }
                                     }
                                     break;
-                                case 2: //Unity
+                                case (int)ZALDATOType.adNetwork.UNITY: //Unity
                                     if (Advertisement.IsReady("video"))
                                     {
                                         ShowUnityInterstitial();

@@ -341,7 +341,7 @@ namespace ZALDATO
 			{
 				switch (ZALDATOData.lstVideo[0])
 				{
-				case 1:
+				case (int)ZALDATOType.adNetwork.ADMOB:
 					if (adMobRewardedVideo.IsLoaded())
 					{
 						adMobRewardedVideo.Show();
@@ -356,7 +356,7 @@ namespace ZALDATO
 						// here once the first network is not ready.
 						switch (ZALDATOData.lstVideo[1])
 						{
-						case 2:
+						case (int)ZALDATOType.adNetwork.UNITY:
 						{
 							if (Advertisement.IsReady("rewardedVideo"))
 							{
@@ -389,7 +389,7 @@ namespace ZALDATO
 							}
 							break;
 						}
-						case 3:
+						case (int)ZALDATOType.adNetwork.FACEBOOK:
 							if (isOffline)
 							{
 								ShowPendingFbVideo();
@@ -416,7 +416,7 @@ namespace ZALDATO
 						}
 					}
 					break;
-				case 2:
+				case (int)ZALDATOType.adNetwork.UNITY:
 					if (Advertisement.IsReady("rewardedVideo"))
 					{
 						ShowOptions showOptions9 = new ShowOptions();
@@ -431,7 +431,7 @@ namespace ZALDATO
 						}
 						switch (ZALDATOData.lstVideo[1])
 						{
-						case 1:
+						case (int)ZALDATOType.adNetwork.ADMOB:
 							if (adMobRewardedVideo.IsLoaded())
 							{
 								adMobRewardedVideo.Show();
@@ -453,7 +453,7 @@ namespace ZALDATO
 								}
 							}
 							break;
-						case 3:
+						case (int)ZALDATOType.adNetwork.FACEBOOK:
 							if (isOffline)
 							{
 								ShowPendingFbVideo();
@@ -478,7 +478,7 @@ namespace ZALDATO
 						}
 					}
 					break;
-				case 3:
+				case (int)ZALDATOType.adNetwork.FACEBOOK:
 					// With Facebook first and no pending Facebook video, the order falls straight
 					// through to the second entry.
 					if (isOffline)
@@ -488,7 +488,7 @@ namespace ZALDATO
 					}
 					switch (ZALDATOData.lstVideo[1])
 					{
-					case 1:
+					case (int)ZALDATOType.adNetwork.ADMOB:
 						if (adMobRewardedVideo.IsLoaded())
 						{
 							adMobRewardedVideo.Show();
@@ -512,7 +512,7 @@ namespace ZALDATO
 							}
 						}
 						break;
-					case 2:
+					case (int)ZALDATOType.adNetwork.UNITY:
 						if (Advertisement.IsReady("rewardedVideo"))
 						{
 							ShowOptions showOptions = new ShowOptions();
