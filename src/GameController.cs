@@ -65,7 +65,7 @@ public class GameController : MonoBehaviour {
     private int comboCount;
     protected StageWave[] stageWaves;
     protected StageEnemyInfo[] stageEnemyInfos;
-    private int currentWorldId;
+    private int currentDifficulty;
     private int killedEnemies;
     private int killedBosses;
     private bool isStopped;
@@ -84,13 +84,13 @@ public class GameController : MonoBehaviour {
         maxBounds = Camera.main.ViewportToWorldPoint(new Vector3(1f, 1f, distance)) - 0.5f * Vector3.one;
     }
 
-    public void StartGame(int worldId, StageWave[] stage, LevelEnviroment levelConf, StageEnemyInfo[] enemies)
+    public void StartGame(int difficulty, StageWave[] waves, LevelEnviroment levelConf, StageEnemyInfo[] enemies)
     {
         IsStopped = false;
         IsSpawningComplete = false;
         
-        currentWorldId = worldId;
-        this.stageWaves = stage;
+        currentDifficulty = difficulty;
+        this.stageWaves = waves;
         stageEnemyInfos = enemies;
         background.MainTexture = levelConf.background;
         cloudEff.SetActive(levelConf.hasCloud);
@@ -122,19 +122,19 @@ public class GameController : MonoBehaviour {
         // the wait below counts wave completions from this run only.
         for (int i = 0, spawned = SpawnerCompleteCount; i < stageWaves.Length; ++i)
         {
-            var stage = stageWaves[i];
+            var wave = stageWaves[i];
 
             var passed = 0f;
 
             // The delay is counted in scaled frame time, so it does not advance while
             // Time.timeScale is 0.
-            while (passed < stage.time)
+            while (passed < wave.time)
             {
                 passed += Time.deltaTime;
                 yield return null;
             }
 
-            if (stage.warn)
+            if (wave.warn)
             {
                 if (i != 0)
                     yield return new WaitUntil(() => SpawnerCompleteCount >= i + spawned);
@@ -144,14 +144,14 @@ public class GameController : MonoBehaviour {
                 warnBoss.SetActive(false);
             }
 
-            var enemy = enemySpawnerPrefab.GetPooledInstance<EnemySpawner>();
-            enemy.SpawnerFinished += OnSpawnerStop;
-            enemy.EnemyKilled += OnEnemyKilled;
-            enemy.Spawn(currentWorldId, stage, stageEnemyInfos, resources);
+            var spawner = enemySpawnerPrefab.GetPooledInstance<EnemySpawner>();
+            spawner.SpawnerFinished += OnSpawnerStop;
+            spawner.EnemyKilled += OnEnemyKilled;
+            spawner.Spawn(currentDifficulty, wave, stageEnemyInfos, resources);
 
             if (esText != null)
             {
-                esText.text = enemy.name;
+                esText.text = spawner.name;
             }
         }
     }
