@@ -133,7 +133,7 @@ public class PlayerController : MonoBehaviour
         {
             newPlayer = GeneratePlayer(playerIndex);
         }
-        AIPlayer = TopPlayer();
+        AIPlayer = GenerateWingman();
 
         Vector3 toPosition = startPosition;
         if (!StageValidator.IsNull(AIPlayer))
@@ -162,7 +162,7 @@ public class PlayerController : MonoBehaviour
             .Restart();
     }
 
-    private Player TopPlayer()
+    private Player GenerateWingman()
     {
         if (PlayerProgress.AppliedPreItemSupport <= 0f)
         {
