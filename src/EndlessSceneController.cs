@@ -17,14 +17,14 @@ public class EndlessSceneController : MainPlaySceneController
     public UIController prepareCanvas;    
     public Animator cloud;
 
-    private int state = -1;
+    private int activeSlot = -1;
     private int wave = 0;
     private List<StageData> diffLevels = new List<StageData>();
     private List<Player> players = new List<Player>();
     private List<GameItem> gameItems = new List<GameItem>();
 
     private bool allowChange = false;
-    private int bossPlaneIndex = 0;
+    private int bossLevelIndex = 0;
 
     IEnumerator StartGameWithCloud(float delayTime)
     {
@@ -104,7 +104,7 @@ public class EndlessSceneController : MainPlaySceneController
         var totalHp = gameController.playerController.RemainPercentPlayerHP();
         if (totalHp <= 0)
         {
-            int newId = -1;
+            int nextSlot = -1;
             // Picks the first selected slot whose plane still has health; empty slots are skipped
             // by the negative id.
             for (int i = 0; i < PlayerProgress.EndlessSelectedPlaneIndexes.Length; i++)
@@ -112,17 +112,17 @@ public class EndlessSceneController : MainPlaySceneController
                 int id = PlayerProgress.EndlessSelectedPlaneIndexes[i];
                 if (id >= 0 && players[i].HealthPoint > 0)
                 {
-                    newId = i;
+                    nextSlot = i;
                     break;
                 }
             }
-            if (newId == -1)
+            if (nextSlot == -1)
             {
                 StartCoroutine(EnterOverWithDelay(2));
             }
             else
             {
-                ChangePlayer(newId, false);
+                ChangePlayer(nextSlot, false);
             }            
         }
         else
@@ -290,9 +290,9 @@ public class EndlessSceneController : MainPlaySceneController
         int middleTotal = endlessData.middleTotal;
         tempList.AddRange(endlessData.middleLevels.OrderBy(e => random.Next()).Take(middleTotal));
 
-        tempList.Add(endlessData.bossLevels[bossPlaneIndex]);
+        tempList.Add(endlessData.bossLevels[bossLevelIndex]);
         // Cycles through the bosses in order, wrapping to the first after the last.
-        bossPlaneIndex = bossPlaneIndex >= endlessData.bossLevels.Count() - 1 ? 0 : bossPlaneIndex + 1;
+        bossLevelIndex = bossLevelIndex >= endlessData.bossLevels.Count() - 1 ? 0 : bossLevelIndex + 1;
 
         diffLevels = tempList;
     }
@@ -300,24 +300,24 @@ public class EndlessSceneController : MainPlaySceneController
     void ChangePlayer(int newIndex, bool doChange = false)
     {
         // Ignores reselecting the active plane and player taps before the game has started.
-        if (state == newIndex || (!allowChange && !doChange))
+        if (activeSlot == newIndex || (!allowChange && !doChange))
         {
             return;
         }
 
         gameController.playerController.ChangePlayer(players[newIndex]);
-        if (state != -1)
+        if (activeSlot != -1)
         {
-            gameItems[state].Highlighted = false;
+            gameItems[activeSlot].Highlighted = false;
             // A plane swapped out after running out of health is greyed and loses its click
             // handler so it cannot be chosen again.
-            if (players[state].HealthPoint <= 0)
+            if (players[activeSlot].HealthPoint <= 0)
             {
-                gameItems[state].Unavailable = true;
-                gameItems[state].GetComponent<Button>().onClick.RemoveAllListeners();
+                gameItems[activeSlot].Unavailable = true;
+                gameItems[activeSlot].GetComponent<Button>().onClick.RemoveAllListeners();
             }
         }
         gameItems[newIndex].Highlighted = true;
-        state = newIndex;
+        activeSlot = newIndex;
     }
 }
