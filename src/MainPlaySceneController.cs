@@ -139,15 +139,15 @@ public class MainPlaySceneController : SceneController, IGameFlow
     public virtual void OnSoundToggled(bool state){}
     public virtual void OnCoinsCollected(){}
 
-    public override void QuickGoToScreen(ScreenType screenName, bool state)
+    public override void QuickGoToScreen(ScreenType screenType, bool push)
     {
-        switch (screenName)
+        switch (screenType)
         {
             case ScreenType.GoldShop:
                 {
-                    // With state false the canvas is switched on and its OnShow event raised
+                    // With push false the canvas is switched on and its OnShow event raised
                     // directly instead of calling Show.
-                    if (state) allItemShopCanvas.Show();
+                    if (push) allItemShopCanvas.Show();
                     else
                     {
                         allItemShopCanvas.gameObject.SetActive(true);
@@ -160,7 +160,7 @@ public class MainPlaySceneController : SceneController, IGameFlow
                 break;
              case ScreenType.DiamondShop:
                 {
-                    if (state) allItemShopCanvas.Show();
+                    if (push) allItemShopCanvas.Show();
                     else
                     {
                         allItemShopCanvas.gameObject.SetActive(true);
@@ -171,7 +171,7 @@ public class MainPlaySceneController : SceneController, IGameFlow
                 break;
              case ScreenType.EnergyShop:
                 {
-                    if (state) allItemShopCanvas.Show();
+                    if (push) allItemShopCanvas.Show();
                     else
                     {
                         allItemShopCanvas.gameObject.SetActive(true);
@@ -182,7 +182,7 @@ public class MainPlaySceneController : SceneController, IGameFlow
                 }
                 break;
             default:
-                base.QuickGoToScreen(screenName, state);
+                base.QuickGoToScreen(screenType, push);
                 break;
         }
     }
