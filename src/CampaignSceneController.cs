@@ -451,49 +451,49 @@ public class CampaignSceneController : MainPlaySceneController {
         PlayerProgress.LoseContinuous++;
         PlayerProgress.IncrementLevelLoseCount(PlayerProgress.SelectedLevel, PlayerProgress.SelectedLevelDifficulty);
 
-        var s = PlayerProgress.SelectedLevel;
-        var s1 = PlayerProgress.Levels;
-        StageData2 e;
-        if (s < s1.Count) {
-            e = s1[s];
+        var level = PlayerProgress.SelectedLevel;
+        var levels = PlayerProgress.Levels;
+        StageData2 record;
+        if (level < levels.Count) {
+            record = levels[level];
         } else {
-            e = new StageData2();
+            record = new StageData2();
         }
-        var d = PlayerProgress.SelectedLevelDifficulty;
-        int pc = PlayerProgress.SelectedAirplane;
-        UnlockState pd = PlayerProgress.Planes[pc];
+        var difficulty = PlayerProgress.SelectedLevelDifficulty;
+        int planeIndex = PlayerProgress.SelectedAirplane;
+        UnlockState planeState = PlayerProgress.Planes[planeIndex];
         // Detailed lose analytics are only sent for difficulties not yet cleared, using the same
         // rank rule as the first-clear reward.
-        if (d >= e.Rank) {
-            UpgradeCategory ns = 0;
+        if (difficulty >= record.Rank) {
+            UpgradeCategory preitems = 0;
             if (PlayerProgress.AppliedPreItemAmmo > 0f)
             {
-                ns |= UpgradeCategory.Damange;
+                preitems |= UpgradeCategory.Damange;
             }
             if (PlayerProgress.AppliedPreItemHealth > 0f)
             {
-                ns |= UpgradeCategory.Health;
+                preitems |= UpgradeCategory.Health;
             }
             if (PlayerProgress.AppliedPreItemSkill > 0f)
             {
-                ns |= UpgradeCategory.Skill;
+                preitems |= UpgradeCategory.Skill;
             }
             if (PlayerProgress.AppliedPreItemSupport > 0f)
             {
-                ns |= UpgradeCategory.Support;
+                preitems |= UpgradeCategory.Support;
             }
             // 1000 is sent when the game is not over, so it stands apart from any real completed-wave
             // value.
-            int oo = gameController.IsStopped ? gameController.SpawnerCompleteCount : 1000;
+            int losePosition = gameController.IsStopped ? gameController.SpawnerCompleteCount : 1000;
             // Stage and difficulty are sent 1-based. The UpgradeCategory bits record which
             // pre-game items were used.
-            LazySingleton<AnalyticsEventLogger>.Instance.LogLoseStageDetails(s + 1, d + 1, oo, pc, pd.Quantity, (int)ns, e.Scores[d]);
+            LazySingleton<AnalyticsEventLogger>.Instance.LogLoseStageDetails(level + 1, difficulty + 1, losePosition, planeIndex, planeState.Quantity, (int)preitems, record.Scores[difficulty]);
         }
         LazySingleton<AnalyticsEventLogger>.Instance.LogLoseCountEvent(PlayerProgress.LoseContinuous);
 
         LosePopup losePopup = losePanel.gameObject.GetComponent<LosePopup>();
-        PlayerPlane playerPlane = SingletonScriptableObject<DataManager>.Instance.playerPlanes[pc];
-        float bonus = playerPlane.levels[pd.Quantity].bonusPoint / 100f;
+        PlayerPlane playerPlane = SingletonScriptableObject<DataManager>.Instance.playerPlanes[planeIndex];
+        float bonus = playerPlane.levels[planeState.Quantity].bonusPoint / 100f;
         losePopup.UpdateView(gameController.Score, gameController.KilledCount, gameController.TotalPlaneCount, gameController.playerController.RemainPercentPlayerHP(), Mathf.CeilToInt(gameController.playerController.goldCollected * (1 + bonus)), gameController.playerController.goldCollected);
         losePanel.Show();
         Show_PanelTut_EndGame(btn_HomeLose);
