@@ -85,9 +85,9 @@ public class PreItemController : MonoBehaviour
     /// true shows only select. false shows stock when val &gt; 0, else buy. For example, val 0
     /// shows buy and val 3 shows stock.
     /// </summary>
-    public void UpdateButton(bool afaweg)
+    public void UpdateButton(bool selected)
     {
-        if (afaweg)
+        if (selected)
         {
             selectButton.gameObject.SetActive(true);
             stockButton.gameObject.SetActive(false);
@@ -109,10 +109,10 @@ public class PreItemController : MonoBehaviour
         }
     }
 
-    public void SelectItem(bool afaweg)
+    public void SelectItem(bool selected)
     {
         // Passing false writes 0, which removes the bonus rather than leaving the last value.
-        float value = afaweg ? item.value : 0f;
+        float value = selected ? item.value : 0f;
         switch (item.type)
         {
             case UpgradeCategory.Damange:
