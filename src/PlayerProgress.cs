@@ -611,43 +611,43 @@ public static class PlayerProgress
         }
     }
     #region Prize
-    public static void AddCurrency(GameCurrency gameCurrency, int lp = 1)
+    public static void AddCurrency(GameCurrency gameCurrency, int multiplier = 1)
     {
-        AddCurrency(gameCurrency.type, gameCurrency.value, lp);
+        AddCurrency(gameCurrency.type, gameCurrency.value, multiplier);
     }
 
     /// <summary>
-    /// Adds value × lp, so a negative value spends. No bounds are checked, so balances can go
+    /// Adds value × multiplier, so a negative value spends. No bounds are checked, so balances can go
     /// negative. Gold, diamond and energy announce the change; medals do not.
     /// </summary>
-    public static void AddCurrency(CurrencyType type, int value, int lp = 1)
+    public static void AddCurrency(CurrencyType type, int value, int multiplier = 1)
     {
         switch (type)
         {
             case CurrencyType.Gold:
-                PlayerGold += value * lp;
+                PlayerGold += value * multiplier;
                 break;
 
             case CurrencyType.Diamond:
-                PlayerDiamond += value * lp;
+                PlayerDiamond += value * multiplier;
                 break;
 
             case CurrencyType.Energy:
                 // Goes through the PlayerEnergy setter, so the refill timer and reminder are
                 // updated too.
-                PlayerEnergy += value * lp;
+                PlayerEnergy += value * multiplier;
                 break;
 
             case CurrencyType.PurpleMedal:
-                PlayerPurple += value * lp;
+                PlayerPurple += value * multiplier;
                 break;
 
             case CurrencyType.OrangeMedal:
-                PlayerOrange += value * lp;
+                PlayerOrange += value * multiplier;
                 break;
 
             case CurrencyType.RedMedal:
-                PlayerRed += value * lp;
+                PlayerRed += value * multiplier;
                 break;
 
             default:
@@ -1098,12 +1098,12 @@ public static class PlayerProgress
     }
 
     /// <summary>
-    /// Adds value × lp to the stored int. A missing or altered entry counts as 0, so adding 3 with
-    /// lp 2 to a fresh key stores 6.
+    /// Adds value × multiplier to the stored int. A missing or altered entry counts as 0, so adding 3 with
+    /// multiplier 2 to a fresh key stores 6.
     /// </summary>
-    public static void AddIntValue(string key, int value, int lp = 1)
+    public static void AddIntValue(string key, int value, int multiplier = 1)
     {
-        PlayerPrefsElite.SetInt(key, GetIntValue(key, 0) + lp * value);
+        PlayerPrefsElite.SetInt(key, GetIntValue(key, 0) + multiplier * value);
     }
 
     public static void SetBoolValue(string key, bool value)
