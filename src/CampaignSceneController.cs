@@ -276,10 +276,10 @@ public class CampaignSceneController : MainPlaySceneController {
             StageData2 data = level < stageData.Count ? stageData[level] : new StageData2();
             int diff = PlayerProgress.SelectedLevelDifficulty;
 
-            // Rank seems to be the highest difficulty already cleared on this stage; clearing a
+            // Stars counts the difficulties already cleared on this stage; clearing a
             // difficulty at or above it counts as a first clear and shows firstReward. A stage
-            // with no saved record uses a new StageData2 with its default Rank.
-            if (diff >= data.Rank) {
+            // with no saved record uses a new StageData2 with its default Stars.
+            if (diff >= data.Stars) {
                 var stage = SingletonScriptableObject<DataManager>.Instance.gameLevels[level];
                 var reward = stage.diffs[diff].firstReward;
                 firstTimePopup.Show(reward, ()=> {
@@ -464,7 +464,7 @@ public class CampaignSceneController : MainPlaySceneController {
         UnlockState planeState = PlayerProgress.Planes[planeIndex];
         // Detailed lose analytics are only sent for difficulties not yet cleared, using the same
         // rank rule as the first-clear reward.
-        if (difficulty >= record.Rank) {
+        if (difficulty >= record.Stars) {
             UpgradeCategory preitems = 0;
             if (PlayerProgress.AppliedPreItemAmmo > 0f)
             {
@@ -487,7 +487,7 @@ public class CampaignSceneController : MainPlaySceneController {
             int losePosition = gameController.IsStopped ? gameController.SpawnerCompleteCount : 1000;
             // Stage and difficulty are sent 1-based. The UpgradeCategory bits record which
             // pre-game items were used.
-            LazySingleton<AnalyticsEventLogger>.Instance.LogLoseStageDetails(level + 1, difficulty + 1, losePosition, planeIndex, planeState.Quantity, (int)preitems, record.Scores[difficulty]);
+            LazySingleton<AnalyticsEventLogger>.Instance.LogLoseStageDetails(level + 1, difficulty + 1, losePosition, planeIndex, planeState.Quantity, (int)preitems, record.LoseCounts[difficulty]);
         }
         LazySingleton<AnalyticsEventLogger>.Instance.LogLoseCountEvent(PlayerProgress.LoseContinuous);
 

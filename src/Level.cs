@@ -37,7 +37,7 @@ public class Level : MonoBehaviour
             // level shows no stars instead of throwing.
             if (PlayerProgress.Levels.Count > levelIndex)
             {
-                switch (PlayerProgress.Levels[levelIndex].Rank)
+                switch (PlayerProgress.Levels[levelIndex].Stars)
                 {
                     case 1:
                         starImage.gameObject.SetActive(true);

@@ -110,9 +110,9 @@ public class LevelPanel : MonoBehaviour
 
     public void SelectDiff(int diff)
     {
-        // Rank counts cleared difficulties, so a difficulty above it is still locked; this shows
+        // Stars counts cleared difficulties, so a difficulty above it is still locked; this shows
         // the info popup and leaves the current selection unchanged.
-        if (diff > stage.Rank)
+        if (diff > stage.Stars)
         {
             diffInfo.SetActive(true);
             return;
@@ -120,8 +120,8 @@ public class LevelPanel : MonoBehaviour
         // Clamped to 2 for the stored setting, while data.diffs is indexed with the raw value.
         PlayerProgress.SelectedLevelDifficulty = Mathf.Min(diff, 2);
         description.text = data.diffs[diff].mission.GetMissionTextVariant17();
-        // A difficulty below Rank has already been cleared, so its star shows as earned.
-        starGot.SetActive(stage.Rank > diff);
+        // A difficulty below Stars has already been cleared, so its star shows as earned.
+        starGot.SetActive(stage.Stars > diff);
         starNot.SetActive(!starGot.activeSelf);
         firstReward.mainText.text = StageValidator.ToWholeNumberString(data.diffs[diff].firstReward.value);
         firstReward.leftImage.sprite = SingletonScriptableObject<DataManager>.Instance.currencySprites[data.diffs[diff].firstReward.type];
@@ -198,24 +198,24 @@ public class LevelPanel : MonoBehaviour
         // is index 4.
         selectedLevel = model - 1;
         level.text = ScriptLocalization.stage.ToUpper() + " " + model;
-        // Opens on the highest unlocked difficulty, capped at hard: Rank 0 gives easy, Rank 3
+        // Opens on the highest unlocked difficulty, capped at hard: Stars 0 gives easy, Stars 3
         // gives hard.
-        int num = Mathf.Min(stage.Rank, 2);
+        int num = Mathf.Min(stage.Stars, 2);
         SelectDiff(num);
         playButton.interactable = true;
         star1.isOn = false;
         star2.isOn = false;
         star3.isOn = false;
-        // Stars fill cumulatively, one per cleared difficulty, e.g. Rank 2 lights star1 and star2.
-        if (stage.Rank > 0)
+        // Stars fill cumulatively, one per cleared difficulty, e.g. Stars 2 lights star1 and star2.
+        if (stage.Stars > 0)
         {
             star1.isOn = true;
         }
-        if (stage.Rank > 1)
+        if (stage.Stars > 1)
         {
             star2.isOn = true;
         }
-        if (stage.Rank > 2)
+        if (stage.Stars > 2)
         {
             star3.isOn = true;
         }

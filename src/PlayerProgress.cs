@@ -251,12 +251,12 @@ public static class PlayerProgress
                 for (int i = 0; i < PlayerMaxLevel; i++)
                 {
                     StageData2 score = new StageData2();
-                    // Id holds the level's best score, Rank its stars, and Scores the lose count
+                    // Highscore holds the level's best score, Stars its stars, and LoseCounts the lose count
                     // per difficulty.
-                    score.Id = ReadInt(HIGHSCORE_KEY + i, 0);
-                    score.Rank = ReadInt(STAR_KEY + i, 0);
+                    score.Highscore = ReadInt(HIGHSCORE_KEY + i, 0);
+                    score.Stars = ReadInt(STAR_KEY + i, 0);
                     // Three lose counters, one for each difficulty index 0..2.
-                    score.Scores = ReadIntArray(HELP_KEY + i, new int[] {0, 0, 0});
+                    score.LoseCounts = ReadIntArray(HELP_KEY + i, new int[] {0, 0, 0});
                     levelScores.Add(score);
                 }
             }
@@ -274,9 +274,9 @@ public static class PlayerProgress
     {
         bool isNewHighscore = false;
         StageData2 levelScore = new StageData2();
-        levelScore.Id = score;
-        levelScore.Rank = star;
-        levelScore.Scores = new int[3];
+        levelScore.Highscore = score;
+        levelScore.Stars = star;
+        levelScore.LoseCounts = new int[3];
         // Nothing is stored unless Levels has already been read, because the whole update depends
         // on the cache existing.
         if (levelScores != null)
@@ -285,27 +285,27 @@ public static class PlayerProgress
                 StageData2 temp = levelScores[levelIndex];
                 // Only a strictly higher score is persisted. On a tie or a lower score, the cached
                 // entry keeps the old best.
-                if (temp.Id < score)
+                if (temp.Highscore < score)
                 {
                     PlayerPrefsElite.SetInt(HIGHSCORE_KEY + levelIndex, score);
                     isNewHighscore = true;
                 }
-                else levelScore.Id = temp.Id;
-                if (temp.Rank < star)
+                else levelScore.Highscore = temp.Highscore;
+                if (temp.Stars < star)
                 {
                     PlayerPrefsElite.SetInt(STAR_KEY + levelIndex, star);
                     // Logs the first time this star count is reached. The last argument is the
                     // lose count at difficulty star-1, so star must be 1..3 here.
-                    LazySingleton<AnalyticsEventLogger>.Instance.LogAchievedLevel(levelIndex + 1, star, StageValidator.HoursBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), LastVisitTime), temp.Scores[star - 1]);
+                    LazySingleton<AnalyticsEventLogger>.Instance.LogAchievedLevel(levelIndex + 1, star, StageValidator.HoursBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), LastVisitTime), temp.LoseCounts[star - 1]);
                 }
                 else
                 {
-                    levelScore.Rank = temp.Rank;
+                    levelScore.Stars = temp.Stars;
                     // The -1 values tell the analytics event that no new star was earned.
                     LazySingleton<AnalyticsEventLogger>.Instance.LogAchievedLevel(levelIndex + 1, star, -1d, -1);
                 }
                 // Lose counters carry over unchanged, because a result does not reset them.
-                levelScore.Scores = temp.Scores;
+                levelScore.LoseCounts = temp.LoseCounts;
                 levelScores[levelIndex] = levelScore;
             }
             else
@@ -336,10 +336,10 @@ public static class PlayerProgress
                 StageData2 levelScore = levelScores[levelIndex];
                 // With 2 stars earned, losses at indexes 0 and 1 are ignored and only index 2 is
                 // counted.
-                if (diffIndex >= levelScore.Rank)
+                if (diffIndex >= levelScore.Stars)
                 {
-                    levelScore.Scores[diffIndex]++;
-                    PlayerPrefsElite.SetIntArray(HELP_KEY + levelIndex, levelScore.Scores);
+                    levelScore.LoseCounts[diffIndex]++;
+                    PlayerPrefsElite.SetIntArray(HELP_KEY + levelIndex, levelScore.LoseCounts);
                     levelScores[levelIndex] = levelScore;
                 }
             }
@@ -348,11 +348,11 @@ public static class PlayerProgress
                 // A loss on a level with no entry creates one with score 0 and 0 stars, so later
                 // reads find all three keys.
                 StageData2 levelScore = new StageData2();
-                levelScore.Scores = new int[3];
-                levelScore.Scores[diffIndex]++;
-                PlayerPrefsElite.SetInt(HIGHSCORE_KEY + levelIndex, levelScore.Id);
-                PlayerPrefsElite.SetInt(STAR_KEY + levelIndex, levelScore.Rank);
-                PlayerPrefsElite.SetIntArray(HELP_KEY + levelIndex, levelScore.Scores);
+                levelScore.LoseCounts = new int[3];
+                levelScore.LoseCounts[diffIndex]++;
+                PlayerPrefsElite.SetInt(HIGHSCORE_KEY + levelIndex, levelScore.Highscore);
+                PlayerPrefsElite.SetInt(STAR_KEY + levelIndex, levelScore.Stars);
+                PlayerPrefsElite.SetIntArray(HELP_KEY + levelIndex, levelScore.LoseCounts);
                 levelScores.Add(levelScore);
             }
         
@@ -366,7 +366,7 @@ public static class PlayerProgress
         double score = 0;
         foreach (var levelScore in Levels)
         {
-            score += levelScore.Id;
+            score += levelScore.Highscore;
         }
         return score;
     }
@@ -376,7 +376,7 @@ public static class PlayerProgress
         int star = 0;
         foreach (var levelScore in Levels)
         {
-            star += levelScore.Rank;
+            star += levelScore.Stars;
         }
         return star;
     }

@@ -1,11 +1,11 @@
 /// <summary>
-/// Copies share the same Scores array, because only the reference is copied.
+/// Copies share the same LoseCounts array, because only the reference is copied.
 /// </summary>
 public struct StageData2
 {
-    public int Id;
+    public int Highscore;
 
-    public int Rank;
+    public int Stars;
 
-    public int[] Scores;
+    public int[] LoseCounts;
 }
