@@ -27,7 +27,7 @@ public static class PlayerProgress
     private static string MAX_LEVEL_KEY = "player_max_level";
     private static string HIGHSCORE_KEY = "level_highscore_";
     private static string STAR_KEY = "level_star_";
-    private static string HELP_KEY = "level_diff_lose_count_";
+    private static string LOSE_COUNT_KEY = "level_diff_lose_count_";
 
     //CONTROL
     private static string BONUS_KEY = "special_";
@@ -256,7 +256,7 @@ public static class PlayerProgress
                     score.Highscore = ReadInt(HIGHSCORE_KEY + i, 0);
                     score.Stars = ReadInt(STAR_KEY + i, 0);
                     // Three lose counters, one for each difficulty index 0..2.
-                    score.LoseCounts = ReadIntArray(HELP_KEY + i, new int[] {0, 0, 0});
+                    score.LoseCounts = ReadIntArray(LOSE_COUNT_KEY + i, new int[] {0, 0, 0});
                     levelScores.Add(score);
                 }
             }
@@ -315,7 +315,7 @@ public static class PlayerProgress
                 // stored keys drift apart.
                 PlayerPrefsElite.SetInt(HIGHSCORE_KEY + levelIndex, score);
                 PlayerPrefsElite.SetInt(STAR_KEY + levelIndex, star);
-                PlayerPrefsElite.SetIntArray(HELP_KEY + levelIndex, new int[3]);
+                PlayerPrefsElite.SetIntArray(LOSE_COUNT_KEY + levelIndex, new int[3]);
                 LazySingleton<AnalyticsEventLogger>.Instance.LogAchievedLevel(levelIndex + 1, star, StageValidator.HoursBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), LastVisitTime), 0);
                 levelScores.Add(levelScore);
                 isNewHighscore = true;
@@ -339,7 +339,7 @@ public static class PlayerProgress
                 if (diffIndex >= levelScore.Stars)
                 {
                     levelScore.LoseCounts[diffIndex]++;
-                    PlayerPrefsElite.SetIntArray(HELP_KEY + levelIndex, levelScore.LoseCounts);
+                    PlayerPrefsElite.SetIntArray(LOSE_COUNT_KEY + levelIndex, levelScore.LoseCounts);
                     levelScores[levelIndex] = levelScore;
                 }
             }
@@ -352,7 +352,7 @@ public static class PlayerProgress
                 levelScore.LoseCounts[diffIndex]++;
                 PlayerPrefsElite.SetInt(HIGHSCORE_KEY + levelIndex, levelScore.Highscore);
                 PlayerPrefsElite.SetInt(STAR_KEY + levelIndex, levelScore.Stars);
-                PlayerPrefsElite.SetIntArray(HELP_KEY + levelIndex, levelScore.LoseCounts);
+                PlayerPrefsElite.SetIntArray(LOSE_COUNT_KEY + levelIndex, levelScore.LoseCounts);
                 levelScores.Add(levelScore);
             }
         
