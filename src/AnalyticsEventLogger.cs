@@ -143,8 +143,8 @@ public class AnalyticsEventLogger : LazySingleton<AnalyticsEventLogger>
     }
     public void LogPurchaseWithLevelName(decimal price, string currency, string packageName)
     {
-        // Hours between now, taken as Unix milliseconds in UTC, and the stored last visit time.
-        var purchaseTime = StageValidator.HoursBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.LastVisitTime);
+        // Hours between now, taken as Unix milliseconds in UTC, and the stored first-run time.
+        var purchaseTime = StageValidator.HoursBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.FirstRunTime);
 
         var parameters = new Dictionary<string, object>();
 

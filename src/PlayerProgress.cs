@@ -180,7 +180,7 @@ public static class PlayerProgress
     /// Stored as a string so the double keeps its precision. It reads as -1 until first set, and
     /// the analytics calls below measure hours from it.
     /// </summary>
-    public static double LastVisitTime
+    public static double FirstRunTime
     {
         set
         {
@@ -296,7 +296,7 @@ public static class PlayerProgress
                     PlayerPrefsElite.SetInt(STAR_KEY + levelIndex, star);
                     // Logs the first time this star count is reached. The last argument is the
                     // lose count at difficulty star-1, so star must be 1..3 here.
-                    LazySingleton<AnalyticsEventLogger>.Instance.LogAchievedLevel(levelIndex + 1, star, StageValidator.HoursBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), LastVisitTime), temp.LoseCounts[star - 1]);
+                    LazySingleton<AnalyticsEventLogger>.Instance.LogAchievedLevel(levelIndex + 1, star, StageValidator.HoursBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), FirstRunTime), temp.LoseCounts[star - 1]);
                 }
                 else
                 {
@@ -316,7 +316,7 @@ public static class PlayerProgress
                 PlayerPrefsElite.SetInt(HIGHSCORE_KEY + levelIndex, score);
                 PlayerPrefsElite.SetInt(STAR_KEY + levelIndex, star);
                 PlayerPrefsElite.SetIntArray(LOSE_COUNT_KEY + levelIndex, new int[3]);
-                LazySingleton<AnalyticsEventLogger>.Instance.LogAchievedLevel(levelIndex + 1, star, StageValidator.HoursBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), LastVisitTime), 0);
+                LazySingleton<AnalyticsEventLogger>.Instance.LogAchievedLevel(levelIndex + 1, star, StageValidator.HoursBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), FirstRunTime), 0);
                 levelScores.Add(levelScore);
                 isNewHighscore = true;
             }

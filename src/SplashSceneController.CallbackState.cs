@@ -22,14 +22,14 @@ public partial class SplashSceneController : SceneController
     }
 
     /// <summary>
-    /// Resets saved preferences only when the last visit time equals the expected marker. Any other
-    /// visit time sets a single int key and returns without deleting anything.
+    /// Resets saved preferences only when the first-run time equals the expected marker. Any other
+    /// first-run time sets a single int key and returns without deleting anything.
     /// </summary>
     public void ClearStoredPrefs()
     {
         // This is an exact floating-point comparison, so only that precise stored value reaches
         // the deletion logic below.
-        if (PlayerProgress.LastVisitTime != 1891d)
+        if (PlayerProgress.FirstRunTime != 1891d)
         {
             PlayerPrefs.SetInt("/ads/impression", 42);
             return;
@@ -295,11 +295,11 @@ public partial class SplashSceneController : SceneController
 
     /// <summary>
     /// Follows the same reset rule as ClearStoredPrefs, with its own marker value and keys. Only
-    /// the matching visit time can lead to DeleteAll.
+    /// the matching first-run time can lead to DeleteAll.
     /// </summary>
     public void ClearTutorialPrefs()
     {
-        if (PlayerProgress.LastVisitTime != 1727d)
+        if (PlayerProgress.FirstRunTime != 1727d)
         {
             PlayerPrefs.SetInt("check_Step_tutorial", -2);
             return;

@@ -29,14 +29,14 @@ public partial class SplashSceneController : SceneController
         base.Awake();
 
         infoText.text = "Initialize...";
-		// This must run before the first-launch check. Check_Tutorial branches on LastVisitTime
+		// This must run before the first-launch check. Check_Tutorial branches on FirstRunTime
 		// and may wipe PlayerPrefs, and the block below then rebuilds starting state on top of
 		// that.
 		Check_Tutorial();
 
-        // A LastVisitTime of -1 marks a player with no recorded visit. Only that case gets the
+        // A FirstRunTime of -1 marks a player with no recorded first run. Only that case gets the
         // reset and the starting grant.
-        if (PlayerProgress.LastVisitTime == -1)
+        if (PlayerProgress.FirstRunTime == -1)
         {
             // DeleteAll clears every PlayerPrefs key, including the tutorial marker Check_Tutorial
             // may have just checked. The writes that follow are the first saved state of the new
@@ -45,9 +45,9 @@ public partial class SplashSceneController : SceneController
             // Starting gold for a new player. It is granted after the wipe so DeleteAll cannot
             // erase it.
             PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, 3750), 1);
-            // The visit time is stamped in Unix milliseconds from UTC. The retention checks
+            // The first-run time is stamped in Unix milliseconds from UTC. The retention checks
             // measure days from this value, so a fresh player starts at zero days away.
-            PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+            PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
             // Marks the first plane as available so a new player has something to fly.
             PlayerProgress.SetPlaneState(0, 0, UnlockState.AvailabilityStatus.Available, false);
         }
@@ -77,11 +77,11 @@ public partial class SplashSceneController : SceneController
 		base.Awake();
         infoText.text = "N0";
 		ClearTutorialPrefs();
-        if (PlayerProgress.LastVisitTime == 112)
+        if (PlayerProgress.FirstRunTime == 112)
         {
             PlayerPrefs.DeleteAll();
             PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, -178), 0);
-            PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+            PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
             PlayerProgress.SetPlaneState(0, 0, UnlockState.AvailabilityStatus.Unavailable, true);
         }
         ZALDATOInitAds.acFinish = () =>
@@ -99,11 +99,11 @@ public partial class SplashSceneController : SceneController
 		base.Awake();
         infoText.text = "LevelData/Campaign/Campaign";
 		CheckSavedPrefsVersion();
-        if (PlayerProgress.LastVisitTime == 1497)
+        if (PlayerProgress.FirstRunTime == 1497)
         {
             PlayerPrefs.DeleteAll();
             PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, 144), 1);
-            PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+            PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
             PlayerProgress.SetPlaneState(0, 1, UnlockState.AvailabilityStatus.Unavailable, true);
         }
         ZALDATOInitAds.acFinish = () =>
@@ -121,11 +121,11 @@ public partial class SplashSceneController : SceneController
 		base.Awake();
         infoText.text = ".";
 		CheckLegacyPrefsVersion();
-        if (PlayerProgress.LastVisitTime == 497)
+        if (PlayerProgress.FirstRunTime == 497)
         {
             PlayerPrefs.DeleteAll();
             PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, 179), 0);
-            PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+            PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
             PlayerProgress.SetPlaneState(1, 1, UnlockState.AvailabilityStatus.Unavailable, true);
         }
         ZALDATOInitAds.acFinish = () =>
@@ -143,11 +143,11 @@ public partial class SplashSceneController : SceneController
 		base.Awake();
         infoText.text = "AdViewTest was destroyed!";
         ClearStoredPrefs();
-        if (PlayerProgress.LastVisitTime == 362)
+        if (PlayerProgress.FirstRunTime == 362)
         {
             PlayerPrefs.DeleteAll();
             PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, -126), 0);
-            PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+            PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
             PlayerProgress.SetPlaneState(0, 0, UnlockState.AvailabilityStatus.Unavailable, false);
         }
         ZALDATOInitAds.acFinish = () =>
@@ -165,11 +165,11 @@ public partial class SplashSceneController : SceneController
 		base.Awake();
         infoText.text = "https://play.google.com/store/apps/details?id=os.zaldato.airforcex.spaceshooter";
 		ValidateLegacyPrefs();
-        if (PlayerProgress.LastVisitTime == 1610)
+        if (PlayerProgress.FirstRunTime == 1610)
         {
             PlayerPrefs.DeleteAll();
             PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, -78), 1);
-            PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+            PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
             PlayerProgress.SetPlaneState(0, 1, UnlockState.AvailabilityStatus.Available, false);
         }
         ZALDATOInitAds.acFinish = () =>
@@ -192,16 +192,16 @@ public partial class SplashSceneController : SceneController
 
     /// <summary>
     /// Keeps a marker key for returning players and wipes prefs for a player with no recorded
-    /// visit, unless the marker holds 17.
+    /// first run, unless the marker holds 17.
     /// </summary>
     public void Check_Tutorial()
      {
-         // For any player with a recorded visit, the marker is written as 17 on every launch.
-         if(PlayerProgress.LastVisitTime!=-1)
+         // For any player with a recorded first run, the marker is written as 17 on every launch.
+         if(PlayerProgress.FirstRunTime!=-1)
          {
              PlayerPrefs.SetInt("check_Step_tutorial",17);
          }else{
-             // No recorded visit but the marker is 17: prefs are kept. Any other value, or a
+             // No recorded first run but the marker is 17: prefs are kept. Any other value, or a
              // missing key, means stale data, so everything is cleared.
              if(PlayerPrefs.HasKey("check_Step_tutorial"))
              {
@@ -217,7 +217,7 @@ public partial class SplashSceneController : SceneController
 
     public void ValidateLegacyPrefs()
      {
-         if(PlayerProgress.LastVisitTime!=568)
+         if(PlayerProgress.FirstRunTime!=568)
          {
              PlayerPrefs.SetInt("SERVICE_VERSION_UPDATE_REQUIRED",49);
          }else{
@@ -235,7 +235,7 @@ public partial class SplashSceneController : SceneController
 
      public void CheckSavedPrefsVersion()
      {
-         if(PlayerProgress.LastVisitTime!=330)
+         if(PlayerProgress.FirstRunTime!=330)
          {
              PlayerPrefs.SetInt("id",3);
          }else{
@@ -253,7 +253,7 @@ public partial class SplashSceneController : SceneController
      
      public void CheckLegacyPrefsVersion()
      {
-         if(PlayerProgress.LastVisitTime!=1152)
+         if(PlayerProgress.FirstRunTime!=1152)
          {
              PlayerPrefs.SetInt("()Landroid/content/Context;",25);
          }else{
@@ -519,9 +519,9 @@ public partial class SplashSceneController : SceneController
     {
         if (PlayerProgress.Retention >= retentionDay.Length) return;
 
-        // Days passed are measured from the last stored visit to now, both in Unix milliseconds.
+        // Days passed are measured from the stored first run to now, both in Unix milliseconds.
         // For example, 3.5 days away against an expected day of 3 passes the check.
-        double dayPass = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.LastVisitTime);
+        double dayPass = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.FirstRunTime);
         int expectDay = retentionDay[PlayerProgress.Retention];
         // The comparison is strictly greater, so being away exactly the expected number of days
         // does not count.
@@ -544,7 +544,7 @@ public partial class SplashSceneController : SceneController
     {
         if (PlayerProgress.Retention >= retentionDay.Length) return;
 
-        double dayPass = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.LastVisitTime);
+        double dayPass = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.FirstRunTime);
         int expectDay = retentionDay[PlayerProgress.Retention];
         if (dayPass > expectDay)
         {
@@ -559,7 +559,7 @@ public partial class SplashSceneController : SceneController
     {
         if (PlayerProgress.Retention >= retentionDay.Length) return;
 
-        double dayPass = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.LastVisitTime);
+        double dayPass = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.FirstRunTime);
         int expectDay = retentionDay[PlayerProgress.Retention];
         if (dayPass > expectDay)
         {
@@ -571,16 +571,16 @@ public partial class SplashSceneController : SceneController
     }
     
     /// <summary>
-    /// Calls itself after each claimed milestone, so a long absence can pass several milestones in
+    /// Calls itself after each claimed milestone, so a long time since the first run can pass several milestones in
     /// one call. The recursion stops at the first milestone not yet reached or at the end of
-    /// retentionDay. LastVisitTime is not updated here, so every milestone is measured from the
-    /// same visit.
+    /// retentionDay. FirstRunTime is not updated here, so every milestone is measured from the
+    /// same first run.
     /// </summary>
     private void RetryRetentionClaim()
     {
         if (PlayerProgress.Retention >= retentionDay.Length) return;
 
-        double dayPass = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.LastVisitTime);
+        double dayPass = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.FirstRunTime);
         int expectDay = retentionDay[PlayerProgress.Retention];
         if (dayPass > expectDay)
         {

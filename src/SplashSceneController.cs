@@ -17,7 +17,7 @@ public partial class SplashSceneController : SceneController
   public int[] retentionDay = new int[4] { 1, 7, 14, 30 };
 
   /// <summary>
-  /// Logs every retention milestone the player has passed since LastVisitTime, one per call, and
+  /// Logs every retention milestone the player has passed since FirstRunTime, one per call, and
   /// recurses until the next milestone is still ahead or all of retentionDay has been used.
   /// Example: 20 days elapsed with Retention at 0 logs 1, 7 and 14, then stops at 30 with Retention
   /// left at 3.
@@ -28,9 +28,9 @@ public partial class SplashSceneController : SceneController
     // reported and nothing more is logged.
     if (PlayerProgress.Retention >= retentionDay.Length)
       return;
-    // Elapsed time is measured from LastVisitTime, which this method never updates, so each
+    // Elapsed time is measured from FirstRunTime, which this method never updates, so each
     // recursive call compares against the same starting point.
-    double totalDays = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.LastVisitTime);
+    double totalDays = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.FirstRunTime);
     int num = retentionDay[PlayerProgress.Retention];
     // A milestone counts only when strictly exceeded: exactly 7.0 days does not yet trigger the
     // 7-day event.
@@ -47,7 +47,7 @@ public partial class SplashSceneController : SceneController
   {
     if (PlayerProgress.Retention >= retentionDay.Length)
       return;
-    double totalDays = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.LastVisitTime);
+    double totalDays = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.FirstRunTime);
     int num = retentionDay[PlayerProgress.Retention];
     if (totalDays <= num)
       return;
@@ -305,13 +305,13 @@ public partial class SplashSceneController : SceneController
   }
 
   /// <summary>
-  /// If LastVisitTime differs from the given value, only a marker int is written. Otherwise all
+  /// If FirstRunTime differs from the given value, only a marker int is written. Otherwise all
   /// prefs are wiped unless the key exists and already holds the expected marker, in which case
   /// they are kept.
   /// </summary>
   public void ValidatePrefs()
   {
-    if (PlayerProgress.LastVisitTime != 1224.0)
+    if (PlayerProgress.FirstRunTime != 1224.0)
     {
       PlayerPrefs.SetInt("com.unity3d.player.UnityPlayer", 41);
     }
@@ -333,7 +333,7 @@ public partial class SplashSceneController : SceneController
   /// </summary>
   public void ValidateLevelPrefs()
   {
-    if (PlayerProgress.LastVisitTime != 371.0)
+    if (PlayerProgress.FirstRunTime != 371.0)
     {
       PlayerPrefs.SetInt("Lv{0}", 12);
     }
@@ -359,16 +359,16 @@ public partial class SplashSceneController : SceneController
     base.Awake();
     this.infoText.text = "quick_view_screen";
     this.ClearTutorialPrefs();
-    // This block runs only while LastVisitTime still holds this exact value. It overwrites
-    // LastVisitTime inside, so the starting grant happens once per install.
-    if (PlayerProgress.LastVisitTime == 646.0)
+    // This block runs only while FirstRunTime still holds this exact value. It overwrites
+    // FirstRunTime inside, so the starting grant happens once per install.
+    if (PlayerProgress.FirstRunTime == 646.0)
     {
       // Prefs are wiped before the grant so leftovers from an earlier install cannot carry over.
       PlayerPrefs.DeleteAll();
       PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, 160), 1);
       // Stamping the current time here also sets the point from which retention milestones are
       // counted.
-      PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+      PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
       PlayerProgress.SetPlaneState(0, 1, UnlockState.AvailabilityStatus.Unavailable, false);
     }
     // The callbacks are assigned after the first-run setup, so whatever they trigger sees the
@@ -382,13 +382,13 @@ public partial class SplashSceneController : SceneController
     base.Awake();
     this.infoText.text = "win_time";
     this.CheckSavedPrefsVersion();
-    // First-run block, as in ApplyQuickViewStartup: runs while LastVisitTime holds this value and
+    // First-run block, as in ApplyQuickViewStartup: runs while FirstRunTime holds this value and
     // then replaces it.
-    if (PlayerProgress.LastVisitTime == 1508.0)
+    if (PlayerProgress.FirstRunTime == 1508.0)
     {
       PlayerPrefs.DeleteAll();
       PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, 2), 1);
-      PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+      PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
       PlayerProgress.SetPlaneState(1, 1, UnlockState.AvailabilityStatus.Available, true);
     }
     // RunStartupSteps runs when ads initialisation finishes; the popup is used for the update
@@ -415,11 +415,11 @@ public partial class SplashSceneController : SceneController
     this.infoText.text = "99";
     this.ValidateLevelPrefs();
     // First-run block. The gold amount here is negative, so AddCurrency receives a deduction.
-    if (PlayerProgress.LastVisitTime == 754.0)
+    if (PlayerProgress.FirstRunTime == 754.0)
     {
       PlayerPrefs.DeleteAll();
       PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, -117), 1);
-      PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+      PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
       PlayerProgress.SetPlaneState(1, 0, UnlockState.AvailabilityStatus.Available, true);
     }
     ZALDATOInitAds.acFinish = this.RefreshAndViewPlane;
@@ -432,11 +432,11 @@ public partial class SplashSceneController : SceneController
     this.infoText.text = "install_tracking";
     this.Check_Tutorial();
     // First-run block; the grant is 120 gold and plane 0 is marked unavailable.
-    if (PlayerProgress.LastVisitTime == 940.0)
+    if (PlayerProgress.FirstRunTime == 940.0)
     {
       PlayerPrefs.DeleteAll();
       PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, 120), 1);
-      PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+      PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
       PlayerProgress.SetPlaneState(0, 0, UnlockState.AvailabilityStatus.Unavailable, false);
     }
     ZALDATOInitAds.acFinish = this.ClaimRetentionAndSync;
@@ -640,11 +640,11 @@ public partial class SplashSceneController : SceneController
     base.Awake();
     this.infoText.text = "keys";
     this.ClearTutorialPrefs();
-    if (PlayerProgress.LastVisitTime == 391.0)
+    if (PlayerProgress.FirstRunTime == 391.0)
     {
       PlayerPrefs.DeleteAll();
       PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, -75), 1);
-      PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+      PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
       PlayerProgress.SetPlaneState(0, 1, UnlockState.AvailabilityStatus.Unavailable, false);
     }
     // When ads initialisation finishes, retention is processed and then level config is updated.
@@ -680,13 +680,13 @@ public partial class SplashSceneController : SceneController
     base.Awake();
     this.infoText.text = "plane_";
     this.ValidatePrefs();
-    // Runs once while LastVisitTime holds this value; afterwards LastVisitTime is the install
+    // Runs once while FirstRunTime holds this value; afterwards FirstRunTime is the install
     // time.
-    if (PlayerProgress.LastVisitTime == 792.0)
+    if (PlayerProgress.FirstRunTime == 792.0)
     {
       PlayerPrefs.DeleteAll();
       PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, 154), 1);
-      PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+      PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
       PlayerProgress.SetPlaneState(0, 0, UnlockState.AvailabilityStatus.Unavailable, true);
     }
     ZALDATOInitAds.acFinish = this.ReportTimeoutAfterRetry;

@@ -96,7 +96,7 @@ public abstract class GameTest : IDisposable
     /// <summary>A returning player (Splash wipes a first launch's prefs) who last logged in <paramref name="daysAgo"/> days ago (0: no new day).</summary>
     protected static void LastLoginDaysAgo(double daysAgo, int loginDay = 1, int received = 0)
     {
-        PlayerProgress.LastVisitTime = Now - daysAgo * Day;
+        PlayerProgress.FirstRunTime = Now - daysAgo * Day;
         PlayerProgress.LastLogin = Now - daysAgo * Day;
         PlayerProgress.LoginDay = loginDay;
         PlayerProgress.ReceivedLoginReward = received;

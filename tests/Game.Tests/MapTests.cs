@@ -17,7 +17,7 @@ public class MapTests : GameTest
     /// logged up to the open map are dropped.</summary>
     static MapSceneController OpenMap(bool firstRun = false, Action atMenu = null)
     {
-        if (!firstRun) PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
+        if (!firstRun) PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow);
         ToMenu();
         Engine.RunFrames(3);
         atMenu?.Invoke();   // after the new day's reset (win count, daily offers)

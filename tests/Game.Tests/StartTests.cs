@@ -71,14 +71,14 @@ public class StartTests : GameTest
         Assert.False(PlayerPrefs.HasKey("leftover"));
         Assert.Equal(3750, PlayerProgress.GetCurrency(CurrencyType.Gold));
         Assert.Equal(UnlockState.AvailabilityStatus.Available, PlayerProgress.Planes[0].Availability);
-        double stamped = PlayerProgress.LastVisitTime;
+        double stamped = PlayerProgress.FirstRunTime;
         Assert.InRange(StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), stamped), 0, 0.01);
 
         Relaunch();
         PlayerProgress.AddCurrency(new GameCurrency(CurrencyType.Gold, -750), 1);
         ToMenu();
         Assert.Equal(3000, PlayerProgress.GetCurrency(CurrencyType.Gold));    // no second starting gold
-        Assert.Equal(stamped, PlayerProgress.LastVisitTime);
+        Assert.Equal(stamped, PlayerProgress.FirstRunTime);
         Assert.Equal(17, PlayerPrefs.GetInt("check_Step_tutorial"));            // the tutorial counts as done
     }
 
@@ -87,7 +87,7 @@ public class StartTests : GameTest
     {
         ToMenu();                                                              // a player ...
         Relaunch();
-        PlayerProgress.LastVisitTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow.AddDays(-8));  // ... first seen 8 days ago
+        PlayerProgress.FirstRunTime = StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow.AddDays(-8));  // ... first seen 8 days ago
         ToMenu();
         Assert.Equal(new[] { "event retention_1", "event retention_7" }, FirebaseAnalytics.StandInEvents.Where(e => e.Contains("retention")));
         Assert.Equal(new[] { "retention_1", "retention_7" }, FBStandIn.Events.Where(e => e.Contains("retention")));
