@@ -25,7 +25,7 @@ public class MapSceneController : MonoBehaviour
 	public GameObject giftPrefab;
 	public Text starTotal;
 
-	Button buttonOpenLvAdd;
+	Button firstLevelButton;
 
 	void Awake()
 	{
@@ -89,7 +89,7 @@ public class MapSceneController : MonoBehaviour
 		levelRef.SetLevelData(id);
 		// The lambda captures this call's id, so each button selects its own level.
 		levelRef.button.onClick.AddListener(delegate { SelectLevel(id); });
-		if (id == 0) buttonOpenLvAdd = levelRef.button;
+		if (id == 0) firstLevelButton = levelRef.button;
 		DrawLine(levelRef, id);
 
 		// check Unlock Area.
@@ -232,7 +232,7 @@ public class MapSceneController : MonoBehaviour
 	IEnumerator WaitForTutorialButton(Action<Vector3> callback)
 	{
 		// Gives Awake's node setup one second to assign the first stage's button.
-		if (buttonOpenLvAdd == null)
+		if (firstLevelButton == null)
 		{
 			yield return new WaitForSeconds(1);
 		}
@@ -240,7 +240,7 @@ public class MapSceneController : MonoBehaviour
 		UnityEngine.UI.Button[] buttonList = FindObjectsOfType<UnityEngine.UI.Button>();
 		foreach (UnityEngine.UI.Button button in buttonList)
 		{
-			if (button.GetInstanceID() == buttonOpenLvAdd.GetInstanceID())
+			if (button.GetInstanceID() == firstLevelButton.GetInstanceID())
 			{
 				button.onClick.AddListener(OnEndTutorial);
 			}
@@ -254,13 +254,13 @@ public class MapSceneController : MonoBehaviour
 			}
 		}
 
-		callback(buttonOpenLvAdd.transform.position);
+		callback(firstLevelButton.transform.position);
 	}
 
 	public void OnEndTutorial()
 	{
 		// The listener is removed first, so later clicks do not end the tutorial again.
-		buttonOpenLvAdd.onClick.RemoveListener(OnEndTutorial);
+		firstLevelButton.onClick.RemoveListener(OnEndTutorial);
 
 		UnityEngine.UI.Button[] buttonList = FindObjectsOfType<UnityEngine.UI.Button>();
 		foreach (UnityEngine.UI.Button button in buttonList)
