@@ -61,7 +61,7 @@ public class RemoteConfigManager : LazySingleton<RemoteConfigManager> {
         get {
             // The long is cast straight to ResultFlags, so a remote value may combine flags or
             // hold bits the enum does not name.
-            return (ResultFlags)GetLong(AdStageStatusKey, 6L);
+            return (ResultFlags)GetLong(AdStageStatusKey, (long)ResultFlags.Both);
         }
     }
 
@@ -87,7 +87,7 @@ public class RemoteConfigManager : LazySingleton<RemoteConfigManager> {
             // results diverge.
             defaults.Add(AdPlayCountKey, 1);
             defaults.Add(AdStageIndexKey, 5);
-            defaults.Add(AdStageStatusKey, 6L);
+            defaults.Add(AdStageStatusKey, (long)ResultFlags.Both);
             defaults.Add(LevelConfigKey, "{}");
             defaults.Add(ForceUpdateKey, false);
             defaults.Add(UpdateMessageKey, string.Empty);
