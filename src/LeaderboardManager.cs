@@ -69,7 +69,7 @@ public class LeaderboardManager : MonoBehaviour
 
     public void LoadScore(GameMode gameMode, Action<PlayerRecord[]> onLoaded)
     {
-        if (((PlayGamesPlatform)PlayGamesPlatform.Instance).IsAuthenticated())
+        if (PlayGamesPlatform.Instance.IsAuthenticated())
         {
             ReportScore(gameMode, PlayerProgress.GetTotalHighscore());
             PlayGamesPlatform.Instance.LoadScores(GetLeaderboardId(gameMode), LeaderboardStart.TopScores, 10, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, delegate (LeaderboardScoreData topData)
