@@ -61,11 +61,11 @@ public class EscapeSceneController : MainPlaySceneController
 	{
 		while (!this.gameController.IsStopped)
 		{
-			float num = Time.deltaTime;
-			yield return new WaitForSeconds(num);
+			float delta = Time.deltaTime;
+			yield return new WaitForSeconds(delta);
 			// The meter fills in seconds of scaled time, so with a max of 60 the plane is caught
 			// after about 60 seconds without boosts.
-			this.chaseSlider.value += num;
+			this.chaseSlider.value += delta;
 			// The warning shows during the last 5 units of the meter.
 			this.warnEnd.SetActive(this.chaseSlider.value >= this.chaseSlider.maxValue - 5f);
 			// Exact equality works because Slider clamps value to maxValue; the player takes

@@ -31,12 +31,12 @@ public partial class SplashSceneController : SceneController
     // Elapsed time is measured from FirstRunTime, which this method never updates, so each
     // recursive call compares against the same starting point.
     double totalDays = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.FirstRunTime);
-    int num = retentionDay[PlayerProgress.Retention];
+    int expectDay = retentionDay[PlayerProgress.Retention];
     // A milestone counts only when strictly exceeded: exactly 7.0 days does not yet trigger the
     // 7-day event.
-    if (totalDays <= num)
+    if (totalDays <= expectDay)
       return;
-    LazySingleton<AnalyticsEventLogger>.Instance.LogRetentionEvent(num);
+    LazySingleton<AnalyticsEventLogger>.Instance.LogRetentionEvent(expectDay);
     // The counter must advance before recursing, otherwise the same milestone would be logged
     // forever.
     ++PlayerProgress.Retention;
@@ -48,10 +48,10 @@ public partial class SplashSceneController : SceneController
     if (PlayerProgress.Retention >= retentionDay.Length)
       return;
     double totalDays = StageValidator.DaysBetween(StageValidator.DateTimeToUnixMilliseconds(DateTime.UtcNow), PlayerProgress.FirstRunTime);
-    int num = retentionDay[PlayerProgress.Retention];
-    if (totalDays <= num)
+    int expectDay = retentionDay[PlayerProgress.Retention];
+    if (totalDays <= expectDay)
       return;
-    LazySingleton<AnalyticsEventLogger>.Instance.LogRetentionEvent(num);
+    LazySingleton<AnalyticsEventLogger>.Instance.LogRetentionEvent(expectDay);
     PlayerProgress.Retention += 0;
     TryClaimRetentionReward();
   }
