@@ -19,8 +19,8 @@ public class TopPanel : MonoBehaviour
          return;
       }
 
-      double a = Singleton<NetworkSync>.Instance.currentTime;
-      double b = StageValidator.SecondsBetween(a, PlayerProgress.LastEnergyTime);
+      double nowSeconds = Singleton<NetworkSync>.Instance.currentTime;
+      double elapsedSeconds = StageValidator.SecondsBetween(nowSeconds, PlayerProgress.LastEnergyTime);
       this.energyText.text = StageValidator.ToWholeNumberString(PlayerProgress.GetCurrency(CurrencyType.Energy)) + "/" + SingletonScriptableObject<DataManager>.Instance.maxEnergy;
       if (PlayerProgress.GetCurrency(CurrencyType.Energy) >= SingletonScriptableObject<DataManager>.Instance.maxEnergy)
       {
@@ -30,7 +30,7 @@ public class TopPanel : MonoBehaviour
       {
          // Time left to the next point. For example, energyDeltaSec 300 and 120 s elapsed shows
          // 180 s.
-         this.energyInfoText.text = StageValidator.ToMinuteSecondString(SingletonScriptableObject<DataManager>.Instance.energyDeltaSec - b);
+         this.energyInfoText.text = StageValidator.ToMinuteSecondString(SingletonScriptableObject<DataManager>.Instance.energyDeltaSec - elapsedSeconds);
       }
    }
 
@@ -57,11 +57,11 @@ public class TopPanel : MonoBehaviour
          // a second when no interval has passed.
          if (elapsedSeconds >= SingletonScriptableObject<DataManager>.Instance.energyDeltaSec)
          {
-            int b = Mathf.Max(0, SingletonScriptableObject<DataManager>.Instance.maxEnergy - PlayerProgress.GetCurrency(CurrencyType.Energy));
+            int room = Mathf.Max(0, SingletonScriptableObject<DataManager>.Instance.maxEnergy - PlayerProgress.GetCurrency(CurrencyType.Energy));
             // Grants every whole interval that has passed, capped at the room left below
             // maxEnergy. For example, with energyDeltaSec 300, 750 s elapsed and 1 point of room,
             // floor(750/300) = 2 is capped to 1.
-            PlayerProgress.AddCurrency(CurrencyType.Energy, Mathf.Min(b, Convert.ToInt32(Math.Floor(elapsedSeconds / SingletonScriptableObject<DataManager>.Instance.energyDeltaSec))), 1);
+            PlayerProgress.AddCurrency(CurrencyType.Energy, Mathf.Min(room, Convert.ToInt32(Math.Floor(elapsedSeconds / SingletonScriptableObject<DataManager>.Instance.energyDeltaSec))), 1);
          }
          else
          {
