@@ -41,13 +41,13 @@ public class AchievementsCheck : MonoBehaviour
 			}
         }
 
-		LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerAchievementRewardReceived, OnAchievementRewardReceived);
+		LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerAchievementRewardReceived, OnAchievementRewardReceived);
 		
     }
 
     private void OnDestroy()
     {
 		// Pairs with the subscription in Start so the bus stops calling into a destroyed object.
-		LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerAchievementRewardReceived, OnAchievementRewardReceived);
+		LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerAchievementRewardReceived, OnAchievementRewardReceived);
     }
 }

@@ -64,7 +64,7 @@ public class AchievementsSceneController : MonoBehaviour {
 
     private void OnAchievementItemClicked(AchievementGroup achievementGroup) {
         achievementGroup.ResetCurrentAchievement();
-        LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerAchievementRewardReceived, null);
+        LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerAchievementRewardReceived, null);
         // Rebuilds every item, which also drops this item's listener.
         UpdateView();
     }

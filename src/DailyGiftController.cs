@@ -7,8 +7,8 @@ public class DailyGiftController : MonoBehaviour
 
     void Awake()
     {
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerDailyRewardArchieved, ON_PLAYER_DAILY_REWARD_ARCHIEVED);
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerDailyRewardReceived, ON_PLAYER_DAILY_REWARD_RECEIVED);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerDailyRewardArchieved, ON_PLAYER_DAILY_REWARD_ARCHIEVED);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerDailyRewardReceived, ON_PLAYER_DAILY_REWARD_RECEIVED);
         // Covers a gift unlocked before this object existed, since the event may have fired
         // already.
         if (PlayerProgress.ReceivedLoginReward < PlayerProgress.LoginDay)
@@ -25,8 +25,8 @@ public class DailyGiftController : MonoBehaviour
     void OnDestroy()
     {
         // Must mirror Awake's subscriptions so the bus never calls into a destroyed object.
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerDailyRewardArchieved, ON_PLAYER_DAILY_REWARD_ARCHIEVED);
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerDailyRewardReceived, ON_PLAYER_DAILY_REWARD_RECEIVED);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerDailyRewardArchieved, ON_PLAYER_DAILY_REWARD_ARCHIEVED);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerDailyRewardReceived, ON_PLAYER_DAILY_REWARD_RECEIVED);
     }
 
     void ON_PLAYER_DAILY_REWARD_RECEIVED(object data)

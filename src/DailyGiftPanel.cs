@@ -70,7 +70,7 @@ public class DailyGiftPanel : MonoBehaviour
     {
         if (_tutorialStep >= walkthroughButtons.Length)
         {
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnNextStepWalkthrough, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnNextStepWalkthrough, null);
             return;
         }
 

@@ -60,10 +60,10 @@ public class DailyInAppPopup : MonoBehaviour
         });
         panel.OnHide.AddListener(delegate
         {
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnNewPopupHide, panel.gameObject);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnNewPopupHide, panel.gameObject);
             Object.Destroy(gameObject);
         });
         panel.Show();
-        LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnNewPopupShow, panel.gameObject);
+        LazySingleton<EventBus>.Instance.Publish(GameEvent.OnNewPopupShow, panel.gameObject);
     }
 }

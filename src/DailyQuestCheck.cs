@@ -22,16 +22,16 @@ public class DailyQuestCheck : MonoBehaviour
             }
         }
 
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerDailyQuestRewardReceived, OnDailyQuestChanged);
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerDailyQuestReset, OnDailyQuestChanged);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerDailyQuestRewardReceived, OnDailyQuestChanged);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerDailyQuestReset, OnDailyQuestChanged);
     }
 
     private void OnDestroy()
     {
         // A new delegate is built here, so removal relies on delegate equality with the one
         // subscribed in Start (same target and method).
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerDailyQuestRewardReceived, OnDailyQuestChanged);
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerDailyQuestReset, OnDailyQuestChanged);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerDailyQuestRewardReceived, OnDailyQuestChanged);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerDailyQuestReset, OnDailyQuestChanged);
     }
 
     private void OnDailyQuestChanged(object param)

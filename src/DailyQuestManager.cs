@@ -33,10 +33,10 @@ public class DailyQuestManager : Singleton<DailyQuestManager> {
     }
     // Start is called before the first frame update
     void Start() {
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnNewDay, GenerateNewQuests);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnNewDay, GenerateNewQuests);
     }
     public void OnDestroy() {
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnNewDay, GenerateNewQuests);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnNewDay, GenerateNewQuests);
     }
     /// <summary>
     /// Resets progress on every quest in the pool, not only today's, before the new picks are
@@ -57,6 +57,6 @@ public class DailyQuestManager : Singleton<DailyQuestManager> {
                     .ToArray();
         // Emptied so TodaysQuests reloads from the new indexes on its next read.
         mDailyQuests = new List<DailyQuest>();
-        LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerDailyQuestReset, null);
+        LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerDailyQuestReset, null);
     }
 }

@@ -15,12 +15,12 @@ public class DailyQuestSceneController : MonoBehaviour
 
     private void OnEnable()
     {
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnNewDay, Reset);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnNewDay, Reset);
     }
 
     private void OnDisable()
     {
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnNewDay, Reset);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnNewDay, Reset);
     }
 
     private void Reset(object data)
@@ -86,7 +86,7 @@ public class DailyQuestSceneController : MonoBehaviour
     private void getReward(DailyQuest q)
     {
         q.ClaimAndGrantAll();
-        LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerDailyQuestRewardReceived, null);
+        LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerDailyQuestRewardReceived, null);
         // Rebuilding destroys and recreates every item and restarts the countdown.
         UpdateView();
     }

@@ -16,7 +16,7 @@ public class EscapeSceneController : MainPlaySceneController
 		this.gameController.canCount = false;
 		LevelEnviroment levelEnviroment = SingletonScriptableObject<DataManager>.Instance.enviroments[this.levelData.diffs[0].background];
 		this.gameController.background.MainTexture = levelEnviroment.background;
-		LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerBoostSpeed, this.OnBoostSpeed);
+		LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerBoostSpeed, this.OnBoostSpeed);
 	}
 
 	protected override void Start()
@@ -104,7 +104,7 @@ public class EscapeSceneController : MainPlaySceneController
 		base.OnDestroy();
 		// Unsubscribes with a new delegate for the same handler, matching the one subscribed in
 		// Awake.
-		LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerBoostSpeed, this.OnBoostSpeed);
+		LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerBoostSpeed, this.OnBoostSpeed);
 	}
 
 	public override void PauseGame()

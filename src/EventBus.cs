@@ -404,7 +404,7 @@ public class EventBus : LazySingleton<EventBus> {
             handlers.Remove(gameEvent);
         }
     }
-    public void Unsubscribe41(GameEvent gameEvent, Action<object> handler) {
+    public void Unsubscribe(GameEvent gameEvent, Action<object> handler) {
         if (handler == null) {
             return;
         }
@@ -542,7 +542,7 @@ public class EventBus : LazySingleton<EventBus> {
     public void ClearHandlers59() {
         handlers.Clear();
     }
-    public void Subscribe60(GameEvent gameEvent, Action<object> handler) {
+    public void Subscribe(GameEvent gameEvent, Action<object> handler) {
         if (handler == null) {
             return;
         }
@@ -577,7 +577,7 @@ public class EventBus : LazySingleton<EventBus> {
             handlers[gameEvent] -= handler;
         }
     }
-    public void Publish63(GameEvent gameEvent, object data = null) {
+    public void Publish(GameEvent gameEvent, object data = null) {
         if (!handlers.ContainsKey(gameEvent)) {
             return;
         }

@@ -12,7 +12,7 @@ public class InAppFirstTimeCheck : MonoBehaviour
 			// Only an unbought pack listens. A bought one hides at once and subscribes to nothing.
 			if (!PlayerProgress.HasBuyGold)
 			{
-				LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPurchaseGold, OnPurchased);
+				LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPurchaseGold, OnPurchased);
 			}
 			else
 			{
@@ -22,7 +22,7 @@ public class InAppFirstTimeCheck : MonoBehaviour
 		case CurrencyType.Diamond:
 			if (!PlayerProgress.HasBuyDiamond)
 			{
-				LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPurchaseDiamond, OnPurchased);
+				LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPurchaseDiamond, OnPurchased);
 			}
 			else
 			{
@@ -32,7 +32,7 @@ public class InAppFirstTimeCheck : MonoBehaviour
 		case CurrencyType.Energy:
 			if (!PlayerProgress.HasBuyEnergy)
 			{
-				LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPurchaseEnergy, OnPurchased);
+				LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPurchaseEnergy, OnPurchased);
 			}
 			else
 			{
@@ -50,9 +50,9 @@ public class InAppFirstTimeCheck : MonoBehaviour
 		// Removes all three purchase events whatever the type, so switching the type while active
 		// still unsubscribes the right one. Disabling from OnPurchased lands here and drops the
 		// handler.
-		LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPurchaseGold, OnPurchased);
-		LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPurchaseDiamond, OnPurchased);
-		LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPurchaseEnergy, OnPurchased);
+		LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPurchaseGold, OnPurchased);
+		LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPurchaseDiamond, OnPurchased);
+		LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPurchaseEnergy, OnPurchased);
 	}
 
 	private void OnPurchased(object data)

@@ -58,7 +58,7 @@ public class InfoPopup : MonoBehaviour
 		// still publishes OnNewPopupHide and runs onClose.
 		panel.OnHide.AddListener(delegate
 		{
-			LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnNewPopupHide, panel.gameObject);
+			LazySingleton<EventBus>.Instance.Publish(GameEvent.OnNewPopupHide, panel.gameObject);
 			onClose?.Invoke();
 			// The popup removes itself once the panel hides, so each instance is shown once and
 			// listeners added here never pile up across calls.
@@ -75,6 +75,6 @@ public class InfoPopup : MonoBehaviour
 		{
 			panel.Hide();
 		});
-		LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnNewPopupShow, panel.gameObject);
+		LazySingleton<EventBus>.Instance.Publish(GameEvent.OnNewPopupShow, panel.gameObject);
 	}
 }

@@ -271,6 +271,6 @@ public class MapSceneController : MonoBehaviour
 		}
 
 		// Tells the walkthrough to move on once every button is re-enabled.
-		LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnNextStepWalkthrough, null);
+		LazySingleton<EventBus>.Instance.Publish(GameEvent.OnNextStepWalkthrough, null);
 	}
 }

@@ -291,14 +291,14 @@ public class MenuSceneController : SceneController
         // this point take part in OnUnhandledIAP.
         storeIAPButtons = this.allItemShopCanvas.gameObject.GetComponentsInChildren<IAPButton>();
         IAPButton.IAPButtonStoreManager storeManager = IAPButton.IAPButtonStoreManager.Instance;
-        // This subscription is paired with the Unsubscribe41 in OnDestroy so no handler outlives
+        // This subscription is paired with the Unsubscribe in OnDestroy so no handler outlives
         // the scene.
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerPlaneChanged, MenuSceneController_OnPlayerPlaneChanged);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerPlaneChanged, MenuSceneController_OnPlayerPlaneChanged);
     }
 
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerPlaneChanged, MenuSceneController_OnPlayerPlaneChanged);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerPlaneChanged, MenuSceneController_OnPlayerPlaneChanged);
     }
 }

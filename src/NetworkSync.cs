@@ -109,7 +109,7 @@ public class NetworkSync : Singleton<NetworkSync>
                     PlayerProgress.ReceivedLoginReward = 0;
                 }
 
-                LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerDailyRewardArchieved, null);
+                LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerDailyRewardArchieved, null);
             }
         }
 
@@ -124,7 +124,7 @@ public class NetworkSync : Singleton<NetworkSync>
         {
             onlineIdx = onlineIdx + 1;
             PlayerProgress.PlayerMaxOnlineReward = onlineIdx;
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerOnlineRewardArchieved, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerOnlineRewardArchieved, null);
         }
     }
 
@@ -159,9 +159,9 @@ public class NetworkSync : Singleton<NetworkSync>
         // the saved ones.
         onlineTime = PlayerProgress.PlayerOnlineTime;
         onlineIdx = PlayerProgress.PlayerMaxOnlineReward;
-        LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerOnlineRewardReceived, null);
-        LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerDailyRewardReceived, null);
-        LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnNewDay, null);
+        LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerOnlineRewardReceived, null);
+        LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerDailyRewardReceived, null);
+        LazySingleton<EventBus>.Instance.Publish(GameEvent.OnNewDay, null);
     }
 
     void OnTimeStampReceived(string jsonString)

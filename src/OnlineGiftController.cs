@@ -6,8 +6,8 @@ public class OnlineGiftController : MonoBehaviour
 
     void Awake()
     {
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerOnlineRewardArchieved, ArchieveReward);
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerOnlineRewardReceived, ReceiveReward);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerOnlineRewardArchieved, ArchieveReward);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerOnlineRewardReceived, ReceiveReward);
         // Sets the badge from the current gift list at startup, since no event fires for gifts
         // already earned before this object existed.
         ReceiveReward(null);
@@ -16,8 +16,8 @@ public class OnlineGiftController : MonoBehaviour
     void OnDestroy()
     {
         // Unsubscribes both handlers so the bus stops calling into this destroyed object.
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerOnlineRewardArchieved, ArchieveReward);
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerOnlineRewardReceived, ReceiveReward);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerOnlineRewardArchieved, ArchieveReward);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerOnlineRewardReceived, ReceiveReward);
     }
 
     private void ArchieveReward(object sender)

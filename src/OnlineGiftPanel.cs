@@ -22,8 +22,8 @@ public class OnlineGiftPanel : MonoBehaviour
     {
         // Subscribing here pairs with the unsubscribes in OnUnview; calling OnView twice without
         // OnUnview would register RefreshItems twice and rebuild the list twice per event.
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerOnlineRewardArchieved, RefreshItems);
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerOnlineRewardReceived, RefreshItems);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerOnlineRewardArchieved, RefreshItems);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerOnlineRewardReceived, RefreshItems);
         RefreshItems(null);
     }
 
@@ -44,8 +44,8 @@ public class OnlineGiftPanel : MonoBehaviour
         {
             Destroy(child.gameObject);
         }
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerOnlineRewardArchieved, RefreshItems);
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerOnlineRewardReceived, RefreshItems);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerOnlineRewardArchieved, RefreshItems);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerOnlineRewardReceived, RefreshItems);
     }
 
     void RefreshItems(object data)

@@ -311,7 +311,7 @@ public class Player : Airplane
 
     private IEnumerator BoostRoutine()
     {
-        LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerBoostSpeed);
+        LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerBoostSpeed);
         boostEff.SetActive(true);
         // Speeds up the whole game, so the wait uses real time to last the full boost duration
         // rather than a third of it.

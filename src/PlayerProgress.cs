@@ -490,7 +490,7 @@ public static class PlayerProgress
         set
         {
             PlayerPrefsElite.SetInt(GOLD_KEY, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerGoldChanged, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerGoldChanged, null);
         }
     }
 
@@ -504,7 +504,7 @@ public static class PlayerProgress
         set
         {
             PlayerPrefsElite.SetInt(DIAMOND_KEY, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerDiamondChanged, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerDiamondChanged, null);
         }
     }
 
@@ -543,7 +543,7 @@ public static class PlayerProgress
             }
             // Saved after the timer check, so the comparisons above see the previous amount.
             PlayerPrefsElite.SetInt(ENERGY_KEY, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerEnergyChanged, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerEnergyChanged, null);
         }
     }
 
@@ -697,7 +697,7 @@ public static class PlayerProgress
         set
         {
             PlayerPrefsElite.SetInt(PLANE_KEY, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerPlaneChanged, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerPlaneChanged, null);
         }
         get
         {
@@ -753,7 +753,7 @@ public static class PlayerProgress
                 // An index past the known planes is appended, which assumes it is the next index.
                 Planes.Add(playerPlaneData);
             }
-        LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerPlaneStateChanged, index);
+        LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerPlaneStateChanged, index);
     }
 
     /// <summary>
@@ -804,7 +804,7 @@ public static class PlayerProgress
         set
         {
             PlayerPrefsElite.SetInt(PREITEM_AMMO, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerPreItemAmmoChanged, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerPreItemAmmoChanged, null);
         }
         get
         {
@@ -816,7 +816,7 @@ public static class PlayerProgress
         set
         {
             PlayerPrefsElite.SetInt(PREITEM_HEALTH, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerPreItemHealthChanged, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerPreItemHealthChanged, null);
         }
         get
         {
@@ -828,7 +828,7 @@ public static class PlayerProgress
         set
         {
             PlayerPrefsElite.SetInt(PREITEM_SKILL, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerPreItemSkillChanged, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerPreItemSkillChanged, null);
         }
         get
         {
@@ -869,7 +869,7 @@ public static class PlayerProgress
     public static int[] PlayerReceivedOnlineReward
     {
         set { PlayerPrefsElite.SetIntArray(RECEIVED_ORDER_KEY, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerOnlineRewardReceived, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerOnlineRewardReceived, null);
         }
         get { 
             // Padded with zeros up to PlayerMaxOnlineReward so every reward slot can be indexed. A
@@ -915,7 +915,7 @@ public static class PlayerProgress
     {
         // Every write announces a daily reward, even when the value is unchanged.
         set { PlayerPrefsElite.SetInt(RECEIVED_LOGIN_KEY, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerDailyRewardReceived, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerDailyRewardReceived, null);
             }
         get { return ReadInt(RECEIVED_LOGIN_KEY, 0); }
     }
@@ -927,7 +927,7 @@ public static class PlayerProgress
     public static bool HasBuyGold
     {
         set { PlayerPrefsElite.SetBoolean(BUY_GOLD_KEY, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPurchaseGold, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPurchaseGold, null);
         }
         get
         {
@@ -938,7 +938,7 @@ public static class PlayerProgress
     public static bool HasBuyDiamond
     {
         set { PlayerPrefsElite.SetBoolean(BUY_DIAMOND_KEY, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPurchaseDiamond, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPurchaseDiamond, null);
         }
         get
         {
@@ -949,7 +949,7 @@ public static class PlayerProgress
     public static bool HasBuyEnergy
     {
         set { PlayerPrefsElite.SetBoolean(BUY_ENERGY_KEY, value);
-            LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPurchaseEnergy, null);
+            LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPurchaseEnergy, null);
         }
         get
         {

@@ -23,13 +23,13 @@ public class PreItemController : MonoBehaviour
         switch (item.type)
         {
             case UpgradeCategory.Damange:
-                LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerPreItemAmmoChanged, RefreshStock);
+                LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerPreItemAmmoChanged, RefreshStock);
                 break;
             case UpgradeCategory.Health:
-                LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerPreItemHealthChanged, RefreshStock);
+                LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerPreItemHealthChanged, RefreshStock);
                 break;
             case UpgradeCategory.Skill:
-                LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerPreItemSkillChanged, RefreshStock);
+                LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerPreItemSkillChanged, RefreshStock);
                 break;
         }
 
@@ -48,13 +48,13 @@ public class PreItemController : MonoBehaviour
         switch (item.type)
         {
             case UpgradeCategory.Damange:
-                LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerPreItemAmmoChanged, RefreshStock);
+                LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerPreItemAmmoChanged, RefreshStock);
                 break;
             case UpgradeCategory.Health:
-                LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerPreItemHealthChanged, RefreshStock);
+                LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerPreItemHealthChanged, RefreshStock);
                 break;
             case UpgradeCategory.Skill:
-                LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerPreItemSkillChanged, RefreshStock);
+                LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerPreItemSkillChanged, RefreshStock);
                 break;
         }
     }

@@ -17,15 +17,15 @@ public class SceneController : MonoBehaviour
 
     protected virtual void Awake()
     {
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnNewPopupShow, PushPopupOnTop);
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnNewPopupHide, RemovePopupOnHide);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnNewPopupShow, PushPopupOnTop);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnNewPopupHide, RemovePopupOnHide);
     }
     protected virtual void OnDestroy()
     {
         // Unsubscribes the same handlers added in Awake so the bus keeps no references to a
         // destroyed controller.
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnNewPopupShow, PushPopupOnTop);
-        LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnNewPopupHide, RemovePopupOnHide);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnNewPopupShow, PushPopupOnTop);
+        LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnNewPopupHide, RemovePopupOnHide);
     }
 
     protected virtual void PushPopupOnTop(object param)

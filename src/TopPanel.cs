@@ -39,9 +39,9 @@ public class TopPanel : MonoBehaviour
       // Fills in the balances right away, because the subscribed events only fire on later
       // changes.
       this.DisplayMoney(null);
-      LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerGoldChanged, this.DisplayMoney);
-      LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerDiamondChanged, this.DisplayMoney);
-      LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerEnergyChanged, this.DisplayEnergy);
+      LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerGoldChanged, this.DisplayMoney);
+      LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerDiamondChanged, this.DisplayMoney);
+      LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerEnergyChanged, this.DisplayEnergy);
    }
 
    private IEnumerator RefillEnergy()
@@ -106,9 +106,9 @@ public class TopPanel : MonoBehaviour
    {
       // A fresh delegate over the same instance and method compares equal to the one subscribed in
       // Awake.
-      LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerGoldChanged, this.DisplayMoney);
-      LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerDiamondChanged, this.DisplayMoney);
-      LazySingleton<EventBus>.Instance.Unsubscribe41(GameEvent.OnPlayerEnergyChanged, this.DisplayEnergy);
+      LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerGoldChanged, this.DisplayMoney);
+      LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerDiamondChanged, this.DisplayMoney);
+      LazySingleton<EventBus>.Instance.Unsubscribe(GameEvent.OnPlayerEnergyChanged, this.DisplayEnergy);
    }
 
    private void OnEnable()

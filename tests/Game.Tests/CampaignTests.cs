@@ -144,7 +144,7 @@ public class CampaignTests : GameTest
         Play(0);
         var p = Pilot.player;
         var boosts = new List<object>();
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnPlayerBoostSpeed, boosts.Add);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnPlayerBoostSpeed, boosts.Add);
         p.Hit(50);
         Game.SpawnBonusItem(p.transform.position, PowerUpType.Health);                 // drops where a plane died, onto the player
         Assert.True(Engine.RunUntil(() => p.HealthPoint > 50, 10));

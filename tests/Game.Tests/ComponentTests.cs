@@ -604,7 +604,7 @@ public class ComponentTests : GameTest
         Assert.True(Engine.RunUntil(() => meter.value >= 8f, 60 * 30));
         Assert.True(run.mainCanvas.activeSelf && !run.warnEnd.activeSelf);
         float before = meter.value;
-        LazySingleton<EventBus>.Instance.Publish63(GameEvent.OnPlayerBoostSpeed);   // a boost, as the player's pickup sends it
+        LazySingleton<EventBus>.Instance.Publish(GameEvent.OnPlayerBoostSpeed);   // a boost, as the player's pickup sends it
         Engine.RunSeconds(DataManager.Instance.powerupBoostDuration + 0.1f);
         Assert.True(meter.value < before);
         Assert.True(Engine.RunUntil(() => run.warnEnd.activeSelf, 60 * 30));   // the last 5 units warn

@@ -244,7 +244,7 @@ public class MapTests : GameTest
         var map = OpenMap();
         Vector3? pointed = null;
         bool next = false;
-        LazySingleton<EventBus>.Instance.Subscribe60(GameEvent.OnNextStepWalkthrough, _ => next = true);
+        LazySingleton<EventBus>.Instance.Subscribe(GameEvent.OnNextStepWalkthrough, _ => next = true);
         map.ShowTutorial(p => pointed = p);
         Engine.RunFrame();
         var first = Node(map, 0).button;
