@@ -116,7 +116,7 @@ public class CampaignSceneController : MainPlaySceneController {
             }
             Time.timeScale = 0;
             LazySingleton<AnalyticsEventLogger>.Instance.LogPauseUnpause(true);
-            pausePanel.UpdateView(currentMission.GetMissionTextVariant17());
+            pausePanel.UpdateView(currentMission.GetMissionText());
             pausePanel.GetComponent<UIController>().Show();
         }
     }

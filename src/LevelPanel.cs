@@ -119,7 +119,7 @@ public class LevelPanel : MonoBehaviour
         }
         // Clamped to 2 for the stored setting, while data.diffs is indexed with the raw value.
         PlayerProgress.SelectedLevelDifficulty = Mathf.Min(diff, 2);
-        description.text = data.diffs[diff].mission.GetMissionTextVariant17();
+        description.text = data.diffs[diff].mission.GetMissionText();
         // A difficulty below Stars has already been cleared, so its star shows as earned.
         starGot.SetActive(stage.Stars > diff);
         starNot.SetActive(!starGot.activeSelf);
@@ -182,7 +182,7 @@ public class LevelPanel : MonoBehaviour
         // Adds the price when the item turns on and subtracts it when it turns off, so Price stays
         // the sum of selected items, e.g. 100 + 250 = 350, back to 250 after untoggling the first.
         Price += (target.Selected ? preItem.price.value : (-preItem.price.value));
-        preItemDes.text = preItem.GetItemDescription14();
+        preItemDes.text = preItem.GetItemDescription();
         preItemDes.gameObject.SetActive(true);
     }
 

@@ -14,6 +14,6 @@ public class MissionText : MonoBehaviour
         // SelectedLevel and SelectedLevelDifficulty index arrays directly; out-of-range values
         // throw.
         StageData stageData = SingletonScriptableObject<DataManager>.Instance.gameLevels[levelIndex];
-        GetComponent<Text>().text = stageData.diffs[PlayerProgress.SelectedLevelDifficulty].mission.GetMissionTextVariant17();
+        GetComponent<Text>().text = stageData.diffs[PlayerProgress.SelectedLevelDifficulty].mission.GetMissionText();
     }
 }

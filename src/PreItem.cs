@@ -266,7 +266,7 @@ public class PreItem : ScriptableObject
     /// <summary>
     /// Returns the same text as GetItemDescription01 for each type.
     /// </summary>
-    public string GetItemDescription14()
+    public string GetItemDescription()
     {
         switch (type)
         {

@@ -12,6 +12,6 @@ public class PreItemShopPanel : MonoBehaviour {
 		foreach (PreItemPack pack in packs) {
 			pack.UpdateView (item);
 		}
-		description.text = item.GetItemDescription14 ();
+		description.text = item.GetItemDescription ();
 	}
 }

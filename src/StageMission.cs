@@ -94,7 +94,7 @@ public string GetMissionTextVariant16() { switch (type) { case StageMissionType.
 /// The threshold here is 0, so only zero or negative values read as survive. Any positive value,
 /// even 0.1, gets the health text.
 /// </summary>
-public string GetMissionTextVariant17() { switch (type) { case StageMissionType.KillTotal: return string.Format(ScriptLocalization.mission_kill, value); case StageMissionType.HPPC: if (value <= 0f) { return ScriptLocalization.mission_survive; } return string.Format(ScriptLocalization.mission_health, value); case StageMissionType.KillPC: return string.Format(ScriptLocalization.mission_percent_kill, value); case StageMissionType.Target: return ScriptLocalization.mission_boss; default: return string.Empty; } }
+public string GetMissionText() { switch (type) { case StageMissionType.KillTotal: return string.Format(ScriptLocalization.mission_kill, value); case StageMissionType.HPPC: if (value <= 0f) { return ScriptLocalization.mission_survive; } return string.Format(ScriptLocalization.mission_health, value); case StageMissionType.KillPC: return string.Format(ScriptLocalization.mission_percent_kill, value); case StageMissionType.Target: return ScriptLocalization.mission_boss; default: return string.Empty; } }
 /// <summary>
 /// HPPC values up to 896 read as survive; anything above shows the health text.
 /// </summary>

@@ -98,7 +98,7 @@ public class MapTests : GameTest
         Assert.Equal("STAGE 2", panel.level.text);
         // opens on the highest difficulty its stars allow (rank 1: normal)
         var diff = Data.gameLevels[1].diffs[1];
-        Assert.Equal(diff.mission.GetMissionTextVariant17(), panel.description.text);
+        Assert.Equal(diff.mission.GetMissionText(), panel.description.text);
         Assert.Equal(diff.firstReward.value.ToString(), panel.firstReward.mainText.text);
         Assert.True(panel.normalButton.Selected);
         Assert.True(panel.star1.isOn);
@@ -150,7 +150,7 @@ public class MapTests : GameTest
         var health = map.levelPanel.healthPreItem.GetComponent<PreItemController>();
         Assert.False(health.stockButton.gameObject.activeSelf);
         Click(health.buyButton);
-        Assert.Equal(health.item.GetItemDescription14(), map.preItemShopPanel.description.text);
+        Assert.Equal(health.item.GetItemDescription(), map.preItemShopPanel.description.text);
         Assert.Empty(Engine.Exceptions);
     }
 

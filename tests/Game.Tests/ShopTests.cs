@@ -257,7 +257,7 @@ public class ShopTests : GameTest
         Assert.False(panel.gameObject.activeSelf);
         Click(slot.buyButton);
         Assert.True(panel.gameObject.activeSelf);
-        Assert.Equal(slot.item.GetItemDescription14(), panel.description.text);
+        Assert.Equal(slot.item.GetItemDescription(), panel.description.text);
         Assert.Equal(panel.packs.Select(p => StageValidator.ToWholeNumberString(slot.item.price.value * p.quantity)), panel.packs.Select(p => p.buyButton.mainText.text));
         Click(panel.packs[0].buyButton);                                     // 1 for 150
         Assert.Equal("1", slot.stockButton.GetComponentInChildren<Text>().text);
