@@ -55,7 +55,6 @@ namespace FullSerializer
             }
         }
 
-
         /// <summary>
         /// A new instance: ScriptableObjects through ScriptableObject.CreateInstance, arrays empty,
         /// other types through their parameterless constructor (any access), or uninitialized
