@@ -23,14 +23,14 @@ public class AchievementsSceneController : MonoBehaviour {
         }
 
         List<AchievementGroup> itemsSorted = SingletonScriptableObject<DataManager>.Instance.achievements.ToList();
-        // The comparer checks x before y, so it is not symmetric when both groups are claimable or
-        // done; ties between such groups can land in any order.
+        // Claimable groups rank highest and done groups lowest; two groups of the same kind are
+        // equal, so the comparer gives the same answer whichever one comes first.
         itemsSorted.Sort((xAchievementGroup, yAchievementGroup) => {
             if(xAchievementGroup.currentAchievement.CanUnlockByValue()) {
-                return 1;
+                return yAchievementGroup.currentAchievement.CanUnlockByValue() ? 0 : 1;
             }
             if(xAchievementGroup.isDone) {
-                return -1;
+                return yAchievementGroup.isDone ? 0 : -1;
             }
             if(yAchievementGroup.currentAchievement.CanUnlockByValue()) {
                 return -1;
