@@ -499,8 +499,9 @@ public partial class BulletSpawner : PooledObject
         }
 
         // Only bullets still parented under the spawner are recycled here, which means the
-        // stickToGun ones. Free-flying bullets are left to finish on their own.
-        Bullet[] bullets = this.gameObject.GetComponentsInChildren<Bullet>();
+        // stickToGun ones. Free-flying bullets are left to finish on their own. The spawner is
+        // inactive by now, so the lookup includes inactive children.
+        Bullet[] bullets = this.gameObject.GetComponentsInChildren<Bullet>(true);
 
         foreach (Bullet bullet in bullets)
         {
