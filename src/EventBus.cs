@@ -378,11 +378,10 @@ public class EventBus : LazySingleton<EventBus> {
         }
     }
     /// <summary>
-    /// This replaces the registry with an empty one each time the hook runs, so anything subscribed
-    /// before it is gone afterwards. A subscription only survives until the next call.
+    /// The per-frame hook leaves the registry as it is, so a subscription lasts until it is
+    /// unsubscribed or the bus is reset.
     /// </summary>
     public override void OnUpdate() {
-        handlers = new Dictionary<GameEvent, Action<object>>();
     }
     public void ClearHandlers38() {
         handlers.Clear();

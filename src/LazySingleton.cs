@@ -1,7 +1,7 @@
 /// <summary>
 /// A plain C# singleton made with new T() on first use. Only OnCreated runs on creation; the other
-/// hooks are for subclasses (EventBus's overrides drop every subscription, so nothing calls them on a
-/// timer).
+/// hooks are for subclasses (EventBus's load, save and reset overrides drop every subscription, so
+/// nothing calls them on a timer).
 /// </summary>
 public abstract class LazySingleton<T> where T : LazySingleton<T>, new() {
 	private static T instance;
