@@ -258,8 +258,9 @@ public class SdkTests : GameTest
         Engine.RunFrame();
         Debug.LogException(new InvalidOperationException("boom"));                         // what the engine does with an unhandled one
         Debug.LogError("not an exception");
-        var recorded = AndroidDevice.Calls.Where(c => c.Contains("Would record custom exception")).ToArray();
-        Assert.Contains(recorded, c => c.Contains("InvalidOperationException, boom"));
+        var recorded = AndroidDevice.Calls.Where(c => c.Contains("jni NewStringUTF")).ToArray();   // the device's crash service gets a Java exception
+        Assert.Contains(recorded, c => c.Contains("InvalidOperationException : boom"));
+        Assert.Contains(AndroidDevice.Calls, c => c.Contains("logException"));
         Assert.DoesNotContain(recorded, c => c.Contains("not an exception"));
     }
 

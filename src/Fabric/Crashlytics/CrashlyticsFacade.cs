@@ -16,8 +16,8 @@ namespace Fabric.Crashlytics
         private static readonly CrashlyticsLogger impl;
         static CrashlyticsFacade()
         {
-            // Always the fallback logger; no platform check happens here.
-            impl = new CrashlyticsLogger();
+            // The Android bridge on an Android device, else the fallback logger.
+            impl = Application.platform == RuntimePlatform.Android ? CrashlyticsLogger.GetLogger() : new CrashlyticsLogger();
         }
 
         public static void RecordLogEntry(string name, string reason, string stackTraceString)
