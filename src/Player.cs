@@ -296,10 +296,11 @@ public class Player : Airplane
     private IEnumerator SuperTimer()
     {
         var _waitTimer = new WaitForSeconds(1f);
-        // Counts down in whole seconds, so a duration of 5.5 runs six ticks.
+        // Counts down in whole seconds, so a duration of 5.5 runs six ticks; the timer stops at
+        // zero, which marks super fire as over.
         while (superTimeLeft > 0)
         {
-            --superTimeLeft;
+            superTimeLeft = Mathf.Max(0f, superTimeLeft - 1f);
             yield return _waitTimer;
         }
         // Undoes the super scaling on the top gun level that UpgradeSuper fired, then resumes the

@@ -161,6 +161,12 @@ public class CampaignTests : GameTest
         Assert.Single(boosts);
         Engine.RunSeconds(3.2f);
         Assert.Equal(1f, Time.timeScale);                                              // ... for powerupBoostDuration real seconds
+        DataManager.Instance.powerupAmmoDuration = 1.5f;                               // super fire for a time that is not whole seconds
+        Pilot.UpgradeSuper();
+        Assert.True(p.upgradeEff.activeSelf);
+        Assert.True(Engine.RunUntil(() => !p.upgradeEff.activeSelf, 200));             // it ends ...
+        Pilot.UpgradeSuper();
+        Assert.True(p.upgradeEff.activeSelf);                                          // ... and the next one starts it again
         Assert.Empty(Engine.Exceptions);
     }
 
