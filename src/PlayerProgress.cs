@@ -528,8 +528,7 @@ public static class PlayerProgress
         }
         set
         {
-            // Any pending energy reminder is cleared on every change. It is scheduled again only
-            // when the condition below holds.
+            // Any pending energy reminder is cleared on every change; the branches below set it again.
             LocalNotificationManager.Instance.Clear();
             // PlayerEnergy still holds the old value here because the write comes later. The
             // refill timer restarts on a gain, or on the first drop below the maximum from full.
@@ -540,6 +539,12 @@ public static class PlayerProgress
                 // point and a new value of 3, it fires in 600 s. A value at or above the maximum
                 // gives zero or a negative delay.
                 LocalNotificationManager.Instance.CreateNotification(PowerUpType2.FullEnergy, TimeSpan.FromSeconds((DataManager.Instance.maxEnergy - value) * DataManager.Instance.energyDeltaSec));
+            }
+            else if (value < DataManager.Instance.maxEnergy)
+            {
+                // Spent again below the maximum: the refill timer runs on, so the reminder is set
+                // for the points still missing less the time since the timer started.
+                LocalNotificationManager.Instance.CreateNotification(PowerUpType2.FullEnergy, TimeSpan.FromSeconds((DataManager.Instance.maxEnergy - value) * DataManager.Instance.energyDeltaSec - StageValidator.SecondsBetween(Singleton<NetworkSync>.Instance.currentTime, LastEnergyTime)));
             }
             // Saved after the timer check, so the comparisons above see the previous amount.
             PlayerPrefsElite.SetInt(ENERGY_KEY, value);

@@ -212,6 +212,12 @@ public class GiftTests : GameTest
         Assert.Equal(DataManager.Instance.maxEnergy, PlayerProgress.GetCurrency(CurrencyType.Energy));
         Assert.Contains(ServiceHub.Lines, l => l.StartsWith("[Notifications] cancelled all"));
         Assert.Equal(TimeSpan.Zero, Assert.Single(AndroidNotifications.Scheduled).Value.Delay);
+
+        PlayerProgress.AddCurrency(CurrencyType.Energy, -1);
+        Engine.RunSeconds(10);
+        PlayerProgress.AddCurrency(CurrencyType.Energy, -1);                           // spent again before the refill: the reminder moves on
+        var later = Assert.Single(AndroidNotifications.Scheduled).Value;
+        Assert.InRange(later.Delay.TotalSeconds, 2 * DataManager.Instance.energyDeltaSec - 11, 2 * DataManager.Instance.energyDeltaSec - 9);
         NoExceptions();
     }
 }
