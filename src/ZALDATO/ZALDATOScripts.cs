@@ -68,7 +68,7 @@ namespace ZALDATO
 								// Listeners hear about the bonus only when the stored key or value
 								// differs from the fetched one, so an unchanged remote value does
 								// not fire the event again.
-								if (!((object)jSONNode["key"]).Equals(bonus.key) || !((object)jSONNode["value"]).Equals(bonus.value))
+								if ((string)jSONNode["key"] != bonus.key || (string)jSONNode["value"] != bonus.value)
 								{
 									ZALDATOData.SetDataValue(JsonMapper.ToJson(bonus));
 									if (BonusReceived != null)
