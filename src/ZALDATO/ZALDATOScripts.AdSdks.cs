@@ -211,7 +211,7 @@ namespace ZALDATO
         {
             string type = e.Type;
             double amount = e.Amount;
-            rewardEarned = false;
+            rewardEarned = true;
         }
 
         private static void OnBeforeRewardShow()
