@@ -95,7 +95,8 @@ public class FollowPath : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Returns true when the character is close enough to the last trajectory point to stop.
+	/// Returns true when the character is close enough to the end of the path (the last trajectory
+	/// point, or the first when pathDirection is zero or below) to stop.
 	/// </summary>
 	public bool isAtEndOfPath( LinePath path )
 	{
@@ -126,10 +127,11 @@ public class FollowPath : MonoBehaviour
 		// _movAI.Position. The single-point branch of isAtEndOfPath does the same, so both give
 		// the same answer for the same point.
 		target = _movAI.convertVector(target);
-		// The test only starts once the position has passed the distances entry of the
-		// second-to-last point, so it needs at least two points. Single-point paths are handled by
-		// the callers before this is reached. With three points this reads distances[1].
-		if( curParam >= path.distances[path.Length - 2] )
+		// The test only starts once the position has passed the distances entry of the point next
+		// to that end (the second-to-last point, or the second one when running backwards), so it
+		// needs at least two points. Single-point paths are handled by the callers before this is
+		// reached. With three points both read distances[1].
+		if( pathDirection > 0f ? curParam >= path.distances[path.Length - 2] : curParam <= path.distances[1] )
 		{
 			// The test is strictly less than stopRadius, so a character exactly stopRadius away is
 			// not at the end.
@@ -157,7 +159,7 @@ public class FollowPath : MonoBehaviour
 	
 	public Vector3 ComputeSteeringAlongPath( LinePath path, bool loop, out Vector3 target )
 	{
-		if( path.Length == 0 )
+		if( path.Length == 1 )
 		{
 			target =  path[0];
 		}
@@ -196,9 +198,9 @@ public class FollowPath : MonoBehaviour
 	
 	public bool IsAtPathTail( LinePath path )
 	{
-		if( path.Length == 0 )
+		if( path.Length == 1 )
 		{
-			Vector3 target = _movAI.convertVector(path[1]);
+			Vector3 target = _movAI.convertVector(path[0]);
 			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		
@@ -208,7 +210,7 @@ public class FollowPath : MonoBehaviour
 	
 	public bool IsAtPathStartPoint( LinePath path )
 	{
-		if( path.Length == 0 )
+		if( path.Length == 1 )
 		{
 			Vector3 target = _movAI.convertVector(path[0]);
 			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
@@ -220,9 +222,9 @@ public class FollowPath : MonoBehaviour
 	
 	public bool IsAtPathEndpoint( LinePath path )
 	{
-		if( path.Length == 0 )
+		if( path.Length == 1 )
 		{
-			Vector3 target = _movAI.convertVector(path[1]);
+			Vector3 target = _movAI.convertVector(path[0]);
 			return Vector3.Distance( _movAI.Position, target ) < stopRadius;
 		}
 		
@@ -368,7 +370,7 @@ public class FollowPath : MonoBehaviour
 	{
 		if( path.Length == 1 )
 		{
-			target =  path[1];
+			target =  path[0];
 		}
 		else
 		{
@@ -443,7 +445,7 @@ public class FollowPath : MonoBehaviour
 	{
 		if( path.Length == 1 )
 		{
-			target =  path[1];
+			target =  path[0];
 		}
 		else
 		{
@@ -466,7 +468,7 @@ public class FollowPath : MonoBehaviour
 	
 	public Vector3 ComputeSteeringFromStart( LinePath path, bool loop, out Vector3 target )
 	{
-		if( path.Length == 0 )
+		if( path.Length == 1 )
 		{
 			target =  path[0];
 		}

@@ -131,6 +131,10 @@ public class ComponentTests : GameTest
         var walker = Agent("Walker", V(-3, -3), null, 0, go => go.GetComponent<WallAvoidanceUnit>().path =
             new LinePath(new[] { V(-3, -3), V(0, -3), V(3, -3) }),
             typeof(FollowPath), typeof(WallAvoidance), typeof(WallAvoidanceUnit));
+        // Run backwards (pathDirection -1), it stops at the first point and turns back too.
+        var backWalker = Agent("BackWalker", V(3, 4.5f), null, 0, go => { go.GetComponent<FollowPath>().pathDirection = -1f;
+            go.GetComponent<WallAvoidanceUnit>().path = new LinePath(new[] { V(-3, 4.5f), V(0, 4.5f), V(3, 4.5f) }); },
+            typeof(FollowPath), typeof(WallAvoidance), typeof(WallAvoidanceUnit));
         // Two FlockingUnits facing each other in each other's sensor draw together (cohesion) but keep apart (separation).
         var flockA = Agent("FlockA", V(-5, 1.5f), "Sensor", 4f, null, typeof(Wander2), typeof(Cohesion), typeof(Separation), typeof(VelocityMatch), typeof(FlockingUnit));
         var flockB = Agent("FlockB", V(-2, 1.5f), "Sensor", 4f, go => go.transform.rotation = Quaternion.Euler(0, 0, 180),
@@ -141,19 +145,21 @@ public class ComponentTests : GameTest
         var fleeing = flee.GetComponent<Flee>();
         var fleeSteer = flee.GetComponent<SteeringBasics>();
         Vector3 wanderStart = wanderer.transform.position, wanderHeading = Vector3.zero;
-        float flockClosest = 3f, walkerFarthest = -3f;
+        float flockClosest = 3f, walkerFarthest = -3f, backWalkerFarthest = 3f;
         for (int i = 0; i < 300; i++)
         {
             fleeSteer.steer(fleeing.getSteering(fleeFrom));
             Engine.RunFrame();
             flockClosest = Mathf.Min(flockClosest, Dist(flockA, flockB.transform.position));
             walkerFarthest = Mathf.Max(walkerFarthest, walker.transform.position.x);
+            backWalkerFarthest = Mathf.Min(backWalkerFarthest, backWalker.transform.position.x);
             if (i == 30) wanderHeading = wanderer.GetComponent<MovementAIRigidbody>().velocity;
         }
         Assert.True(Dist(arrive, V(3, 2)) < 0.05f);
         Assert.InRange(arrive.transform.eulerAngles.z, 28f, 40f);
         Assert.True(flee.transform.position.x < -2f);
         Assert.True(walkerFarthest > 2.9f && walker.transform.position.x < 2f);
+        Assert.True(backWalkerFarthest < -2.9f && backWalker.transform.position.x > -2f);
         Assert.True(flockClosest < 2f && flockClosest > 0.4f);
         Assert.True(Dist(wanderer, wanderStart) > 1f);
         Assert.True(Vector3.Angle(wanderHeading, wanderer.GetComponent<MovementAIRigidbody>().velocity) > 5f);
