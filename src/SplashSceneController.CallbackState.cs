@@ -100,7 +100,7 @@ public partial class SplashSceneController : SceneController
         state.EntryCount = state.EntryIds.Length;
         if (state.EntryCount > 0)
         {
-            for (int i = 1; i < state.EntryCount; i += 1)
+            for (int i = 0; i < state.EntryCount; i += 1)
             {
                 int stageID = state.EntryIds[i];
                 builder.Append(stageID);
@@ -168,7 +168,7 @@ public partial class SplashSceneController : SceneController
         StringBuilder builder = new StringBuilder();
         state.EntryIds = stageManager.GetCampaignChangesFromOnePass();
         state.EntryCount = state.EntryIds.Length;
-        if (state.EntryCount > 1)
+        if (state.EntryCount > 0)
         {
             for (int i = 0; i < state.EntryCount; i += 1)
             {
@@ -248,7 +248,7 @@ public partial class SplashSceneController : SceneController
         StringBuilder builder = new StringBuilder();
         state.EntryIds = stageManager.GetCampaignChangesFromOnePass();
         state.EntryCount = state.EntryIds.Length;
-        if (state.EntryCount > 1)
+        if (state.EntryCount > 0)
         {
             for (int i = 0; i < state.EntryCount; i += 1)
             {
@@ -375,7 +375,7 @@ public partial class SplashSceneController : SceneController
             int[] dest = PlayerProgress.CampaignVersions;
             JSONNode N = JSON.Parse(data);
 
-            for (int i = 1; i < EntryCount; i += 1)
+            for (int i = 0; i < EntryCount; i += 1)
             {
                 int k = EntryIds[i];
                 // Ids that are missing from the response are skipped, so their stored version

@@ -716,9 +716,9 @@ public partial class SplashSceneController : SceneController
         StringBuilder lstageData = new StringBuilder();
         state.EntryIds = lstageRes.GetCampaignChangesFromOnePass();
         state.EntryCount = state.EntryIds.Length;
-        if (state.EntryCount > 1)
+        if (state.EntryCount > 0)
         {
-            for (int i = 1; i < state.EntryCount; i++)
+            for (int i = 0; i < state.EntryCount; i++)
             {
                 int lstagei = state.EntryIds[i];
                 lstageData.Append(lstagei);
